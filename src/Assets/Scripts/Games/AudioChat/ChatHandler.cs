@@ -1,0 +1,10 @@
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public class ChatHandler : MonoBehaviour
+{
+
+
+}

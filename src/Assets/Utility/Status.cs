@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Status {
+
+	public bool status;
+	public string Message;
+}

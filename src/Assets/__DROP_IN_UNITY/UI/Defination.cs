@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Defination : MonoBehaviour {
+
+    public void OnCloseDefinationPopUp()
+    {
+        this.transform.gameObject.SetActive(false);
+    }
+}
