@@ -1,0 +1,76 @@
+// Stand-in for UnityEngine.Object: names, Instantiate, Destroy (at the end of the frame), a destroyed
+// object comparing equal to null, DontDestroyOnLoad and the Find functions.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum HideFlags { None = 0, HideAndDontSave = 61 }
+
+    public class Object
+    {
+        public string name { get; set; }
+        public HideFlags hideFlags { get; set; }
+        [NonSerialized] internal bool destroyed;
+
+        public static bool operator ==(Object a, Object b)
+        {
+            bool aNull = ReferenceEquals(a, null) || a.destroyed;
+            bool bNull = ReferenceEquals(b, null) || b.destroyed;
+            if (aNull || bNull) return aNull && bNull;
+            return ReferenceEquals(a, b);
+        }
+        public static bool operator !=(Object a, Object b) { return !(a == b); }
+        public static implicit operator bool(Object o) { return !(o == null); }
+        public override bool Equals(object other) { return other is Object o ? this == o : other == null && this == null; }
+        public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
+        public override string ToString() { return name + " (" + GetType().Name + ")"; }
+        public int GetInstanceID() { return GetHashCode(); }
+
+        public static T Instantiate<T>(T original) where T : Object { return (T)Clone.Copy(original, null, true); }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone.Copy(original, parent, false); }
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Clone.Copy(original, parent, false); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        {
+            var copy = (T)Clone.Copy(original, null, true);
+            Clone.TransformOf(copy).position = position;
+            return copy;
+        }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
+        {
+            var copy = (T)Clone.Copy(original, parent, true);
+            Clone.TransformOf(copy).position = position;
+            return copy;
+        }
+
+        public static void Destroy(Object obj) { Destroy(obj, 0f); }
+        public static void Destroy(Object obj, float t)
+        {
+            if (obj == null) return;
+            Engine.ScheduleDestroy(obj, t);
+        }
+        public static void DestroyImmediate(Object obj) { if (obj != null) Engine.DestroyNow(obj); }
+        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { DestroyImmediate(obj); }
+
+        public static void DontDestroyOnLoad(Object target)
+        {
+            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
+            if (go != null) go.transform.root.gameObject.scene = Engine.DontDestroyScene;
+        }
+
+        public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            if (typeof(GameObject) == typeof(T))
+                return Engine.AllObjects().Where(g => g.activeInHierarchy).Cast<T>().ToArray();
+            return Engine.AllObjects().Where(g => g.activeInHierarchy)
+                .SelectMany(g => g.components).OfType<T>().ToArray();
+        }
+        public static Object FindObjectOfType(Type type)
+        {
+            return Engine.AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components)
+                .FirstOrDefault(c => type.IsInstanceOfType(c));
+        }
+    }
+}
