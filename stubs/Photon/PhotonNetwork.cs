@@ -63,6 +63,12 @@ public class PhotonPlayer
         foreach (var kv in propertiesToSet) CustomProperties[kv.Key] = kv.Value;
         GameServer.Record("SetPlayerProperties", string.Join(",", propertiesToSet.Keys), null);
     }
+    /// <summary>With expected values, the properties are set only if the current ones match them.</summary>
+    public void SetCustomProperties(Hashtable propertiesToSet, Hashtable expectedValues, bool webForward)
+    {
+        if (expectedValues != null && expectedValues.Any(kv => !Equals(CustomProperties[kv.Key], kv.Value))) return;
+        SetCustomProperties(propertiesToSet);
+    }
     public override string ToString() { return "#" + ID.ToString("00") + " '" + NickName + "'"; }
 }
 

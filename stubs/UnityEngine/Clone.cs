@@ -36,7 +36,6 @@ namespace UnityEngine
                 foreach (var c in src.components.Where(c => !(c is Transform) && !c.destroyed))
                 {
                     var copy = (Component)Activator.CreateInstance(c.GetType(), true);
-                    copy.gameObject = dst; copy.name = dst.name;
                     dst.components.Add(copy);
                     map[c] = copy;
                     pairs.Add(new KeyValuePair<Component, Component>(c, copy));

@@ -42,6 +42,7 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
+        public void Clear() { }
     }
     public class Renderer : Component { public bool enabled { get; set; } = true; public Material material { get; set; } }
     public class SpriteRenderer : Renderer { public Sprite sprite { get; set; } public Color color { get; set; } = Color.white; }

@@ -18,7 +18,7 @@ namespace UnityEngine
         /// <summary>Work that other stand-ins (the game server, tweens) do once a frame.</summary>
         public static event Action FrameHooks;
 
-        static readonly Dictionary<string, Type[]> scenes = new Dictionary<string, Type[]>();
+        static readonly Dictionary<string, object[]> scenes = new Dictionary<string, object[]>();
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
@@ -32,7 +32,8 @@ namespace UnityEngine
 
         class InvokeEntry { public MonoBehaviour Target; public string Method; public float Due; public float Repeat; }
 
-        public static void RegisterScene(string name, params Type[] rootComponents) { scenes[name] = rootComponents; }
+        /// <summary>What a scene holds: each root is a component type, or an array of the types one object carries.</summary>
+        public static void RegisterScene(string name, params object[] roots) { scenes[name] = roots; }
 
         /// <summary>Destroys every object and clears the clock, the queues and PlayerPrefs (a fresh start).</summary>
         public static void Reset()
@@ -73,6 +74,8 @@ namespace UnityEngine
                 b.started = true;
                 if (Call(b, "Start") is IEnumerator routine) StartCoroutine((MonoBehaviour)b, routine);
             }
+            foreach (var b in Behaviours().Where(b => b.started && b.isActiveAndEnabled).ToList())
+                if (!b.destroyed && b.isActiveAndEnabled) Call(b, "FixedUpdate");
             foreach (var b in Behaviours().Where(b => b.started && b.isActiveAndEnabled).ToList())
                 if (!b.destroyed && b.isActiveAndEnabled) Call(b, "Update");
             FrameHooks?.Invoke();
@@ -116,9 +119,13 @@ namespace UnityEngine
             foreach (var go in objects.ToList())
                 if (!go.destroyed && go.transform.parent == null && go.scene.name != DontDestroyScene.name) DestroyNow(go);
             ActiveScene = new Scene(name);
-            foreach (var type in roots)
-                if (!objects.Any(g => !g.destroyed && g.components.Any(c => c.GetType() == type)))
-                    new GameObject(type.Name).AddComponent(type);
+            foreach (var root in roots)
+            {
+                var types = root as Type[] ?? new[] { (Type)root };
+                if (objects.Any(g => !g.destroyed && g.components.Any(c => c.GetType() == types[0]))) continue;
+                var go = new GameObject(types[0].Name);
+                foreach (var type in types) go.AddComponent(type);
+            }
             SceneManager.RaiseSceneLoaded(ActiveScene);
         }
 
@@ -128,7 +135,6 @@ namespace UnityEngine
         {
             var c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = go;
-            c.name = go.name;
             go.components.Add(c);
             if (fill) Fill(c, c, go, 0);
             if (c is Behaviour b && go.activeInHierarchy) Wake(b);

@@ -10,7 +10,13 @@ namespace UnityEngine
 
     public class Object
     {
-        public string name { get; set; }
+        string objectName;
+        /// <summary>A component's name is its GameObject's, as in Unity.</summary>
+        public string name
+        {
+            get { return this is Component c && !ReferenceEquals(c.gameObject, null) ? c.gameObject.name : objectName; }
+            set { if (this is Component c && !ReferenceEquals(c.gameObject, null)) c.gameObject.name = value; else objectName = value; }
+        }
         public HideFlags hideFlags { get; set; }
         [NonSerialized] internal bool destroyed;
 
@@ -60,12 +66,12 @@ namespace UnityEngine
         }
 
         public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
-        public static T[] FindObjectsOfType<T>() where T : Object
+        public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType<T>(false); }
+        public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object
         {
-            if (typeof(GameObject) == typeof(T))
-                return Engine.AllObjects().Where(g => g.activeInHierarchy).Cast<T>().ToArray();
-            return Engine.AllObjects().Where(g => g.activeInHierarchy)
-                .SelectMany(g => g.components).OfType<T>().ToArray();
+            var objects = Engine.AllObjects().Where(g => includeInactive || g.activeInHierarchy);
+            if (typeof(GameObject) == typeof(T)) return objects.Cast<T>().ToArray();
+            return objects.SelectMany(g => g.components).Where(c => !c.destroyed).OfType<T>().ToArray();
         }
         public static Object FindObjectOfType(Type type)
         {

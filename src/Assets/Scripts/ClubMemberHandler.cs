@@ -3,12 +3,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class Member
-{
-    public GameObject _gameObject;
-    public string _Name;
-    public string _UserId;
-}
 public class ClubMemberHandler : MonoBehaviour
 {
     [SerializeField] private InputField MemberSearch;

@@ -5,4 +5,35 @@ public static class Constant
     public const string SCENE_LOGIN = "Login";
     public const string SCENE_LOBBY = "Lobby";
     public const string SCENE_GAME = "Game";
+
+    /// <summary>Whether the table being joined came from Play Now.</summary>
+    public static bool IsPlayNowGame;
+
+    /// <summary>The Resources folder of the card faces the table shows.</summary>
+    public static string PATHCARDS = "rnbcards/";
+
+    // A player's state, lower case as the table compares it.
+    public const string PLAYERSTATE_ACTIVE = "active";
+    public const string PLAYERSTATE_INACTIVE = "inactive";
+    public const string PLAYERSTATE_PACK = "pack";
+    public const string PLAYERSTATE_SHOW = "show";
+    public const string PLAYERSTATE_BLIND = "blind";
+    public const string PLAYERSTATE_SIDESHOWACCEPT = "sideshowaccept";
+    public const string PLAYERSTATE_SIDESHOWDECLINED = "sideshowdeclined";
+    public const string DELAY = "delay";
+
+    // The bet button's caption, also sent as the bet's type.
+    public const string BLIND = "Blind";
+    public const string CHAAL = "Chaal";
+
+    /// <summary>How many times a player may take more time in one game.</summary>
+    public const int MAX_TAKE_DELAY = 3;
+
+    public enum MemberType { ADMIN = 1, CO_ADMIN = 2, AGENT = 3, MEMBER = 4 }
+
+    // The seats (of the nine on the table) used by a table of 2, 4, 6 or 9 players.
+    public enum TableFor2Player { Seat0 = 0, Seat4 = 4 }
+    public enum TableFor4Player { Seat0 = 0, Seat2 = 2, Seat4 = 4, Seat6 = 6 }
+    public enum TableFor6Player { Seat0 = 0, Seat1 = 1, Seat3 = 3, Seat4 = 4, Seat6 = 6, Seat7 = 7 }
+    public enum TableFor9Player { Seat0 = 0, Seat1 = 1, Seat2 = 2, Seat3 = 3, Seat4 = 4, Seat5 = 5, Seat6 = 6, Seat7 = 7, Seat8 = 8 }
 }

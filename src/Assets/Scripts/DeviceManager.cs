@@ -320,7 +320,7 @@ public class DeviceManager : MonoBehaviour
 
         else
         {
-            ipAddress = m_Identity.connectionToClient.address;
+            ipAddress = m_Identity.connectionToClient?.address;
              Debug.Log("On Failure"+www.error);
         }
     }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using ExitGames.Client.Photon;
 using UnityEngine;
@@ -17,6 +16,15 @@ public class GameDialogController : MonoBehaviour
     public GameObject ErrorDialog;
     public Text TxtError;
     public Button BtnErrorOk;
+    public GameObject ConfirmationDialog;
+    public Text TxtConfirmationTitle, TxtConfirmationMessage;
+    public Button BtnConfirmationYes, BtnConfirmationNo;
+    public GameObject VerificationDialog;
+    public InputField InputVerificationCode;
+    public Button BtnVerificationOk, BtnVerificationCancel;
+    public GameObject NotificationDialog;
+    public Text TxtNotification;
+    public Button BtnNotificationOk;
     public Texture2D FacebookImage;
 
     void Awake()
@@ -33,6 +41,9 @@ public class GameDialogController : MonoBehaviour
         BtnErrorOk.onClick.AddListener(HideErrorDialog);
         LoadingDialog.SetActive(false);
         ErrorDialog.SetActive(false);
+        ConfirmationDialog.SetActive(false);
+        VerificationDialog.SetActive(false);
+        NotificationDialog.SetActive(false);
     }
 
     public void SetDefaultCamera()
@@ -68,6 +79,43 @@ public class GameDialogController : MonoBehaviour
     {
         ShowErrorDialog(message);
         BtnErrorOk.gameObject.SetActive(false);
+    }
+
+    public void ShowConfirmationDialog(Action onYes, Action onNo, string title, string message)
+    {
+        TxtConfirmationTitle.text = title;
+        TxtConfirmationMessage.text = message;
+        OnClickClose(BtnConfirmationYes, ConfirmationDialog, onYes);
+        OnClickClose(BtnConfirmationNo, ConfirmationDialog, onNo);
+        ConfirmationDialog.SetActive(true);
+    }
+
+    /// <summary>Asks for a code; OK hands the typed code on.</summary>
+    public void ShowVerificationDialog(Action<string> onCode)
+    {
+        InputVerificationCode.text = "";
+        OnClickClose(BtnVerificationOk, VerificationDialog, delegate () { onCode(InputVerificationCode.text.Trim()); });
+        OnClickClose(BtnVerificationCancel, VerificationDialog, null);
+        VerificationDialog.SetActive(true);
+    }
+
+    /// <summary>Tells the player something; OK closes it and hands on the message.</summary>
+    public void ShowNotificationDialog(Action<string> onClose, string message)
+    {
+        TxtNotification.text = message;
+        OnClickClose(BtnNotificationOk, NotificationDialog, delegate () { onClose(message); });
+        NotificationDialog.SetActive(true);
+    }
+
+    void OnClickClose(Button button, GameObject dialog, Action action)
+    {
+        button.onClick.RemoveAllListeners();
+        button.onClick.AddListener(delegate ()
+        {
+            dialog.SetActive(false);
+            if (action != null)
+                action();
+        });
     }
 
     /// <summary>Uploads a profile or club picture; the server answers with the picture's new address.</summary>

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using static ModelGeneric;
+using ModelGeneric;
 
 public class ClubExchange : MonoBehaviour
 {

@@ -1,7 +1,7 @@
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using static ModelGeneric;
+using ModelGeneric;
 
 public class ClubLevelOffer : MonoBehaviour
 {

@@ -2,7 +2,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using static ModelGeneric;
+using ModelGeneric;
 
 public class ClubMember : MonoBehaviour
 {

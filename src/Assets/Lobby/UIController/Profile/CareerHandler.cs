@@ -5,7 +5,7 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.UI.Extensions;
-using static ModelGeneric;
+using ModelGeneric;
 
 
 public class CareerHandler : MonoBehaviour

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using static ModelGeneric;
+using ModelGeneric;
 
 public class DataHandler : MonoBehaviour
 {

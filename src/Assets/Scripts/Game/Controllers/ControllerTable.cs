@@ -3132,10 +3132,3 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
     }
     #endregion
 }
-[StructLayout(LayoutKind.Sequential, Pack = 1)]
-public struct PlayerPosition
-{
-    public Vector3 vectorPlayerPosition;
-    public Vector3 vectoreChaalPotPosition;
-    public Vector3 vectoreDealerIconPosition;
-}

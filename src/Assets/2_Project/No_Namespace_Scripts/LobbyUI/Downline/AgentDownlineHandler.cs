@@ -292,7 +292,7 @@ public class AgentDownlineHandler : MonoBehaviour
     {
         var ClubDownline = MemberItemList.Where(x => x._gameObject.GetComponent<AgentMemberItemHandler>().memberData.IsMember).Select(y => y._gameObject.GetComponent<AgentMemberItemHandler>().memberData).ToList();
 
-        foreach (ClubMember downline in ClubDownline)
+        foreach (ModelGeneric.ClubMember downline in ClubDownline)
         {
             foreach (var item in MemberData)
             {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using static ModelGeneric;
+using ModelGeneric;
 using static Utility;
 
 public class ItemUnionData : MonoBehaviour

@@ -1,0 +1,33 @@
+// What each scene of the game holds (the scenes themselves are Unity files that are not here): the
+// root components to create. Objects that carry several components are given as one array.
+using System;
+using UnityEngine;
+
+public static class Scenes
+{
+    public static void Register()
+    {
+        Engine.RegisterScene(Constant.SCENE_SPLASH,
+            new[] { typeof(PhotonManager), typeof(DeviceManager) },
+            new[] { typeof(GameDialogController), typeof(MessageToast) },
+            typeof(ControllerSplash));
+        Engine.RegisterScene(Constant.SCENE_LOGIN,
+            typeof(ControllerLogin));
+        Engine.RegisterScene(Constant.SCENE_LOBBY,
+            typeof(ControllerLobby), typeof(IAPManager), typeof(ViewLobby), typeof(ViewDialog), typeof(ViewChooseGame),
+            typeof(ClubHandler), typeof(Club));
+        Engine.RegisterScene(Constant.SCENE_GAME,
+            new[] { typeof(ControllerTable), typeof(PhotonView) }, typeof(ViewTable), typeof(IAPManager), typeof(AnimationGame),
+            typeof(SoundManager), typeof(TableUIHandler), typeof(RealTimeDataHandler), typeof(GameNotificationManager));
+    }
+
+    /// <summary>A fresh start (PlayerPrefs kept in the file if one is given): the Splash scene, then half a second of frames.</summary>
+    public static void Start(string prefsFile = null)
+    {
+        Engine.Reset();
+        if (prefsFile != null) PlayerPrefs.Load(prefsFile);
+        Register();
+        Engine.StartScene(Constant.SCENE_SPLASH);
+        Engine.Run(0.5f);
+    }
+}

@@ -1,0 +1,41 @@
+using System.Linq;
+using Xunit;
+
+public class LoginTests
+{
+    const string LoggedIn = "[{\"UserId\":7,\"UserName\":\"player7\",\"NickName\":\"Seven\",\"RegistrationType\":\"Login\",\"IsLoggedIn\":true,\"IsValidUserName\":true,\"IsValidPassword\":true,\"Chips\":500,\"Diamond\":20}]";
+
+    [Fact]
+    public void StartReachesTheLoginScreen()
+    {
+        var play = new Play();
+        Assert.Equal("Login", play.Scene);
+        Assert.Equal("Version :1.0", play.Text("TxtAppVersion"));
+        Assert.Contains(play.Sent("WebRPC"), r => r.Name == "getappupdate");
+        Assert.Empty(play.Errors);
+    }
+
+    [Fact]
+    public void LoginSendsTheNameAndPasswordAndALoggedInReplyOpensTheLobby()
+    {
+        var play = new Play();
+        play.Do("click BtnRegisterLogin", "type UserNameLogin player7", "type PasswordLogin secret77", "click BtnOnLogin");
+        var request = play.Sent("WebRPC").Single(r => r.Name == "createuserprofile");
+        Assert.Contains("\"UserName\":\"player7\"", request.Data);
+        Assert.Contains("\"Password\":\"secret77\"", request.Data);
+
+        play.Do("reply createuserprofile " + LoggedIn, "click BtnOnLogin", "wait 1");
+        Assert.Equal(7, Preference.GetUserId());
+        Assert.Equal("Lobby", play.Scene);
+    }
+
+    [Fact]
+    public void AWrongPasswordReplyShowsItsMessageUnderThePassword()
+    {
+        var play = new Play();
+        play.Do("reply createuserprofile [{\"IsLoggedIn\":false,\"IsValidUserName\":true,\"IsValidPassword\":false,\"LoginMessage\":\"Wrong password\"}]",
+            "type UserNameLogin player7", "type PasswordLogin secret77", "click BtnOnLogin");
+        Assert.Equal("*Wrong password", play.Text("ErrorLoginPassword"));
+        Assert.Equal("Login", play.Scene);
+    }
+}

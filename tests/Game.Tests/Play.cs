@@ -1,0 +1,46 @@
+// Starts the game the way the player does and drives it with the player's commands.
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class Play
+{
+    readonly StringWriter output = new StringWriter();
+    readonly Commands commands;
+    public readonly List<string> Errors = new List<string>();
+
+    public Play()
+    {
+        Application.logMessageReceived += (message, stack, type) =>
+        {
+            if (type == LogType.Exception || type == LogType.Error) Errors.Add(message + "\n" + stack);
+        };
+        Scenes.Start();
+        commands = new Commands(output);
+    }
+
+    /// <summary>Runs player commands, one a line; returns what they printed.</summary>
+    public string Do(params string[] lines)
+    {
+        output.GetStringBuilder().Clear();
+        foreach (var line in lines) commands.Run(line);
+        return output.ToString();
+    }
+
+    public string Scene { get { return SceneManager.GetActiveScene().name; } }
+    public GameObject Find(string path) { return Commands.Find(path); }
+    public string Text(string path) { return Commands.Plain(Find(path).GetComponent<Text>().text); }
+    public bool Shown(string path) { return Find(path).activeInHierarchy; }
+
+    /// <summary>The WebRPCs (or other requests) of a kind the client sent since the last call.</summary>
+    public List<GameServer.Request> Sent(string kind)
+    {
+        return GameServer.TakeSent().Where(r => r.Kind == kind).ToList();
+    }
+}
