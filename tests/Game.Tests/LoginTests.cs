@@ -19,12 +19,11 @@ public class LoginTests
     public void LoginSendsTheNameAndPasswordAndALoggedInReplyOpensTheLobby()
     {
         var play = new Play();
-        play.Do("click BtnRegisterLogin", "type UserNameLogin player7", "type PasswordLogin secret77", "click BtnOnLogin");
+        play.Do("reply createuserprofile " + LoggedIn, "click BtnRegisterLogin",
+            "type UserNameLogin player7", "type PasswordLogin secret77", "click BtnOnLogin");
         var request = play.Sent("WebRPC").Single(r => r.Name == "createuserprofile");
         Assert.Contains("\"UserName\":\"player7\"", request.Data);
         Assert.Contains("\"Password\":\"secret77\"", request.Data);
-
-        play.Do("reply createuserprofile " + LoggedIn, "click BtnOnLogin", "wait 1");
         Assert.Equal(7, Preference.GetUserId());
         Assert.Equal("Lobby", play.Scene);
     }
