@@ -19,6 +19,8 @@ public static class Scenes
         Engine.RegisterScene(Constant.SCENE_GAME,
             new[] { typeof(ControllerTable), typeof(PhotonView) }, typeof(ViewTable), typeof(IAPManager), typeof(AnimationGame),
             typeof(SoundManager), typeof(TableUIHandler), typeof(RealTimeDataHandler), typeof(GameNotificationManager));
+        // The table's seats, in the order the seat views stand around it.
+        Engine.SetInspectorValues<ViewTable>(view => view.StaticLocalPosition = new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8 });
     }
 
     /// <summary>A fresh start (PlayerPrefs kept in the file if one is given): the Splash scene, then half a second of frames.</summary>

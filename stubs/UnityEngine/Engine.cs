@@ -32,6 +32,11 @@ namespace UnityEngine
 
         class InvokeEntry { public MonoBehaviour Target; public string Method; public float Due; public float Repeat; }
 
+        static readonly Dictionary<Type, Action<Component>> inspectorValues = new Dictionary<Type, Action<Component>>();
+
+        /// <summary>Values the scene's inspector gives every component of type T (beyond the filled fields).</summary>
+        public static void SetInspectorValues<T>(Action<T> set) where T : Component { inspectorValues[typeof(T)] = c => set((T)c); }
+
         /// <summary>What a scene holds: each root is a component type, or an array of the types one object carries.</summary>
         public static void RegisterScene(string name, params object[] roots) { scenes[name] = roots; }
 
@@ -136,7 +141,11 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = go;
             go.components.Add(c);
-            if (fill) Fill(c, c, go, 0);
+            if (fill)
+            {
+                Fill(c, c, go, 0);
+                if (inspectorValues.TryGetValue(type, out var set)) set(c);
+            }
             if (c is Behaviour b && go.activeInHierarchy) Wake(b);
             return c;
         }

@@ -3,8 +3,6 @@ using Xunit;
 
 public class LoginTests
 {
-    const string LoggedIn = "[{\"UserId\":7,\"UserName\":\"player7\",\"NickName\":\"Seven\",\"RegistrationType\":\"Login\",\"IsLoggedIn\":true,\"IsValidUserName\":true,\"IsValidPassword\":true,\"Chips\":500,\"Diamond\":20}]";
-
     [Fact]
     public void StartReachesTheLoginScreen()
     {
@@ -19,7 +17,7 @@ public class LoginTests
     public void LoginSendsTheNameAndPasswordAndALoggedInReplyOpensTheLobby()
     {
         var play = new Play();
-        play.Do("reply createuserprofile " + LoggedIn, "click BtnRegisterLogin",
+        play.Do("reply createuserprofile " + Play.LoggedIn, "click BtnRegisterLogin",
             "type UserNameLogin player7", "type PasswordLogin secret77", "click BtnOnLogin");
         var request = play.Sent("WebRPC").Single(r => r.Name == "createuserprofile");
         Assert.Contains("\"UserName\":\"player7\"", request.Data);

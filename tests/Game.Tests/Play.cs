@@ -33,6 +33,20 @@ public class Play
         return output.ToString();
     }
 
+    public const string LoggedIn = "[{\"UserId\":7,\"UserName\":\"player7\",\"NickName\":\"Seven\",\"RegistrationType\":\"Login\",\"IsLoggedIn\":true,\"IsValidUserName\":true,\"IsValidPassword\":true,\"Chips\":500,\"Diamond\":20}]";
+
+    /// <summary>Logs in as player7; the server answers the lobby's start-up requests.</summary>
+    public Play InLobby()
+    {
+        Do("reply createuserprofile " + LoggedIn,
+            "reply getprofile [{\"Diamond\":35,\"Chips\":1200,\"NickName\":\"Seven\",\"IsCollect\":true,\"IsCollectedReferralBonus\":true,\"VipType\":\"NONE\"}]",
+            "reply currentclub []", "reply getplanlist [{\"PlanId\":\"P1\",\"StoreKey\":\"diamonds10\",\"Diamond\":\"10\"}]",
+            "reply shop [{\"ItemType\":\"Chips\",\"ItemName\":\"Chips 1000\"}]", "reply cdata []", "reply getemail []",
+            "reply getcontactdetail []", "reply notice []",
+            "type UserNameLogin player7", "type PasswordLogin secret77", "click BtnOnLogin", "wait 1");
+        return this;
+    }
+
     public string Scene { get { return SceneManager.GetActiveScene().name; } }
     public GameObject Find(string path) { return Commands.Find(path); }
     public string Text(string path) { return Commands.Plain(Find(path).GetComponent<Text>().text); }
