@@ -15,7 +15,7 @@ public static class Scenes
             typeof(ControllerLogin));
         Engine.RegisterScene(Constant.SCENE_LOBBY,
             typeof(ControllerLobby), typeof(IAPManager), typeof(ViewLobby), typeof(ViewDialog), typeof(ViewChooseGame),
-            typeof(ClubHandler), typeof(Club));
+            typeof(ClubHandler));
         Engine.RegisterScene(Constant.SCENE_GAME,
             new[] { typeof(ControllerTable), typeof(PhotonView) }, typeof(ViewTable), typeof(IAPManager), typeof(AnimationGame),
             typeof(SoundManager), typeof(TableUIHandler), typeof(RealTimeDataHandler), typeof(GameNotificationManager));

@@ -35,4 +35,16 @@ public class LoginTests
         Assert.Equal("*Wrong password", play.Text("ErrorLoginPassword"));
         Assert.Equal("Login", play.Scene);
     }
+
+    [Fact]
+    public void AShortNameOrPasswordIsRefusedWithoutAskingTheServer()
+    {
+        var play = new Play();
+        play.Sent("WebRPC");
+        play.Do("type UserNameLogin abc", "type PasswordLogin secret77", "click BtnOnLogin");
+        Assert.Equal("*User name requires 4 to 30 English letter or number characters.", play.Text("ErrorLoginName"));
+        play.Do("type UserNameLogin player7", "type PasswordLogin 12345", "click BtnOnLogin");
+        Assert.Equal("*The password must contain both digits and letters with 6-16 characters.", play.Text("ErrorLoginPassword"));
+        Assert.Empty(play.Sent("WebRPC"));
+    }
 }

@@ -25,4 +25,15 @@ public class TableTests
         Assert.Equal("800", play.Text("ControllerPlayer[4]/PlayerAmount_Text"));
         Assert.Empty(play.Errors);
     }
+
+    [Fact]
+    public void ATableWhoseBootIsAboveThePlayersChipsIsNotJoined()
+    {
+        var play = new Play().InLobby();
+        play.Find("LowBalancePopUp").SetActive(false);
+        play.Do("reply gettableinfo " + Table.Replace("\"BootAmount\":10", "\"BootAmount\":5000"), "click BtnPlayNow", "wait 1");
+        Assert.True(play.Shown("LowBalancePopUp"));
+        Assert.Equal("Lobby", play.Scene);
+        Assert.Empty(play.Sent("JoinRandomRoom"));
+    }
 }
