@@ -19,6 +19,14 @@ namespace UnityEngine
     {
         bool enabledByUser;
         LocationInfo position;
+        /// <summary>The LOCATION environment variable ("latitude,longitude,altitude") turns location on there.</summary>
+        internal LocationService()
+        {
+            var parts = (System.Environment.GetEnvironmentVariable("LOCATION") ?? "").Split(',');
+            if (parts.Length == 3)
+                Configure(true, float.Parse(parts[0], System.Globalization.CultureInfo.InvariantCulture),
+                    float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture));
+        }
         public bool isEnabledByUser { get { return enabledByUser; } }
         public LocationServiceStatus status { get; private set; } = LocationServiceStatus.Stopped;
         public LocationInfo lastData { get { return status == LocationServiceStatus.Running ? position : default(LocationInfo); } }

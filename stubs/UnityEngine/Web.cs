@@ -17,13 +17,26 @@ namespace UnityEngine
             return uri.IsFile || ((uri.Scheme == "http" || uri.Scheme == "https") && uri.IsLoopback);
         }
 
-        /// <summary>Starts the fetch; the task gives the bytes or throws with the error text.</summary>
+        /// <summary>
+        /// The fetch; the task gives the bytes or throws with the error text. Game time is simulated, so
+        /// the fetch is done before the request is handed back: it is over by the next frame.
+        /// </summary>
         internal static Task<byte[]> Get(string url, HttpContent body)
+        {
+            var task = Start(url, body);
+            try { task.Wait(client.Timeout); } catch (AggregateException) { }
+            return task;
+        }
+
+        static Task<byte[]> Start(string url, HttpContent body)
         {
             if (!IsAllowed(url, out var uri))
                 return Task.FromException<byte[]>(new Exception("Cannot resolve destination host (" + (uri?.Host ?? url) + " is not reachable from here)"));
             if (uri.IsFile)
-                return Task.Run(() => File.ReadAllBytes(uri.LocalPath));
+            {
+                string path = "/" + Uri.UnescapeDataString(url.Substring("file:".Length).TrimStart('/'));
+                return Task.Run(() => File.ReadAllBytes(path));
+            }
             return Task.Run(async () =>
             {
                 var response = body == null ? await client.GetAsync(uri) : await client.PostAsync(uri, body);

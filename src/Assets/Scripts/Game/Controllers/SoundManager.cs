@@ -50,9 +50,6 @@ public class SoundManager : MonoBehaviour
 
     private void PlaySound(AudioClip clip)
     {
-        if (SoundSource != null && clip != null)
-        {
-            SoundSource.PlayOneShot(clip);
-        }
+        SoundSource.PlayOneShot(clip);
     }
 }
