@@ -31,9 +31,9 @@ public static class Constant
 
     public enum MemberType { ADMIN = 1, CO_ADMIN = 2, AGENT = 3, MEMBER = 4 }
 
-    // The seats (of the nine on the table) used by a table of 2, 4, 6 or 9 players.
-    public enum TableFor2Player { Seat0 = 0, Seat4 = 4 }
-    public enum TableFor4Player { Seat0 = 0, Seat2 = 2, Seat4 = 4, Seat6 = 6 }
-    public enum TableFor6Player { Seat0 = 0, Seat1 = 1, Seat3 = 3, Seat4 = 4, Seat6 = 6, Seat7 = 7 }
-    public enum TableFor9Player { Seat0 = 0, Seat1 = 1, Seat2 = 2, Seat3 = 3, Seat4 = 4, Seat5 = 5, Seat6 = 6, Seat7 = 7, Seat8 = 8 }
+    // The seats (of the nine seat views) that a table of 2, 4, 6 or 9 players uses: the first ones.
+    public enum TableFor2Player { Seat0, Seat1 }
+    public enum TableFor4Player { Seat0, Seat1, Seat2, Seat3 }
+    public enum TableFor6Player { Seat0, Seat1, Seat2, Seat3, Seat4, Seat5 }
+    public enum TableFor9Player { Seat0, Seat1, Seat2, Seat3, Seat4, Seat5, Seat6, Seat7, Seat8 }
 }
