@@ -21,8 +21,8 @@ public class TableTests
             + "{\"ANr\":2,\"Pos\":3,\"UserId\":9,\"NickName\":\"Nine\",\"Score\":800,\"PState\":\"active\",\"IsPlayer\":true}]");
         Assert.Equal("Royal Table", play.Text("TxtTableName"));
         Assert.Equal("Seven", play.Text("ControllerPlayer[0]/PlayerName_Text"));
-        Assert.Equal("Nine", play.Text("ControllerPlayer[4]/PlayerName_Text"));
-        Assert.Equal("800", play.Text("ControllerPlayer[4]/PlayerAmount_Text"));
+        Assert.Equal("Nine", play.Text("ControllerPlayer[3]/PlayerName_Text"));
+        Assert.Equal("800", play.Text("ControllerPlayer[3]/PlayerAmount_Text"));
         Assert.Empty(play.Errors);
     }
 
