@@ -11,7 +11,6 @@ namespace DG.Tweening
 {
     public enum LoopType { Restart, Yoyo, Incremental }
     public enum LogBehaviour { Default, Verbose, ErrorsOnly }
-    public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, OutBack, OutBounce }
     public delegate void TweenCallback();
 
     public static class DOTween
@@ -21,7 +20,6 @@ namespace DG.Tweening
 
         public static void Init(bool recycleAllByDefault, bool useSafeMode, LogBehaviour logBehaviour) { Hook(); }
         public static Sequence Sequence() { Hook(); var s = new Sequence(); running.Add(s); return s; }
-        public static int KillAll() { int n = running.Count; running.Clear(); return n; }
 
         internal static void Hook()
         {
@@ -39,10 +37,10 @@ namespace DG.Tweening
 
     public abstract class Tween
     {
-        internal float delay, elapsed;
+        internal float elapsed;
         internal int loops = 1, loopsDone;
         internal LoopType loopType;
-        internal bool relative, killed, started, paused;
+        internal bool relative, killed, started;
         internal TweenCallback onComplete;
         internal abstract float Length { get; }
         internal abstract void Begin();
@@ -52,12 +50,10 @@ namespace DG.Tweening
         internal bool Advance(float dt)
         {
             if (killed) return true;
-            if (paused) return false;
             elapsed += dt;
-            if (elapsed < delay) return false;
             if (!started) { started = true; Begin(); }
             float length = Length;
-            float time = elapsed - delay - loopsDone * length;
+            float time = elapsed - loopsDone * length;
             while (length > 0 && time >= length && (loops < 0 || loopsDone < loops - 1))
             {
                 loopsDone++;
@@ -71,12 +67,6 @@ namespace DG.Tweening
             return over;
         }
 
-        public bool IsActive() { return !killed; }
-        public bool IsPlaying() { return !killed && !paused; }
-        public void Kill(bool complete = false) { if (complete && !killed) { Apply(1, false); onComplete?.Invoke(); } killed = true; }
-        public void Play() { paused = false; }
-        public void Pause() { paused = true; }
-        public void Complete() { Kill(true); }
         public float Duration(bool includeLoops = true) { return Length * (includeLoops && loops > 0 ? loops : 1); }
     }
 
@@ -87,6 +77,8 @@ namespace DG.Tweening
         readonly Vector3 endValue;
         readonly float duration;
         readonly float shake;
+        static readonly System.Random random = new System.Random();
+        static float Wobble(float s) { return (float)(random.NextDouble() * 2 - 1) * s; }
         Vector3 from, to;
 
         internal Tweener(Func<Vector3> getter, Action<Vector3> setter, Vector3 endValue, float duration, float shake = 0)
@@ -105,7 +97,7 @@ namespace DG.Tweening
             if (shake > 0 && t < 1)
             {
                 float s = shake * (1 - t);
-                setter(from + new Vector3(UnityEngine.Random.Range(-s, s), UnityEngine.Random.Range(-s, s), 0));
+                setter(from + new Vector3(Wobble(s), Wobble(s), 0));
             }
             else setter(Vector3.LerpUnclamped(from, to, t));
         }
@@ -125,7 +117,6 @@ namespace DG.Tweening
         public Sequence Append(Tween t) { lastStart = Length; return Add(lastStart, t); }
         public Sequence Join(Tween t) { return Add(lastStart, t); }
         public Sequence Insert(float atPosition, Tween t) { return Add(atPosition, t); }
-        public Sequence AppendInterval(float interval) { return Add(Length, new Sequence { delay = interval }); }
         internal override void Begin() { }
         internal override void Apply(float t, bool backwards)
         {
@@ -148,8 +139,6 @@ namespace DG.Tweening
         public static T SetRelative<T>(this T t, bool isRelative) where T : Tween { t.relative = isRelative; return t; }
         public static T SetLoops<T>(this T t, int loops) where T : Tween { t.loops = loops; return t; }
         public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween { t.loops = loops; t.loopType = loopType; return t; }
-        public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
-        public static T SetEase<T>(this T t, Ease ease) where T : Tween { return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
     }
 
@@ -175,7 +164,7 @@ namespace DG.Tweening
         }
         public static Tweener DORotate(this Transform t, Vector3 endValue, float duration)
         {
-            return DOTween.Start(new Tweener(() => t.eulerAngles, v => { if (t != null) t.eulerAngles = v; }, endValue, duration));
+            return DOTween.Start(new Tweener(() => t.localEulerAngles, v => { if (t != null) t.localEulerAngles = v; }, endValue, duration));
         }
         public static Tweener DOShakeScale(this Transform t, float duration, float strength = 1, int vibrato = 10, float randomness = 90, bool fadeOut = true)
         {

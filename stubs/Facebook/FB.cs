@@ -6,9 +6,8 @@ using System.Collections.Generic;
 
 namespace Facebook.Unity
 {
-    public enum HttpMethod { GET, POST, DELETE }
+    public enum HttpMethod { GET }
     public delegate void InitDelegate();
-    public delegate void HideUnityDelegate(bool isUnityShown);
     public delegate void FacebookDelegate<T>(T result) where T : IResult;
 
     public interface IResult
@@ -16,7 +15,6 @@ namespace Facebook.Unity
         string Error { get; }
         bool Cancelled { get; }
         IDictionary<string, object> ResultDictionary { get; }
-        string RawResult { get; }
     }
     public interface ILoginResult : IResult { AccessToken AccessToken { get; } }
     public interface IGraphResult : IResult { }
@@ -26,7 +24,6 @@ namespace Facebook.Unity
         public string Error { get; set; }
         public bool Cancelled { get; set; }
         public IDictionary<string, object> ResultDictionary { get; set; } = new Dictionary<string, object>();
-        public string RawResult { get { return Newtonsoft.Json.JsonConvert.SerializeObject(ResultDictionary); } }
         public AccessToken AccessToken { get; set; }
     }
 
@@ -34,8 +31,6 @@ namespace Facebook.Unity
     {
         public static AccessToken CurrentAccessToken { get; internal set; }
         public string UserId { get; internal set; }
-        public string TokenString { get; internal set; }
-        public IEnumerable<string> Permissions { get; internal set; }
     }
 
     public static class FB
@@ -52,24 +47,22 @@ namespace Facebook.Unity
             return new Dictionary<string, object> { { "id", parts[0] }, { "first_name", parts[1] }, { "last_name", parts[2] }, { "email", parts[3] } };
         }
 
-        public static void Init(InitDelegate onInitComplete = null, HideUnityDelegate onHideUnity = null, string authResponse = null)
+        public static void Init(InitDelegate onInitComplete = null, string authResponse = null)
         {
             IsInitialized = true;
             onInitComplete?.Invoke();
         }
-        public static void ActivateApp() { }
         public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
         {
             var result = new Result();
             if (SignedInAccount == null) result.Cancelled = true;
             else
             {
-                AccessToken.CurrentAccessToken = new AccessToken { UserId = Convert.ToString(SignedInAccount["id"]), TokenString = "token", Permissions = permissions };
+                AccessToken.CurrentAccessToken = new AccessToken { UserId = Convert.ToString(SignedInAccount["id"]) };
                 result.AccessToken = AccessToken.CurrentAccessToken;
             }
             callback?.Invoke(result);
         }
-        public static void LogOut() { AccessToken.CurrentAccessToken = null; }
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, IDictionary<string, string> formData = null)
         {
             var result = new Result();

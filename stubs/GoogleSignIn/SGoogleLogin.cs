@@ -8,7 +8,7 @@ namespace com.om
     public class User
     {
         public bool status;
-        public string id, displayName, email, photoUrl, idToken;
+        public string id, displayName, email, photoUrl;
         public string toJson() { return Newtonsoft.Json.JsonConvert.SerializeObject(this); }
     }
 
@@ -26,6 +26,5 @@ namespace com.om
         {
             callback(SignedInAccount ?? new User { status = false });
         }
-        public static void logout() { }
     }
 }

@@ -4,9 +4,5 @@ namespace DarkTonic.MasterAudio
     public class MasterAudio : UnityEngine.MonoBehaviour
     {
         public static void PlaySound(string sType) { }
-        public static void PlaySoundAndForget(string sType) { }
-        public static void StopAllOfSound(string sType) { }
-        public static bool MixerMuted { get; set; }
-        public static bool PlaylistsMuted { get; set; }
     }
 }

@@ -52,7 +52,7 @@ public static class GameServer
         replies.Clear(); sent.Clear(); due.Clear(); rooms.Clear(); lastRoom = null;
         PhotonNetwork.connected = PhotonNetwork.connectedAndReady = PhotonNetwork.connecting = false;
         PhotonNetwork.room = null;
-        PhotonNetwork.player = new PhotonPlayer(true, 1, "");
+        PhotonNetwork.player = new PhotonPlayer(1);
         PhotonNetwork.OnEventCall = null;
     }
 
@@ -100,12 +100,6 @@ public static class GameServer
         return true;
     }
 
-    internal static void Disconnect()
-    {
-        PhotonNetwork.connected = PhotonNetwork.connectedAndReady = PhotonNetwork.connecting = false;
-        PhotonNetwork.room = null;
-        Later(1, () => Callback(b => b.OnDisconnectedFromPhoton()));
-    }
 
     static bool Ready(string operation)
     {
@@ -128,7 +122,7 @@ public static class GameServer
         if (!exists && !create) { Callback(b => b.OnPhotonJoinRoomFailed(new object[] { (short)32758, "Game does not exist" })); return; }
         if (!exists)
         {
-            room = rooms[name] = new Room(name) { MaxPlayers = options?.MaxPlayers ?? 0 };
+            room = rooms[name] = new Room(name);
             if (options?.CustomRoomProperties != null) foreach (var kv in options.CustomRoomProperties) room.CustomProperties[kv.Key] = kv.Value;
         }
         PhotonNetwork.room = room;
@@ -143,7 +137,7 @@ public static class GameServer
         Record("JoinRandomRoom", expected == null ? "" : string.Join(",", expected.Select(kv => kv.Key + "=" + kv.Value)), null);
         Later(1, () =>
         {
-            var match = rooms.Values.FirstOrDefault(r => r.IsOpen && (expected == null || expected.All(kv => Equals(r.CustomProperties[kv.Key], kv.Value))));
+            var match = rooms.Values.FirstOrDefault(r => expected == null || expected.All(kv => Equals(r.CustomProperties[kv.Key], kv.Value)));
             if (match == null) Callback(b => b.OnPhotonRandomJoinFailed(new object[] { (short)32760, "No match found" }));
             else Join(match.Name, null, false);
         });

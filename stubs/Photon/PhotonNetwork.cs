@@ -8,36 +8,29 @@ using System.Reflection;
 using ExitGames.Client.Photon;
 using UnityEngine;
 
-public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered, AllViaServer, AllBufferedViaServer }
-public enum DisconnectCause { DisconnectByServerUserLimit, ExceptionOnConnect, DisconnectByServerTimeout, DisconnectByServerLogic, Exception, InvalidAuthentication, MaxCcuReached, InvalidRegion, SecurityExceptionOnConnect, DisconnectByClientTimeout, InternalReceiveException, AuthenticationTicketExpired }
+public enum PhotonTargets { All, Others }
+public enum DisconnectCause { ExceptionOnConnect, DisconnectByServerTimeout }
 public enum ReceiverGroup : byte { Others = 0, All = 1, MasterClient = 2 }
-public enum EventCaching : byte { DoNotCache = 0 }
 public enum LobbyType : byte { Default = 0, SqlLobby = 2 }
 
 public class RaiseEventOptions
 {
     public static readonly RaiseEventOptions Default = new RaiseEventOptions();
     public ReceiverGroup Receivers;
-    public EventCaching CachingOption;
-    public int[] TargetActors;
 }
 
 public class TypedLobby
 {
     public string Name;
     public LobbyType Type;
-    public TypedLobby() { }
     public TypedLobby(string name, LobbyType type) { Name = name; Type = type; }
 }
 
 public class RoomOptions
 {
-    public bool IsVisible = true;
-    public bool IsOpen = true;
     public byte MaxPlayers;
     public int PlayerTtl;
     public int EmptyRoomTtl;
-    public bool PublishUserId;
     public Hashtable CustomRoomProperties;
     public string[] CustomRoomPropertiesForLobby = new string[0];
 }
@@ -48,16 +41,10 @@ public class PunRPC : Attribute { }
 public class PhotonPlayer
 {
     public int ID { get; }
-    public bool IsLocal { get; }
-    public bool isLocal { get { return IsLocal; } }
     public string NickName { get; set; } = "";
     public string name { get { return NickName; } set { NickName = value; } }
-    public string UserId { get; set; }
-    public bool IsInactive { get; set; }
-    public bool IsMasterClient { get { return ID == 1; } }
     public Hashtable CustomProperties { get; } = new Hashtable();
-    public Hashtable customProperties { get { return CustomProperties; } }
-    public PhotonPlayer(bool isLocal, int id, string name) { IsLocal = isLocal; ID = id; NickName = name; }
+    public PhotonPlayer(int id) { ID = id; }
     public void SetCustomProperties(Hashtable propertiesToSet)
     {
         foreach (var kv in propertiesToSet) CustomProperties[kv.Key] = kv.Value;
@@ -69,20 +56,13 @@ public class PhotonPlayer
         if (expectedValues != null && expectedValues.Any(kv => !Equals(CustomProperties[kv.Key], kv.Value))) return;
         SetCustomProperties(propertiesToSet);
     }
-    public override string ToString() { return "#" + ID.ToString("00") + " '" + NickName + "'"; }
 }
 
 public class Room
 {
     public string Name { get; }
     public string name { get { return Name; } }
-    public byte MaxPlayers { get; set; }
-    public bool IsOpen { get; set; } = true;
-    public bool IsVisible { get; set; } = true;
-    public int PlayerCount { get { return 1; } }
-    public int playerCount { get { return PlayerCount; } }
     public Hashtable CustomProperties { get; } = new Hashtable();
-    public Hashtable customProperties { get { return CustomProperties; } }
     public Room(string name) { Name = name; }
     public void SetCustomProperties(Hashtable propertiesToSet)
     {
@@ -95,36 +75,18 @@ public static class PhotonNetwork
 {
     public delegate void EventCallback(byte eventCode, object content, int senderId);
     public static EventCallback OnEventCall;
-    public static PhotonPlayer player { get; internal set; } = new PhotonPlayer(true, 1, "");
+    public static PhotonPlayer player { get; internal set; } = new PhotonPlayer(1);
     public static Room room { get; internal set; }
     public static bool connected { get; internal set; }
     public static bool connectedAndReady { get; internal set; }
     public static bool connecting { get; internal set; }
-    public static bool inRoom { get { return room != null; } }
-    public static bool insideLobby { get { return connectedAndReady && room == null; } }
-    public static bool isMasterClient { get { return inRoom; } }
-    public static bool autoJoinLobby { get; set; }
-    public static bool automaticallySyncScene { get; set; }
-    public static bool offlineMode { get; set; }
-    public static int sendRate { get; set; } = 20;
-    public static int sendRateOnSerialize { get; set; } = 10;
     public static string gameVersion { get; set; }
     public static string playerName { get { return player.NickName; } set { player.NickName = value; } }
-    public static PhotonPlayer[] playerList { get { return inRoom ? new[] { player } : new PhotonPlayer[0]; } }
-    public static PhotonPlayer[] otherPlayers { get { return new PhotonPlayer[0]; } }
-    public static int countOfPlayers { get { return 1; } }
-    public static int GetPing() { return 30; }
 
     public static bool ConnectUsingSettings(string version) { gameVersion = version; return GameServer.Connect(); }
-    public static bool Reconnect() { return GameServer.Connect(); }
     public static bool ReconnectAndRejoin() { return GameServer.Connect() && GameServer.Rejoin(); }
-    public static void Disconnect() { GameServer.Disconnect(); }
-    public static bool JoinRoom(string roomName) { return GameServer.JoinRoom(roomName, null, false); }
     public static bool JoinOrCreateRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby) { return GameServer.JoinRoom(roomName, roomOptions, true); }
-    public static bool CreateRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby) { return GameServer.JoinRoom(roomName, roomOptions, true); }
-    public static bool JoinRandomRoom() { return GameServer.JoinRandomRoom(null); }
     public static bool JoinRandomRoom(Hashtable expectedCustomRoomProperties, byte expectedMaxPlayers) { return GameServer.JoinRandomRoom(expectedCustomRoomProperties); }
-    public static bool LeaveRoom() { return LeaveRoom(true); }
     public static bool LeaveRoom(bool becomeInactive) { return GameServer.LeaveRoom(); }
     public static bool WebRpc(string name, object parameters) { return GameServer.WebRpc(name, parameters); }
     public static bool RaiseEvent(byte eventCode, object eventContent, bool sendReliable, RaiseEventOptions options)
@@ -135,17 +97,13 @@ public static class PhotonNetwork
 
 public class PhotonView : MonoBehaviour
 {
-    public int viewID { get; set; } = 1;
-    public bool isMine { get { return true; } }
-    public PhotonPlayer owner { get { return PhotonNetwork.player; } }
     public static PhotonView Get(Component component) { return component.GetComponent<PhotonView>(); }
-    public static PhotonView Get(GameObject gameObj) { return gameObj.GetComponent<PhotonView>(); }
 
     /// <summary>To All the [PunRPC] method runs here at once; to Others it is only sent.</summary>
     public void RPC(string methodName, PhotonTargets target, params object[] parameters)
     {
         GameServer.Record("RPC", methodName + " " + target, parameters == null ? null : Pathfinding.Serialization.JsonFx.JsonWriter.Serialize(parameters));
-        if (target == PhotonTargets.Others || target == PhotonTargets.OthersBuffered) return;
+        if (target == PhotonTargets.Others) return;
         foreach (var c in gameObject.GetComponents<MonoBehaviour>())
             foreach (var m in c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                 if (m.Name == methodName && m.IsDefined(typeof(PunRPC), true) && m.GetParameters().Length == (parameters?.Length ?? 0))
@@ -161,21 +119,17 @@ namespace Photon
     /// <summary>PUN's callbacks, which the stand-in server calls on every active PunBehaviour.</summary>
     public class PunBehaviour : UnityEngine.MonoBehaviour
     {
-        public PhotonView photonView { get { return PhotonView.Get(this); } }
         public virtual void OnConnectedToPhoton() { }
         public virtual void OnConnectedToMaster() { }
         public virtual void OnDisconnectedFromPhoton() { }
         public virtual void OnConnectionFail(DisconnectCause cause) { }
         public virtual void OnFailedToConnectToPhoton(DisconnectCause cause) { }
-        public virtual void OnJoinedLobby() { }
         public virtual void OnCreatedRoom() { }
         public virtual void OnJoinedRoom() { }
         public virtual void OnLeftRoom() { }
-        public virtual void OnPhotonCreateRoomFailed(object[] codeAndMsg) { }
         public virtual void OnPhotonJoinRoomFailed(object[] codeAndMsg) { }
         public virtual void OnPhotonRandomJoinFailed(object[] codeAndMsg) { }
         public virtual void OnPhotonPlayerConnected(PhotonPlayer newPlayer) { }
-        public virtual void OnPhotonPlayerDisconnected(PhotonPlayer otherPlayer) { }
         public virtual void OnPhotonPlayerActivityChanged(PhotonPlayer otherPlayer) { }
         public virtual void OnWebRpcResponse(OperationResponse response) { }
     }

@@ -21,7 +21,6 @@ namespace UnityEngine.Purchasing
     public class Product
     {
         public ProductDefinition definition { get; }
-        public bool availableToPurchase { get { return true; } }
         public string transactionID { get; internal set; }
         public string receipt { get; internal set; }
         internal Product(ProductDefinition definition) { this.definition = definition; }

@@ -29,7 +29,6 @@ namespace UnityEngine
             {
                 var dst = new GameObject(src == srcRoot ? src.name + "(Clone)" : src.name);
                 if (!src.activeSelf) dst.SetActive(false);
-                dst.tag = src.tag; dst.layer = src.layer;
                 map[src] = dst;
                 map[src.transform] = dst.transform;
                 pairs.Add(new KeyValuePair<Component, Component>(src.transform, dst.transform));

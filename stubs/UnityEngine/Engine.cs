@@ -47,7 +47,7 @@ namespace UnityEngine
             objects.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
             pendingScene = null; pendingOperation = null;
             Time.Reset();
-            PlayerPrefs.DeleteAll();
+            PlayerPrefs.Clear();
             ActiveScene = new Scene("");
             Resetting?.Invoke();
         }
@@ -91,7 +91,7 @@ namespace UnityEngine
                 if (!invokes.Contains(e) || Time.time < e.Due) continue;
                 if (e.Target == null) { invokes.Remove(e); continue; }
                 if (e.Repeat > 0) e.Due += e.Repeat; else invokes.Remove(e);
-                CallByName(e.Target, e.Method, null);
+                Call(e.Target, e.Method);
             }
             foreach (var b in Behaviours().Where(b => b.started && b.isActiveAndEnabled).ToList())
                 if (!b.destroyed && b.isActiveAndEnabled) Call(b, "LateUpdate");
@@ -131,7 +131,6 @@ namespace UnityEngine
                 var go = new GameObject(types[0].Name);
                 foreach (var type in types) go.AddComponent(type);
             }
-            SceneManager.RaiseSceneLoaded(ActiveScene);
         }
 
         // ---------- components and the life cycle ----------
@@ -175,7 +174,7 @@ namespace UnityEngine
                 foreach (var b in g.components.OfType<Behaviour>().ToList())
                 {
                     if (active) Wake(b);
-                    else { Sleep(b); StopCoroutines(b as MonoBehaviour, null); }
+                    else { Sleep(b); if (b is MonoBehaviour m) StopCoroutines(m); }
                 }
             }
         }
@@ -219,7 +218,7 @@ namespace UnityEngine
                 if (b.awoken) Call(b, "OnDestroy");
             }
             c.destroyed = true;
-            if (c is MonoBehaviour m) { StopCoroutines(m, null); invokes.RemoveAll(e => e.Target == m); }
+            if (c is MonoBehaviour m) { StopCoroutines(m); invokes.RemoveAll(e => e.Target == m); }
         }
 
         // ---------- calling the game's messages ----------
@@ -235,18 +234,12 @@ namespace UnityEngine
             return m;
         }
 
-        static object Call(Behaviour b, string name) { return CallByName(b, name, null, false); }
-
-        internal static object CallByName(Component target, string name, object arg) { return CallByName(target, name, arg, true); }
-
-        static object CallByName(Component target, string name, object arg, bool withArg)
+        /// <summary>Calls the component's message method of that name (with no parameters), as Unity does.</summary>
+        static object Call(Component target, string name)
         {
             var m = Find(target.GetType(), name);
-            if (m == null) return null;
-            var ps = m.GetParameters();
-            object[] args = ps.Length == 0 ? null : ps.Length == 1 && withArg ? new[] { arg } : null;
-            if (ps.Length > 0 && args == null) return null;
-            try { return m.Invoke(target, args); }
+            if (m == null || m.GetParameters().Length > 0) return null;
+            try { return m.Invoke(target, null); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
         }
 
@@ -282,7 +275,6 @@ namespace UnityEngine
                 if (y is IEnumerator nested) { c.Stack.Push(nested); continue; }
                 c.Wait = y;
                 if (y is WaitForSeconds w) c.WakeTime = Time.time + w.seconds - 1e-4f;
-                if (y is WaitForSecondsRealtime wr) c.WakeTime = Time.time + wr.time - 1e-4f;
                 return;
             }
             Finish(c);
@@ -291,28 +283,14 @@ namespace UnityEngine
         static void Finish(Coroutine c) { c.Done = true; coroutines.Remove(c); }
 
         internal static void StopCoroutine(Coroutine c) { if (c != null) Finish(c); }
-        internal static void StopCoroutine(MonoBehaviour owner, IEnumerator routine)
+        static void StopCoroutines(MonoBehaviour owner)
         {
-            foreach (var c in coroutines.Where(c => c.Owner == owner && c.Stack.Contains(routine)).ToList()) Finish(c);
-        }
-        internal static void StopCoroutines(MonoBehaviour owner, string method)
-        {
-            if (ReferenceEquals(owner, null)) return;
-            foreach (var c in coroutines.Where(c => ReferenceEquals(c.Owner, owner)).ToList())
-                if (method == null || c.Stack.Last().GetType().Name.Contains("<" + method + ">")) Finish(c);
+            foreach (var c in coroutines.Where(c => ReferenceEquals(c.Owner, owner)).ToList()) Finish(c);
         }
 
         internal static void AddInvoke(MonoBehaviour target, string method, float time, float repeat)
         {
             invokes.Add(new InvokeEntry { Target = target, Method = method, Due = Time.time + time, Repeat = repeat });
-        }
-        internal static void CancelInvoke(MonoBehaviour target, string method)
-        {
-            invokes.RemoveAll(e => ReferenceEquals(e.Target, target) && (method == null || e.Method == method));
-        }
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-        {
-            return invokes.Any(e => ReferenceEquals(e.Target, target) && (method == null || e.Method == method));
         }
 
         // ---------- the inspector's part: filling serialized fields ----------

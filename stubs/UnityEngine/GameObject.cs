@@ -13,8 +13,6 @@ namespace UnityEngine
         internal Scene scene;
         bool active = true;
         public Transform transform { get; }
-        public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
         public GameObject gameObject { get { return this; } }
 
         public GameObject() : this("New Game Object") { }
@@ -27,17 +25,12 @@ namespace UnityEngine
             scene = SceneManager.GetActiveScene();
             Engine.Register(this);
         }
-        public GameObject(string name, params Type[] types) : this(name)
-        {
-            foreach (var t in types) AddComponent(t);
-        }
 
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy
         {
             get { return !destroyed && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
-        public bool CompareTag(string t) { return tag == t; }
 
         public void SetActive(bool value)
         {
@@ -59,27 +52,16 @@ namespace UnityEngine
                 found = AddComponent(type);
             return found;
         }
-        public Component GetComponent(string typeName)
-        {
-            return components.FirstOrDefault(c => c.GetType().Name == typeName);
-        }
-        public bool TryGetComponent<T>(out T component)
-        {
-            component = components.OfType<T>().FirstOrDefault();
-            return component != null;
-        }
         public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
 
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-        public T GetComponentInChildren<T>(bool includeInactive)
+        public T GetComponentInChildren<T>()
         {
             foreach (var go in Descendants(true))
-                if (includeInactive || go.activeInHierarchy)
+                if (go.activeInHierarchy)
                     foreach (var c in go.components)
                         if (c is T t && !c.destroyed) return t;
             return GetComponent<T>();
         }
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             return Descendants(true).Where(g => includeInactive || g.activeInHierarchy)
@@ -101,25 +83,6 @@ namespace UnityEngine
                     yield return g;
         }
 
-        public static GameObject Find(string name)
-        {
-            return Engine.AllObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-        }
-        public static GameObject FindWithTag(string tag)
-        {
-            return Engine.AllObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-        }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return Engine.AllObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
-        }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null); }
-        public void SendMessage(string methodName, object value)
-        {
-            foreach (var c in components.OfType<MonoBehaviour>().ToList())
-                Engine.CallByName(c, methodName, value);
-        }
     }
 }

@@ -1,18 +1,14 @@
-// Stand-in for Unity's Input: no touch or keys here. The location service is a device stand-in
+// Stand-in for Unity's Input: the compass and the location service. The location service is a device stand-in
 // whose answer a setting gives (Input.location.Configure: enabled by the user, and the position).
 namespace UnityEngine
 {
     public enum LocationServiceStatus { Stopped, Initializing, Running, Failed }
-    public enum KeyCode { None = 0, Escape = 27, Return = 13, Space = 32 }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
     public struct LocationInfo
     {
         public float latitude { get; internal set; }
         public float longitude { get; internal set; }
         public float altitude { get; internal set; }
-        public float horizontalAccuracy { get; internal set; }
-        public double timestamp { get; internal set; }
     }
 
     public class LocationService
@@ -34,30 +30,18 @@ namespace UnityEngine
         public void Configure(bool enabled, float latitude, float longitude, float altitude)
         {
             enabledByUser = enabled;
-            position = new LocationInfo { latitude = latitude, longitude = longitude, altitude = altitude, timestamp = Time.time };
+            position = new LocationInfo { latitude = latitude, longitude = longitude, altitude = altitude };
         }
         public void Start() { status = enabledByUser ? LocationServiceStatus.Running : LocationServiceStatus.Failed; }
         public void Start(float desiredAccuracyInMeters, float updateDistanceInMeters) { Start(); }
         public void Stop() { status = LocationServiceStatus.Stopped; }
     }
 
-    public class Compass { public bool enabled { get; set; } public float trueHeading { get { return 0; } } }
-
-    public struct Touch { public TouchPhase phase { get; set; } public Vector2 position { get; set; } public int fingerId { get; set; } }
+    public class Compass { public bool enabled { get; set; } }
 
     public static class Input
     {
         public static LocationService location { get; } = new LocationService();
         public static Compass compass { get; } = new Compass();
-        public static int touchCount { get { return 0; } }
-        public static Touch GetTouch(int index) { return new Touch(); }
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
-        public static bool GetKeyDown(KeyCode key) { return false; }
-        public static bool GetKeyUp(KeyCode key) { return false; }
-        public static bool GetKey(KeyCode key) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
-        public static bool GetMouseButton(int button) { return false; }
-        public static bool multiTouchEnabled { get; set; }
     }
 }

@@ -29,13 +29,10 @@ namespace UnityEngine
         static readonly JsonSerializerSettings settings = new JsonSerializerSettings { ContractResolver = new FieldsOnly() };
 
         public static string ToJson(object obj) { return obj == null ? "" : JsonConvert.SerializeObject(obj, settings); }
-        public static string ToJson(object obj, bool prettyPrint) { return ToJson(obj); }
         public static T FromJson<T>(string json)
         {
             if (string.IsNullOrEmpty(json)) return default(T);
             return JsonConvert.DeserializeObject<T>(json, settings);
         }
-        public static object FromJson(string json, Type type) { return JsonConvert.DeserializeObject(json, type, settings); }
-        public static void FromJsonOverwrite(string json, object target) { JsonConvert.PopulateObject(json, target, settings); }
     }
 }

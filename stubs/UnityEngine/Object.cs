@@ -6,8 +6,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideAndDontSave = 61 }
-
     public class Object
     {
         string objectName;
@@ -17,7 +15,6 @@ namespace UnityEngine
             get { return this is Component c && !ReferenceEquals(c.gameObject, null) ? c.gameObject.name : objectName; }
             set { if (this is Component c && !ReferenceEquals(c.gameObject, null)) c.gameObject.name = value; else objectName = value; }
         }
-        public HideFlags hideFlags { get; set; }
         [NonSerialized] internal bool destroyed;
 
         public static bool operator ==(Object a, Object b)
@@ -32,23 +29,10 @@ namespace UnityEngine
         public override bool Equals(object other) { return other is Object o ? this == o : other == null && this == null; }
         public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
-        public int GetInstanceID() { return GetHashCode(); }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Clone.Copy(original, null, true); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone.Copy(original, parent, false); }
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Clone.Copy(original, parent, false); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            var copy = (T)Clone.Copy(original, null, true);
-            Clone.TransformOf(copy).position = position;
-            return copy;
-        }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            var copy = (T)Clone.Copy(original, parent, true);
-            Clone.TransformOf(copy).position = position;
-            return copy;
-        }
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t)
@@ -56,8 +40,6 @@ namespace UnityEngine
             if (obj == null) return;
             Engine.ScheduleDestroy(obj, t);
         }
-        public static void DestroyImmediate(Object obj) { if (obj != null) Engine.DestroyNow(obj); }
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { DestroyImmediate(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -72,11 +54,6 @@ namespace UnityEngine
             var objects = Engine.AllObjects().Where(g => includeInactive || g.activeInHierarchy);
             if (typeof(GameObject) == typeof(T)) return objects.Cast<T>().ToArray();
             return objects.SelectMany(g => g.components).Where(c => !c.destroyed).OfType<T>().ToArray();
-        }
-        public static Object FindObjectOfType(Type type)
-        {
-            return Engine.AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components)
-                .FirstOrDefault(c => type.IsInstanceOfType(c));
         }
     }
 }
