@@ -1,5 +1,5 @@
 // Stand-in for Unity's player loop, which the real engine runs natively: the objects of the loaded
-// scenes, the component life cycle, the simulated clock, coroutines, Invoke, end-of-frame Destroy
+// scenes, the component life cycle, the simulated clock, coroutines, InvokeRepeating, end-of-frame Destroy
 // and the scene swap. Scenes are not written: the player (and the tests) register the root
 // components each scene holds, and the fields Unity's inspector would set are filled here.
 using System;
@@ -79,10 +79,9 @@ namespace UnityEngine
                 b.started = true;
                 if (Call(b, "Start") is IEnumerator routine) StartCoroutine((MonoBehaviour)b, routine);
             }
-            foreach (var b in Behaviours().Where(b => b.started && b.isActiveAndEnabled).ToList())
-                if (!b.destroyed && b.isActiveAndEnabled) Call(b, "FixedUpdate");
-            foreach (var b in Behaviours().Where(b => b.started && b.isActiveAndEnabled).ToList())
-                if (!b.destroyed && b.isActiveAndEnabled) Call(b, "Update");
+            foreach (var message in new[] { "FixedUpdate", "Update" })
+                foreach (var b in Behaviours().Where(b => b.started && b.isActiveAndEnabled).ToList())
+                    if (!b.destroyed && b.isActiveAndEnabled) Call(b, message);
             FrameHooks?.Invoke();
             foreach (var c in coroutines.ToList())
                 if (coroutines.Contains(c) && c.Ready()) Step(c);
@@ -90,11 +89,9 @@ namespace UnityEngine
             {
                 if (!invokes.Contains(e) || Time.time < e.Due) continue;
                 if (e.Target == null) { invokes.Remove(e); continue; }
-                if (e.Repeat > 0) e.Due += e.Repeat; else invokes.Remove(e);
+                e.Due += e.Repeat;
                 Call(e.Target, e.Method);
             }
-            foreach (var b in Behaviours().Where(b => b.started && b.isActiveAndEnabled).ToList())
-                if (!b.destroyed && b.isActiveAndEnabled) Call(b, "LateUpdate");
             foreach (var d in destroyQueue.ToList())
                 if (Time.time >= d.Value) { destroyQueue.Remove(d); DestroyNow(d.Key); }
         }
