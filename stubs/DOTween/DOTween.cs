@@ -40,7 +40,7 @@ namespace DG.Tweening
         internal float elapsed;
         internal int loops = 1, loopsDone;
         internal LoopType loopType;
-        internal bool relative, killed, started;
+        internal bool relative, started;
         internal TweenCallback onComplete;
         internal abstract float Length { get; }
         internal abstract void Begin();
@@ -49,7 +49,6 @@ namespace DG.Tweening
         /// <summary>Moves the tween on by dt; true once it is over.</summary>
         internal bool Advance(float dt)
         {
-            if (killed) return true;
             elapsed += dt;
             if (!started) { started = true; Begin(); }
             float length = Length;
@@ -63,7 +62,7 @@ namespace DG.Tweening
             bool backwards = loopType == LoopType.Yoyo && loopsDone % 2 == 1;
             bool over = loops >= 0 && loopsDone >= loops - 1 && time >= length;
             Apply(length <= 0 ? 1 : Mathf.Clamp01(time / length), backwards);
-            if (over) { killed = true; onComplete?.Invoke(); }
+            if (over) onComplete?.Invoke();
             return over;
         }
 
