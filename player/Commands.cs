@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Linq.Expressions;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -150,9 +151,20 @@ public class Commands
     {
         if (type == typeof(string)) return text;
         if (type.IsEnum) return Enum.Parse(type, text);
+        if (typeof(Delegate).IsAssignableFrom(type)) return Callback(text, type);
         if (type.IsPrimitive || type == typeof(decimal)) return System.Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
         return Newtonsoft.Json.JsonConvert.DeserializeObject(text, type);
     }
+
+    /// <summary>A callback handed to the method, named by its argument: when run, it logs its name and arguments.</summary>
+    static Delegate Callback(string name, Type type)
+    {
+        var ps = type.GetMethod("Invoke").GetParameters().Select(p => Expression.Parameter(p.ParameterType)).ToArray();
+        var args = Expression.NewArrayInit(typeof(object), ps.Select(p => Expression.Convert(p, typeof(object))));
+        return Expression.Lambda(type, Expression.Call(typeof(Commands).GetMethod(nameof(Called), BindingFlags.NonPublic | BindingFlags.Static),
+            Expression.Constant(name), args), ps).Compile();
+    }
+    static void Called(string name, object[] args) { Debug.Log(name + "(" + string.Join(", ", args) + ")"); }
 
     static byte EventCode(string text)
     {
@@ -162,7 +174,7 @@ public class Commands
         return (byte)field.GetValue(null);
     }
 
-    /// <summary>Prints the active objects under the object (or every root) that show something.</summary>
+    /// <summary>Prints the active objects under the object (or every root) that show something, and where the object stands if it was moved.</summary>
     void Show(GameObject root)
     {
         var roots = root != null ? new[] { root } : UnityEngine.Object.FindObjectsOfType<Transform>(true).Where(t => t.parent == null).Select(t => t.gameObject).ToArray();
@@ -178,7 +190,11 @@ public class Commands
                     if (c is Toggle tg) what.Add("[toggle " + (tg.isOn ? "on" : "off") + "]");
                     if (c is Slider s) what.Add("[slider " + s.value + "]");
                     if (c is Dropdown d) what.Add("[dropdown " + d.value + "]");
+                    if (c is Image im && im.sprite != null) what.Add("[image " + im.sprite.name + "]");
                 }
+                var tr = g.transform;
+                if (g == root && !(tr.position.Equals(Vector3.zero) && tr.localEulerAngles.Equals(Vector3.zero) && tr.localScale.Equals(Vector3.one)))
+                    what.Add("[at " + tr.position + " turned " + tr.localEulerAngles + " scaled " + tr.localScale + "]");
                 if (what.Count > 0) output.WriteLine(PathOf(g) + "  " + string.Join(" ", what));
             }
     }
