@@ -15,10 +15,14 @@ public static class Scenes
             typeof(ControllerLogin));
         Engine.RegisterScene(Constant.SCENE_LOBBY,
             typeof(ControllerLobby), typeof(IAPManager), typeof(ViewLobby), typeof(ViewDialog), typeof(ViewChooseGame),
-            typeof(ClubHandler));
+            typeof(ClubHandler), typeof(CalendarScript), typeof(ClubSmallDiscription), typeof(Basics), typeof(Sequences));
         Engine.RegisterScene(Constant.SCENE_GAME,
             new[] { typeof(ControllerTable), typeof(PhotonView) }, typeof(ViewTable), typeof(IAPManager), typeof(AnimationGame),
-            typeof(SoundManager), typeof(TableUIHandler), typeof(RealTimeDataHandler), typeof(GameNotificationManager));
+            typeof(SoundManager), typeof(TableUIHandler), typeof(RealTimeDataHandler), typeof(GameNotificationManager),
+            typeof(ViewMainHandDetail), typeof(ViewOtherHandDetails), typeof(ViewHandDetail), typeof(ViewPlayerDetail), typeof(PlayerCallTimeController));
+        // The definition dialog closes itself; the calendar shows and hides itself.
+        Engine.SetInspectorValues<ViewDialog>(dialog => dialog.DialogDefination.AddComponent<Defination>());
+        Engine.SetInspectorValues<CalendarScript>(calendar => calendar.self = calendar.gameObject);
         // The table's seats, in the order the seat views stand around it.
         Engine.SetInspectorValues<ViewTable>(view => view.StaticLocalPosition = new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8 });
     }
