@@ -35,6 +35,7 @@ namespace UnityEngine
                 foreach (var c in src.components.Where(c => !(c is Transform) && !c.destroyed))
                 {
                     var copy = (Component)Activator.CreateInstance(c.GetType(), true);
+                    copy.gameObject = dst;
                     dst.components.Add(copy);
                     map[c] = copy;
                     pairs.Add(new KeyValuePair<Component, Component>(c, copy));
