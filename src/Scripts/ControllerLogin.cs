@@ -441,6 +441,7 @@ public class ControllerLogin : MonoBehaviour, IPhotonCallbacks, IServerResponceC
         while (TotalSeconds > 0)
         {
             IsValidEmail = true;
+            BtnGetVerificationCode.interactable = false;
             BtnGetVerificationCode.GetComponentInChildren<Text>().text = string.Format("Resend after {0}s", TotalSeconds).Colored(ErrorColor.gray);
             yield return new WaitForSeconds(1f);
             TotalSeconds -= 1;
@@ -837,6 +838,7 @@ public class ControllerLogin : MonoBehaviour, IPhotonCallbacks, IServerResponceC
 
     void SwitchRegisterToLogin()
     {
+        IsRegistrationDialog = false;
         RegisterPopup.SetActive(false);
         LoginPopup.SetActive(true);
     }
@@ -883,6 +885,7 @@ public class ControllerLogin : MonoBehaviour, IPhotonCallbacks, IServerResponceC
            && OnValidateInputBox(PasswordRegister, ErrorRegisterPassword, false, "The password must contain both digits and letters with 6-16 characters.", ErrorColor.red, false, false)
            && IsValidateName && IsValidateReferral)
         {
+            IsClickOnRegister = false;
             GameDialogController.instance.ShowLoadingDialog(null);
             ModelGeneric.UserProfileModel mUserProfileModel = new ModelGeneric.UserProfileModel();
             mUserProfileModel.IsGuest = false;
