@@ -25,6 +25,8 @@ public static class Scenes
         Engine.SetInspectorValues<CalendarScript>(calendar => calendar.self = calendar.gameObject);
         // The table's seats, in the order the seat views stand around it.
         Engine.SetInspectorValues<ViewTable>(view => view.StaticLocalPosition = new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8 });
+        // A previous-login row: picture, delete button, then the name, the third child, where ControllerLogin looks for it.
+        Engine.SetInspectorValues<ViewLoginItem>(row => row.UserNameText.transform.SetParent(row.transform, false));
     }
 
     /// <summary>A fresh start (PlayerPrefs kept in the file if one is given): the Splash scene, then half a second of frames.</summary>
