@@ -177,6 +177,7 @@ public class Commands
     /// <summary>Prints the active objects under the object (or every root) that show something, and where the object stands if it was moved.</summary>
     void Show(GameObject root)
     {
+        if (root != null && !root.activeInHierarchy) { output.WriteLine(PathOf(root) + " is not shown"); return; }
         var roots = root != null ? new[] { root } : UnityEngine.Object.FindObjectsOfType<Transform>(true).Where(t => t.parent == null).Select(t => t.gameObject).ToArray();
         foreach (var r in roots)
             foreach (var g in r.GetComponentsInChildren<Transform>(false).Select(t => t.gameObject))
@@ -185,7 +186,7 @@ public class Commands
                 foreach (var c in g.GetComponents<Component>())
                 {
                     if (c is Text t && t.enabled && t.text.Length > 0 && g.GetComponentInParent<InputField>() == null) what.Add("\"" + Plain(t.text) + "\"");
-                    if (c is InputField i) what.Add("[input \"" + i.text + "\"]");
+                    if (c is InputField i) what.Add("[" + (i.contentType == InputField.ContentType.Password ? "password" : "input") + " \"" + i.text + "\"]");
                     if (c is Button b) what.Add(b.interactable ? "[button]" : "[button, not interactable]");
                     if (c is Toggle tg) what.Add("[toggle " + (tg.isOn ? "on" : "off") + "]");
                     if (c is Slider s) what.Add("[slider " + s.value + "]");
