@@ -15,13 +15,14 @@ public class Play
     readonly Commands commands;
     public readonly List<string> Errors = new List<string>();
 
-    public Play()
+    /// <summary>A fresh start; with a file, PlayerPrefs are kept in it as the player's --prefs does.</summary>
+    public Play(string prefs = null)
     {
         Application.logMessageReceived += (message, stack, type) =>
         {
             if (type == LogType.Exception || type == LogType.Error) Errors.Add(message + "\n" + stack);
         };
-        Scenes.Start();
+        Scenes.Start(prefs);
         commands = new Commands(output);
     }
 
