@@ -1,4 +1,4 @@
-// The user's commands, one a line: click, type, set, call, reply, event, wait, show, sent (see
+// The user's commands, one a line: click, type, set, call, reply, push, event, drop, wait, show, sent (see
 // README). After each command the frames of half a second of game time run, so answers arrive.
 using System;
 using System.Collections.Generic;
@@ -31,6 +31,8 @@ public class Commands
                 case "set": Set(Find(words[1]), words.Length > 2 ? words[2] : ""); break;
                 case "call": Call(Find(words[1]), words.Length > 2 ? words[2] : ""); break;
                 case "reply": GameServer.SetReply(words[1], words.Length > 2 ? words[2] : ""); break;
+                case "push": GameServer.Push(rest); break;
+                case "drop": GameServer.Drop(); break;
                 case "event": GameServer.SendEvent(EventCode(words[1]), words.Length > 2 ? words[2] : null); break;
                 case "wait": Engine.Run(float.Parse(rest)); return;
                 case "show": Show(rest.Length == 0 ? null : Find(rest)); return;
@@ -196,7 +198,7 @@ public class Commands
                 var tr = g.transform;
                 if (g == root && !(tr.position.Equals(Vector3.zero) && tr.localEulerAngles.Equals(Vector3.zero) && tr.localScale.Equals(Vector3.one)))
                     what.Add("[at " + tr.position + " turned " + tr.localEulerAngles + " scaled " + tr.localScale + "]");
-                if (what.Count > 0) output.WriteLine(PathOf(g) + "  " + string.Join(" ", what));
+                if (what.Count > 0 || g == root) output.WriteLine(PathOf(g) + "  " + string.Join(" ", what));
             }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for JsonFx (Pathfinding.Serialization.JsonFx), handing on to Newtonsoft.Json. Like
 // JsonFx, the reader takes the first JSON value and ignores any text after it (the server's
-// answers carry a tail); empty text reads as null.
+// answers carry a tail); empty text, or a null first value, reads as null.
 using System.IO;
 using Newtonsoft.Json;
 
@@ -12,7 +12,7 @@ namespace Pathfinding.Serialization.JsonFx
 
         public static T Deserialize<T>(string value)
         {
-            if (string.IsNullOrWhiteSpace(value)) return default(T);
+            if (string.IsNullOrWhiteSpace(value) || value.TrimStart().StartsWith("null")) return default(T);
             using (var reader = new JsonTextReader(new StringReader(value)))
                 return serializer.Deserialize<T>(reader);
         }

@@ -1,7 +1,7 @@
 // Stand-in for the Photon game server and its web backend, which compute the game; they are not
 // here. The user (through the player) or a test says what the server answers: SetReply gives the
-// answer to a WebRPC method, SendEvent sends the client an event. Everything the client sends is
-// recorded. Connecting, joining and leaving rooms succeed and call back on the next frames.
+// answer to a WebRPC method, Push sends an answer nobody asked for, SendEvent sends the client an
+// event, Drop drops the connection. Everything the client sends is recorded. Connecting, joining and leaving rooms succeed and call back on the next frames.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -35,6 +35,18 @@ public static class GameServer
 
     /// <summary>The server sends the client event <paramref name="code"/>; it arrives on the next frame.</summary>
     public static void SendEvent(byte code, string json) { Later(1, () => PhotonNetwork.OnEventCall?.Invoke(code, json, 0)); }
+
+    /// <summary>The server pushes <paramref name="json"/> as a WebRPC answer that no request asked for; it arrives on the next frame.</summary>
+    public static void Push(string json) { Later(1, () => Callback(b => b.OnWebRpcResponse(new OperationResponse { OperationCode = 219, Parameters = { [0] = json } }))); }
+
+    /// <summary>The server drops the connection: the client is told the connection failed and it is disconnected.</summary>
+    public static void Drop()
+    {
+        PhotonNetwork.connected = PhotonNetwork.connectedAndReady = false;
+        PhotonNetwork.room = null;
+        Callback(b => b.OnConnectionFail(DisconnectCause.DisconnectByServerTimeout));
+        Callback(b => b.OnDisconnectedFromPhoton());
+    }
 
     /// <summary>What the client sent since the last call.</summary>
     public static List<Request> TakeSent()
