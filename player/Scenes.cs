@@ -20,8 +20,27 @@ public static class Scenes
             new[] { typeof(ControllerTable), typeof(PhotonView) }, typeof(ViewTable), typeof(IAPManager), typeof(AnimationGame),
             typeof(SoundManager), typeof(TableUIHandler), typeof(RealTimeDataHandler), typeof(GameNotificationManager),
             typeof(ViewMainHandDetail), typeof(ViewOtherHandDetails), typeof(ViewHandDetail), typeof(ViewPlayerDetail), typeof(PlayerCallTimeController));
+        // The lobby's dialogs and popups start closed; the lobby's club item is the club detail dialog,
+        // and the lobby selection dialog holds the lobby's two table lists as its tabs.
+        Engine.SetInspectorValues<ControllerLobby>(lobby =>
+        {
+            lobby.LowBalancePopUp.gameObject.SetActive(false);
+            lobby.DialogLobbySelection.SetActive(false);
+            var selection = lobby.DialogLobbySelection.AddComponent<DialogLobbySelectionScript>();
+            selection.ScrollViewRoyalflush = lobby.ContentRoyalFlush;
+            selection.ScrollViewMuflis = lobby.ContentMuflis;
+        });
+        Engine.SetInspectorValues<ViewLobby>(view => view.MenuPanel.SetActive(false));
         // The definition dialog closes itself; the calendar shows and hides itself.
-        Engine.SetInspectorValues<ViewDialog>(dialog => dialog.DialogDefination.AddComponent<Defination>());
+        Engine.SetInspectorValues<ViewDialog>(view =>
+        {
+            foreach (var dialog in new[] { view.DialogNoticeDetails, view.PrivilegeDialig, view.DialogClubs, view.DialogClubDetail, view.DialogTutorial,
+                view.DialogEmail, view.DialogTipsDisc, view.DialogMission, view.DialogJoinClub, view.DialogDefination, view.DialogFinancialTips,
+                view.DialogConfirm, view.DialogBonusCollect, view.DialogClubTutorial })
+                dialog.SetActive(false);
+            ControllerLobby.instance.ClubItem = view.DialogClubDetail.transform;
+            view.DialogDefination.AddComponent<Defination>();
+        });
         Engine.SetInspectorValues<CalendarScript>(calendar => calendar.self = calendar.gameObject);
         // The table's seats, in the order the seat views stand around it.
         Engine.SetInspectorValues<ViewTable>(view => view.StaticLocalPosition = new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8 });
