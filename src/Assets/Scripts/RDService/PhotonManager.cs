@@ -140,7 +140,8 @@ public class PhotonManager : Photon.PunBehaviour
     public override void OnConnectedToMaster() { ConnectedToMaster(); }
     void ConnectedToMaster() { if (photonCallbacks != null) photonCallbacks.ConnectedToMaster(); }
     public override void OnDisconnectedFromPhoton() { if (photonCallbacks != null) photonCallbacks.DisconnectedFromPhoton(); }
-    public override void OnConnectionFail(DisconnectCause cause) { if (photonCallbacks != null) photonCallbacks.ConnectionFailed(cause.ToString()); }
+    /// <summary>A lost connection is told to the listener and made again.</summary>
+    public override void OnConnectionFail(DisconnectCause cause) { if (photonCallbacks != null) photonCallbacks.ConnectionFailed(cause.ToString()); ConnectToServer(); }
     public override void OnFailedToConnectToPhoton(DisconnectCause cause) { if (photonCallbacks != null) photonCallbacks.ConnectionFailed(cause.ToString()); }
     public override void OnPhotonPlayerConnected(PhotonPlayer newPlayer) { if (photonCallbacks != null) photonCallbacks.PlayerConnected(newPlayer); }
     public override void OnPhotonPlayerActivityChanged(PhotonPlayer otherPlayer) { if (photonCallbacks != null) photonCallbacks.PlayerActivityChanged(otherPlayer); }
