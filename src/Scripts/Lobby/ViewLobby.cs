@@ -73,6 +73,7 @@ public class ViewLobby : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        Instance = this;
         BtnPlayNow.onClick.AddListener(() => PlayNow());
         BtnOpenDialogMission.onClick.AddListener(() => ViewDialog.Instance.OpenDialogMission());
         BtnOpenDialogTutorial.onClick.AddListener(() => ViewDialog.Instance.OpenDialogTutorial());
@@ -80,6 +81,7 @@ public class ViewLobby : MonoBehaviour
         BtnOpenDialogClubs.onClick.AddListener(() => ViewDialog.Instance.OpenDialogClubs());
         BtnOpenDialogNoticeDetails.onClick.AddListener(() => ViewDialog.Instance.OpenDialogNoticeDetails());
         BtnOpenDialogDefination.onClick.AddListener(() => ViewDialog.Instance.OpenDialogDefination());
+        BtnOpenDialogLobbySelection.onClick.AddListener(() => ViewChooseGame.Instance.GetLobbyList());
         ButtonMenu.onClick.AddListener(() => OpenMenuPanel());
 
         BtnNLH.onClick.AddListener(() => OpenNLH());
@@ -100,6 +102,7 @@ public class ViewLobby : MonoBehaviour
         GoNLH.SetActive(true);
         GoSitAndGo.SetActive(false);
         MenuPanel.SetActive(false);
+        IsMenuVisible = false;
     }
 
     public void OpenSitAndGo()
@@ -107,6 +110,7 @@ public class ViewLobby : MonoBehaviour
         GoNLH.SetActive(false);
         GoSitAndGo.SetActive(true);
         MenuPanel.SetActive(false);
+        IsMenuVisible = false;
     }
 
     public void PlayNow()

@@ -64,6 +64,7 @@ public class Club : MonoBehaviour
         ControllerLobby.instance.OnGetClubInfo += HandleClubInfo;
         ControllerLobby.instance.ClubNewMemberevent += HandleNewMembers;
         ControllerLobby.instance.NewMemberNotificationEvent += HandleNewMemberNotification;
+        ControllerLobby.instance.ClubTableNotifictionEvent += HandleClubTableNotification;
         ControllerLobby.OnGetClubMailNotification += HandleClubMailNotification;
 
         BtnMembers.onClick.AddListener(OnClickMembers);
@@ -79,6 +80,7 @@ public class Club : MonoBehaviour
         ControllerLobby.instance.OnGetClubInfo -= HandleClubInfo;
         ControllerLobby.instance.ClubNewMemberevent -= HandleNewMembers;
         ControllerLobby.instance.NewMemberNotificationEvent -= HandleNewMemberNotification;
+        ControllerLobby.instance.ClubTableNotifictionEvent -= HandleClubTableNotification;
         ControllerLobby.OnGetClubMailNotification -= HandleClubMailNotification;
 
         BtnMembers.onClick.RemoveListener(OnClickMembers);
@@ -228,6 +230,11 @@ public class Club : MonoBehaviour
         {
             ControllerLobby.instance.GetNewMembersInClub(clubid);
         }
+    }
+
+    void HandleClubTableNotification(string clubid)
+    {
+        ControllerLobby.instance.GetTablesInClub(clubid);
     }
 
     void HandleClubMailNotification(int emailCount)

@@ -1367,6 +1367,7 @@ public class ControllerLobby : MonoBehaviour, IPhotonCallbacks, IServerResponceC
 
             if (data.Contains("gettableinfo"))
             {
+                ViewLobby.Instance.LoadingPanel.SetActive(false);
                 Constant.IsPlayNowGame = false;
                 Debug.Log((GetType().Name + String.Format(" Responce WebRpc::WebRpc.TABLE_INFO:::[{0}]:::data\n", "gettableinfo")).Colored(Colors.green) + (String.IsNullOrEmpty(data) ? "Server Responce as Null Data!".Colored(Colors.red) : data));
                 TableInfo = JsonReader.Deserialize<ModelGeneric.TableInfoModel>(data);

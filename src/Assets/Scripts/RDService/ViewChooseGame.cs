@@ -1,8 +1,9 @@
+using System.Collections.Generic;
 using Pathfinding.Serialization.JsonFx;
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>The lobby's home view: mail button with its badge, add-diamond shortcut to the shop, and joining a chosen table.</summary>
+/// <summary>The lobby's home view: mail button with its badge, add-diamond shortcut to the shop, the lobby's table list, and joining a chosen table.</summary>
 public class ViewChooseGame : MonoBehaviour
 {
     public static ViewChooseGame Instance;
@@ -40,6 +41,13 @@ public class ViewChooseGame : MonoBehaviour
         IsClickOnDimond = true;
         ShopPage.SetActive(true);
         ShopPage.GetComponent<ShopHandler>().OnClickItem();
+    }
+
+    /// <summary>Asks for the lobby's open tables; the answer opens the lobby selection dialog with them.</summary>
+    public void GetLobbyList()
+    {
+        GameDialogController.instance.ShowLoadingDialog(null);
+        PhotonManager.Instance.WebRPC(WebRpc.GET_LOBBY_LIST, new Dictionary<string, string> { { "UserId", Preference.GetUserId().ToString() } });
     }
 
     public void GetTable(ModelGeneric.TableInfo tableInfo)

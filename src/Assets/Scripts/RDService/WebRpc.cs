@@ -1,4 +1,4 @@
-/// <summary>The server's web methods the table calls; their answers name the method they answer.</summary>
+/// <summary>The server's web methods the lobby and the table call; their answers name the method they answer.</summary>
 public static class WebRpc
 {
     // Shop and profile
@@ -8,6 +8,9 @@ public static class WebRpc
     public const string IN_APP_PURCHASE = "inapppurchase";
     public const string GET_PROFILE = "getprofile";
     public const string REQUEST_PROFLIE_DATA = "playerprofiledata";
+
+    // The lobby
+    public const string GET_LOBBY_LIST = "lobbytablelist";
 
     // The table
     public const string UPDATE_IS_TABLE_START = "updateistablestart";
