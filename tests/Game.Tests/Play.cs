@@ -36,15 +36,16 @@ public class Play
 
     public const string LoggedIn = "[{\"UserId\":7,\"UserName\":\"player7\",\"NickName\":\"Seven\",\"RegistrationType\":\"Login\",\"IsLoggedIn\":true,\"IsValidUserName\":true,\"IsValidPassword\":true,\"Chips\":500,\"Diamond\":20}]";
 
-    /// <summary>Logs in as player7; the server answers the lobby's start-up requests.</summary>
-    public Play InLobby()
+    /// <summary>Logs in as player7; the server answers the lobby's start-up requests (the given replies replace the usual ones).</summary>
+    public Play InLobby(params string[] replies)
     {
         Do("reply createuserprofile " + LoggedIn,
             "reply getprofile [{\"Diamond\":35,\"Chips\":1200,\"NickName\":\"Seven\",\"IsCollect\":true,\"IsCollectedReferralBonus\":true,\"VipType\":\"NONE\"}]",
             "reply currentclub []", "reply getplanlist [{\"PlanId\":\"P1\",\"StoreKey\":\"diamonds10\",\"Diamond\":\"10\"}]",
             "reply shop [{\"ItemType\":\"Chips\",\"ItemName\":\"Chips 1000\"}]", "reply cdata []", "reply getemail []",
-            "reply getcontactdetail []", "reply notice []",
-            "type UserNameLogin player7", "type PasswordLogin secret77", "click BtnOnLogin", "wait 1");
+            "reply getcontactdetail []", "reply notice []");
+        Do(replies);
+        Do("type UserNameLogin player7", "type PasswordLogin secret77", "click BtnOnLogin", "wait 1");
         return this;
     }
 
