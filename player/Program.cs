@@ -1,6 +1,7 @@
 // The start: plays Unity's part of starting the game. It registers what each scene holds, starts
 // the Splash scene, runs frames and reads the user's commands (see Commands.cs) from standard input.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public static class Program
@@ -11,17 +12,24 @@ public static class Program
         for (int i = 0; i + 1 < args.Length; i++)
             if (args[i] == "--prefs") prefs = args[i + 1];
         Application.logMessageReceived += Print;
-        Scenes.Start(prefs);
         var commands = new Commands(Console.Out);
+        // Server replies given before any other command are set before the start, so that the
+        // start's own requests (the app update check) are answered.
+        var early = new List<string>();
         string line;
-        while ((line = Console.ReadLine()) != null)
-        {
-            if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#")) continue;
-            Console.WriteLine("> " + line);
-            commands.Run(line);
-        }
+        while ((line = Console.ReadLine()) != null && (line.Trim().Length == 0 || line.TrimStart().StartsWith("#") || line.TrimStart().StartsWith("reply ")))
+            early.Add(line);
+        Scenes.Start(prefs, () => early.ForEach(l => Run(commands, l)));
+        for (; line != null; line = Console.ReadLine()) Run(commands, line);
         Engine.Quit();
         return 0;
+    }
+
+    static void Run(Commands commands, string line)
+    {
+        if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#")) return;
+        Console.WriteLine("> " + line);
+        commands.Run(line);
     }
 
     static void Print(string message, string stackTrace, LogType type)

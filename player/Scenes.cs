@@ -48,11 +48,12 @@ public static class Scenes
         Engine.SetInspectorValues<ViewLoginItem>(row => row.UserNameText.transform.SetParent(row.transform, false));
     }
 
-    /// <summary>A fresh start (PlayerPrefs kept in the file if one is given): the Splash scene, then half a second of frames.</summary>
-    public static void Start(string prefsFile = null)
+    /// <summary>A fresh start (PlayerPrefs kept in the file if one is given; beforeStart sets what the server answers): the Splash scene, then half a second of frames.</summary>
+    public static void Start(string prefsFile = null, Action beforeStart = null)
     {
         Engine.Reset();
         if (prefsFile != null) PlayerPrefs.Load(prefsFile);
+        beforeStart?.Invoke();
         Register();
         Engine.StartScene(Constant.SCENE_SPLASH);
         Engine.Run(0.5f);
