@@ -93,9 +93,12 @@ public class Commands
 
     static void Usable(GameObject g, Selectable s)
     {
-        if (!g.activeInHierarchy) throw new CommandException(PathOf(g) + " is not shown");
+        if (!g.activeInHierarchy || Hidden(g)) throw new CommandException(PathOf(g) + " is not shown");
         if (s != null && !s.interactable) throw new CommandException(PathOf(g) + " is not interactable");
     }
+
+    /// <summary>A button whose image is switched off is not drawn, so it cannot be touched.</summary>
+    static bool Hidden(GameObject g) { return g.GetComponents<Image>().Any(i => !i.enabled); }
 
     static void Click(GameObject g)
     {
@@ -188,12 +191,13 @@ public class Commands
                 foreach (var c in g.GetComponents<Component>())
                 {
                     if (c is Text t && t.enabled && t.text.Length > 0 && g.GetComponentInParent<InputField>() == null) what.Add("\"" + Plain(t.text) + "\"");
+                    if (c is TMPro.TMP_Text tm && tm.enabled && tm.text.Length > 0) what.Add("\"" + Plain(tm.text) + "\"");
                     if (c is InputField i) what.Add("[" + (i.contentType == InputField.ContentType.Password ? "password" : "input") + " \"" + i.text + "\"]");
-                    if (c is Button b) what.Add(b.interactable ? "[button]" : "[button, not interactable]");
+                    if (c is Button b && !Hidden(g)) what.Add(b.interactable ? "[button]" : "[button, not interactable]");
                     if (c is Toggle tg) what.Add("[toggle " + (tg.isOn ? "on" : "off") + "]");
                     if (c is Slider s) what.Add("[slider " + s.value + "]");
                     if (c is Dropdown d) what.Add("[dropdown " + d.value + "]");
-                    if (c is Image im && im.sprite != null) what.Add("[image " + im.sprite.name + "]");
+                    if (c is Image im && im.enabled && im.sprite != null) what.Add("[image " + im.sprite.name + "]");
                 }
                 var tr = g.transform;
                 if (g == root && !(tr.position.Equals(Vector3.zero) && tr.localEulerAngles.Equals(Vector3.zero) && tr.localScale.Equals(Vector3.one)))

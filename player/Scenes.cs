@@ -42,8 +42,21 @@ public static class Scenes
             view.DialogDefination.AddComponent<Defination>();
         });
         Engine.SetInspectorValues<CalendarScript>(calendar => calendar.self = calendar.gameObject);
-        // The table's seats, in the order the seat views stand around it.
-        Engine.SetInspectorValues<ViewTable>(view => view.StaticLocalPosition = new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8 });
+        // The table's seats, in the order the seat views stand around it; the menu, the host's popup
+        // (which carries HostPrivilege) and the call-time button and watch start hidden.
+        Engine.SetInspectorValues<ViewTable>(view =>
+        {
+            view.StaticLocalPosition = new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8 };
+            foreach (var hidden in new Component[] { view.BtnCallTime, view.WatchIcon }) hidden.gameObject.SetActive(false);
+            view.MenuPanel.SetActive(false);
+            view.PopupHostPrivilege.SetActive(false);
+            view.PopupHostPrivilege.AddComponent<HostPrivilege>();
+        });
+        // The profile dialogs' emoji buttons, numbered from 1 as the table's emoji animations.
+        Engine.SetInspectorValues<ProfileController>(profile =>
+        {
+            for (int i = 0; i < profile.EmojiButtons.Length; i++) profile.EmojiButtons[i].EmojiId = i + 1;
+        });
         // A previous-login row: picture, delete button, then the name, the third child, where ControllerLogin looks for it.
         Engine.SetInspectorValues<ViewLoginItem>(row => row.UserNameText.transform.SetParent(row.transform, false));
     }

@@ -290,7 +290,7 @@ namespace UnityEngine
             invokes.Add(new InvokeEntry { Target = target, Method = method, Due = Time.time + time, Repeat = repeat });
         }
 
-        // ---------- the inspector's part: filling serialized fields ----------
+        // ---------- the inspector's part: filling serialized fields (a hidden one holds no scene object) ----------
 
         static bool IsEngineType(Type t) { return t.Assembly == typeof(Engine).Assembly; }
 
@@ -329,7 +329,7 @@ namespace UnityEngine
                     continue;
                 }
                 if (ft == typeof(string)) f.SetValue(target, "");
-                else if (IsSceneObjectType(ft)) f.SetValue(target, Make(ft, f.Name, go));
+                else if (IsSceneObjectType(ft)) { if (!f.IsDefined(typeof(HideInInspector), false)) f.SetValue(target, Make(ft, f.Name, go)); }
                 else if (ft.IsArray && ft.GetArrayRank() == 1)
                 {
                     var et = ft.GetElementType();

@@ -83,7 +83,7 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
 
     private void OnEnable()
     {
-        if (PhotonManager.Instance == null)
+        if (PhotonManager.Instance != null)
         {
             PhotonInstance = PhotonManager.Instance;
             PhotonInstance.Attach(this, this);

@@ -26,6 +26,8 @@ public class ProfileController : MonoBehaviour
     public Text TxtKing;
     public Text TxtFish;
     public Button BtnClose;
+    /// <summary>The emoji the player can throw at the seat, numbered from 1.</summary>
+    public EmojiIdController[] EmojiButtons;
 
     void Awake()
     {
