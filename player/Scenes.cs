@@ -15,7 +15,9 @@ public static class Scenes
             typeof(ControllerLogin));
         Engine.RegisterScene(Constant.SCENE_LOBBY,
             typeof(ControllerLobby), typeof(IAPManager), typeof(ViewLobby), typeof(ViewDialog), typeof(ViewChooseGame),
-            typeof(ClubHandler), typeof(CalendarScript), typeof(ClubSmallDiscription), typeof(Basics), typeof(Sequences));
+            typeof(ClubHandler), typeof(CalendarScript), typeof(ClubSmallDiscription), typeof(Basics), typeof(Sequences),
+            typeof(UnionDialogController), typeof(CreateUnionConfirmationDialogController), typeof(UnionJoinDetailController),
+            typeof(JoinCreateUnionDialogController), typeof(UnionNoticeDialogController));
         Engine.RegisterScene(Constant.SCENE_GAME,
             new[] { typeof(ControllerTable), typeof(PhotonView) }, typeof(ViewTable), typeof(IAPManager), typeof(AnimationGame),
             typeof(SoundManager), typeof(TableUIHandler), typeof(RealTimeDataHandler), typeof(GameNotificationManager),
@@ -59,6 +61,27 @@ public static class Scenes
         });
         // A previous-login row: picture, delete button, then the name, the third child, where ControllerLogin looks for it.
         Engine.SetInspectorValues<ViewLoginItem>(row => row.UserNameText.transform.SetParent(row.transform, false));
+        // The union's dialogs stand hidden side by side in the lobby; each opens the next through its object.
+        Engine.SetInspectorValues<UnionDialogController>(d =>
+        {
+            d.gameObject.SetActive(false);
+            d.UnionDataDialog.AddComponent<UnionDataDialogController>();
+            foreach (var g in new[] { d.UnionMembersDialog, d.UnionDataDialog, d.AuthorityToCreateTableInUnionDialog.gameObject }) g.SetActive(false);
+        });
+        Engine.SetInspectorValues<CreateUnionConfirmationDialogController>(d => { d.gameObject.SetActive(false); d.UnionDialog = Dialog<UnionDialogController>(); });
+        Engine.SetInspectorValues<UnionJoinDetailController>(d => d.gameObject.SetActive(false));
+        Engine.SetInspectorValues<JoinCreateUnionDialogController>(d =>
+        {
+            d.gameObject.SetActive(false);
+            d.UnionJoinDetail = Dialog<UnionJoinDetailController>();
+            d.CreateUnionConfirmationDialog = Dialog<CreateUnionConfirmationDialogController>();
+        });
+        Engine.SetInspectorValues<UnionNoticeDialogController>(d => { d.gameObject.SetActive(false); d.JoinCreateUnionDialog = Dialog<JoinCreateUnionDialogController>(); });
+    }
+
+    static GameObject Dialog<T>() where T : Component
+    {
+        return UnityEngine.Object.FindObjectsOfType<T>(true)[0].gameObject;
     }
 
     /// <summary>A fresh start (PlayerPrefs kept in the file if one is given; beforeStart sets what the server answers): the Splash scene, then half a second of frames.</summary>
