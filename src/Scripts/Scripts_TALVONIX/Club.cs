@@ -66,6 +66,7 @@ public class Club : MonoBehaviour
         ControllerLobby.instance.NewMemberNotificationEvent += HandleNewMemberNotification;
         ControllerLobby.instance.ClubTableNotifictionEvent += HandleClubTableNotification;
         ControllerLobby.OnGetClubMailNotification += HandleClubMailNotification;
+        ControllerLobby.instance.eventUnionCreated += HandleUnionCreated;
 
         BtnMembers.onClick.AddListener(OnClickMembers);
         BtnCounter.onClick.AddListener(OnClickCounter);
@@ -82,6 +83,7 @@ public class Club : MonoBehaviour
         ControllerLobby.instance.NewMemberNotificationEvent -= HandleNewMemberNotification;
         ControllerLobby.instance.ClubTableNotifictionEvent -= HandleClubTableNotification;
         ControllerLobby.OnGetClubMailNotification -= HandleClubMailNotification;
+        ControllerLobby.instance.eventUnionCreated -= HandleUnionCreated;
 
         BtnMembers.onClick.RemoveListener(OnClickMembers);
         BtnCounter.onClick.RemoveListener(OnClickCounter);
@@ -235,6 +237,11 @@ public class Club : MonoBehaviour
     void HandleClubTableNotification(string clubid)
     {
         ControllerLobby.instance.GetTablesInClub(clubid);
+    }
+
+    void HandleUnionCreated(bool status)
+    {
+        ControllerLobby.instance.GetClubInfo(_BCL.ClubId);
     }
 
     void HandleClubMailNotification(int emailCount)
