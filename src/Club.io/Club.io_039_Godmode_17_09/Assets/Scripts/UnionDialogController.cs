@@ -111,6 +111,7 @@ public class UnionDialogController : MonoBehaviour
         this.gameObject.SetActive(true);
         TxtUnionName.text = UnionName;
         TxtUnionId.text = $"Union ID: {UnionId}";
+        BtnQuitTheUnion.interactable = BtnDisbandTheUnion.interactable = true;
 
         if (memberType == MemberType.ADMIN)
         {

@@ -85,6 +85,6 @@ public class AuthorityToCreateTableInUnionController : MonoBehaviour
     }
     void OnResponseRemoveMemberFromUnion(bool status)
     {
-        Club.instance._BCL.IsEveryoneCreateTable = status;
+        Club.instance._BCL.IsEveryoneCreateTable = status && IsAuthorizedToAll;
     }
 }
