@@ -292,9 +292,9 @@ public class AgentDownlineHandler : MonoBehaviour
     {
         var ClubDownline = MemberItemList.Where(x => x._gameObject.GetComponent<AgentMemberItemHandler>().memberData.IsMember).Select(y => y._gameObject.GetComponent<AgentMemberItemHandler>().memberData).ToList();
 
-        foreach (ModelGeneric.ClubMember downline in ClubDownline)
+        foreach (ModelGeneric.ClubMember downline in MemberItemList.Select(y => y._gameObject.GetComponent<AgentMemberItemHandler>().memberData))
         {
-            foreach (var item in MemberData)
+            foreach (var item in MemberData.Where(x => x.UserId == downline.UserId))
             {
                 item.IsMember = downline.IsMember;
             }
