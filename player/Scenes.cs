@@ -1,6 +1,7 @@
 // What each scene of the game holds (the scenes themselves are Unity files that are not here): the
 // root components to create. Objects that carry several components are given as one array.
 using System;
+using System.Reflection;
 using UnityEngine;
 
 public static class Scenes
@@ -77,6 +78,54 @@ public static class Scenes
             d.CreateUnionConfirmationDialog = Dialog<CreateUnionConfirmationDialogController>();
         });
         Engine.SetInspectorValues<UnionNoticeDialogController>(d => { d.gameObject.SetActive(false); d.JoinCreateUnionDialog = Dialog<JoinCreateUnionDialogController>(); });
+        // The club list's row stands in the list, and a new club opens in the club dialog.
+        Engine.SetInspectorValues<ClubHandler>(clubs =>
+        {
+            Nest(clubs, "ClubItemParent", "ClubItem");
+            Wire(clubs, "ClubDialog", UnityEngine.Object.FindObjectOfType<ViewDialog>().DialogClubDetail.transform);
+        });
+        // A table tile's game-type icon sits on its own background.
+        Engine.SetInspectorValues<ClubTable>(table => Nest(table, "TableTypeBackground", "TableType", false));
+        // The Members dialog's rows stand in their tab's list, and all open the dialog's one member popup.
+        Engine.SetInspectorValues<ClubMemberHandler>(members =>
+        {
+            Nest(members, "MemberItemContainer", "MemberItem");
+            Nest(members, "NewMemberItemContainer", "NewMemberItem");
+            Nest(members, "AgentMemberContainer", "AgentMemberItem");
+        });
+        Engine.SetInspectorValues<ClubMember>(row =>
+        {
+            var members = UnityEngine.Object.FindObjectOfType<ClubMemberHandler>();
+            if (members != null) Wire(row, "MemberDetails", members.transform.Find("MemberDetails"));
+        });
+        // The counter's rows stand in their tabs and popups.
+        Engine.SetInspectorValues<ClubCounter>(counter =>
+        {
+            Nest(counter, "TradeComponent", "_ClubMember");
+            Nest(counter, "SendVIPComponent", "SendVIP_Member");
+            Nest(counter, "TradeRecordComponent", "TradeRecord_Member");
+            Nest(counter, "ChipSendOutComponent", "ChipSendOutSelectedMember");
+            Nest(counter, "VIP_Item_Container", "VIP_Items");
+        });
+        // Lists whose first row is the template itself, shown, and whose other rows are cleared from the list.
+        Engine.SetInspectorValues<DialogClubDataScript>(data => Nest(data, "GameData", "PlayedTable", false));
+        Engine.SetInspectorValues<ClubExchange>(exchange => Nest(exchange, "HeartsObjects", "Item", false));
+    }
+
+    /// <summary>Puts the child `item` inside the child `container`; a list's template row is hidden, as its copies are shown.</summary>
+    static void Nest(Component owner, string container, string item, bool template = true)
+    {
+        Transform child = owner.transform.Find(item);
+        child.SetParent(owner.transform.Find(container), false);
+        child.gameObject.SetActive(!template);
+    }
+
+    /// <summary>Points a serialized field at an object elsewhere in the scene, as the inspector does (its filled child goes).</summary>
+    static void Wire(Component owner, string field, Component value)
+    {
+        FieldInfo info = owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+        UnityEngine.Object.Destroy(((Component)info.GetValue(owner)).gameObject);
+        info.SetValue(owner, value);
     }
 
     static GameObject Dialog<T>() where T : Component
