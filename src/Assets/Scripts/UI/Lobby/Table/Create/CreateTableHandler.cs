@@ -414,6 +414,7 @@ public class CreateTableHandler : MonoBehaviour
             }
         }
         dRakeList.options.Clear();
+        RakeList.rake.Sort();
 
         foreach (int stake in RakeList.rake.OrderBy(x => x).ToList())
         {
@@ -743,10 +744,10 @@ public class CreateTableHandler : MonoBehaviour
         TxtMaxBuyIn.text = GetNumberToWord(_MaxBuyIn.ToString());
 
         _MaxChaal = sliderdata.maxChaalList[int.Parse(sMaxChaal.value.ToString())];
-        TxtMaxChaal.text = GetNumberToWord(_MaxChaal.ToString());
+        TxtMaxChaal.text = (_MaxChaal>0) ? GetNumberToWord(_MaxChaal.ToString()) : "No Limit";
 
         _MaxPot = sliderdata.maxPotList[int.Parse(sMaxPot.value.ToString())];
-        TxtMaxPot.text = GetNumberToWord(_MaxPot.ToString());
+        TxtMaxPot.text = (_MaxPot > 0) ? GetNumberToWord(_MaxPot.ToString()) : "No Limit";
 
     }
 
