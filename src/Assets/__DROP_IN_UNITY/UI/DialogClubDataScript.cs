@@ -150,6 +150,7 @@ public class DialogClubDataScript : MonoBehaviour
 
 	public void onConfirm(DateTime FromDate, DateTime ToDate)
 	{
+		this.FromDate = FromDate; this.ToDate = ToDate;
 		DialogCalender.SetActive(false);
 
 		ButtonNext.interactable = false;
