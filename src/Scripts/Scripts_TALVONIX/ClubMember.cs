@@ -66,7 +66,8 @@ public class ClubMember : MonoBehaviour
 
     private void ClubMemberDetails_UpdateMemberEvent(ClubMemberList cml)
     {
-        _clubMemberList = cml;
+        if (cml.UserID == _clubMemberList.UserID)
+            _clubMemberList = cml;
     }
 
     public void SetMemberProperties(ClubMemberList clubMemberList, string filtervalue)

@@ -696,7 +696,7 @@ public class ControllerLobby : MonoBehaviour, IPhotonCallbacks, IServerResponceC
         Debug.Log(String.Format("Request RPC:::CHANGE_PLAYER_PERMISSION_IN_CLUB:[{0}]::data", "cbmemgrantauth").Colored(Colors.darkblue) + "\n" + JsonWriter.Serialize(req));
         PhotonManager.Instance.WebRPC("cbmemgrantauth", req);
 
-        if (ChangePermInClubEvent != null)
+        if (ChangePermInClubEvent != null && memberid == Preference.GetUserId().ToString())
         {
             ChangePermInClubEvent(clubID,mbrtype);
         }
