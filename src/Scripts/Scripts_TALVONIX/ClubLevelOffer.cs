@@ -26,7 +26,7 @@ public class ClubLevelOffer : MonoBehaviour
         Clubid = clubid;
         this.CR = cR;
         LevelName.text = CR.LevelName;
-        LevelValidity.text = CR.LevelName;
+        LevelValidity.text = CR.LevelVelidityDay.ToString();
         Manager.text = CR.Manager.ToString();
         Member.text = CR.Member.ToString();
         Cost.text = CR.Diamond.ToString();
