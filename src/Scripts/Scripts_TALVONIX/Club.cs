@@ -38,6 +38,10 @@ public class Club : MonoBehaviour
     public GameObject NewMemberNotification;
     public GameObject EmailNotification;
 
+    [Header("Club Level")]
+    public GameObject ClubLevelOfferItem;
+    public Transform ClubLevelOfferParent;
+
     [Serializable]
     public class ClubData
     {
@@ -46,12 +50,14 @@ public class Club : MonoBehaviour
     }
 
     List<GameObject> ClubTables = new List<GameObject>();
+    List<GameObject> ClubLevelOffers = new List<GameObject>();
     bool IsNewMemberRequest;
 
     void Awake()
     {
         instance = this;
         ClubTableItem.SetActive(false);
+        ClubLevelOfferItem.SetActive(false);
         NewMemberNotification.SetActive(false);
         EmailNotification.SetActive(false);
         CloseDialog();
@@ -67,6 +73,12 @@ public class Club : MonoBehaviour
         ControllerLobby.instance.ClubTableNotifictionEvent += HandleClubTableNotification;
         ControllerLobby.OnGetClubMailNotification += HandleClubMailNotification;
         ControllerLobby.instance.eventUnionCreated += HandleUnionCreated;
+        ControllerLobby.instance.AddChipsInClubEvent += HandleChipsAddedInClub;
+        ControllerLobby.instance.LevelRatingEvent += HandleLevelRating;
+        ControllerLobby.instance.ClubLevelEnhancedEvent += HandleClubLevelEnhanced;
+        ControllerLobby.instance.EditClubDetailsEvent += HandleClubDetailsEdited;
+        ControllerLobby.instance.ClubDeletdevent += HandleClubLeft;
+        ControllerLobby.instance.ClubQuitevent += HandleClubLeft;
 
         BtnMembers.onClick.AddListener(OnClickMembers);
         BtnCounter.onClick.AddListener(OnClickCounter);
@@ -84,6 +96,12 @@ public class Club : MonoBehaviour
         ControllerLobby.instance.ClubTableNotifictionEvent -= HandleClubTableNotification;
         ControllerLobby.OnGetClubMailNotification -= HandleClubMailNotification;
         ControllerLobby.instance.eventUnionCreated -= HandleUnionCreated;
+        ControllerLobby.instance.AddChipsInClubEvent -= HandleChipsAddedInClub;
+        ControllerLobby.instance.LevelRatingEvent -= HandleLevelRating;
+        ControllerLobby.instance.ClubLevelEnhancedEvent -= HandleClubLevelEnhanced;
+        ControllerLobby.instance.EditClubDetailsEvent -= HandleClubDetailsEdited;
+        ControllerLobby.instance.ClubDeletdevent -= HandleClubLeft;
+        ControllerLobby.instance.ClubQuitevent -= HandleClubLeft;
 
         BtnMembers.onClick.RemoveListener(OnClickMembers);
         BtnCounter.onClick.RemoveListener(OnClickCounter);
@@ -182,11 +200,16 @@ public class Club : MonoBehaviour
 
     void ClearClubTables()
     {
-        foreach (GameObject item in ClubTables)
+        ClearItems(ClubTables);
+    }
+
+    void ClearItems(List<GameObject> items)
+    {
+        foreach (GameObject item in items)
         {
             Destroy(item);
         }
-        ClubTables.Clear();
+        items.Clear();
     }
 
     void AddClubTable(bool isNewAddTable, ModelGeneric.TableInfoModel table)
@@ -247,6 +270,39 @@ public class Club : MonoBehaviour
     void HandleClubMailNotification(int emailCount)
     {
         EmailNotification.SetActive(emailCount > 0);
+    }
+
+    void HandleChipsAddedInClub(ModelGeneric.ChipsAddInClub chipsAddInClub)
+    {
+        DialogCounter.GetComponent<ClubCounter>().UpdateClubChips(chipsAddInClub.chips);
+    }
+
+    void HandleLevelRating(List<ModelGeneric.ClubRating> clubRatings)
+    {
+        ClearItems(ClubLevelOffers);
+        foreach (ModelGeneric.ClubRating clubRating in clubRatings)
+        {
+            GameObject go = Instantiate(ClubLevelOfferItem, ClubLevelOfferParent, false);
+            go.SetActive(true);
+            go.GetComponent<ClubLevelOffer>().UpdateInfo(_BCL.ClubId, clubRating);
+            ClubLevelOffers.Add(go);
+        }
+    }
+
+    void HandleClubLevelEnhanced(int level)
+    {
+        _BCL.Clublevel = level;
+    }
+
+    void HandleClubDetailsEdited()
+    {
+        ControllerLobby.instance.GetClubInfo(_BCL.ClubId);
+    }
+
+    void HandleClubLeft(string msg)
+    {
+        MessageToast.instance.ShowMessage(msg);
+        OnClickClose();
     }
 
     void OnClickMembers()

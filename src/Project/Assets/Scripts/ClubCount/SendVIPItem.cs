@@ -38,12 +38,6 @@ public class SendVIPItem : MonoBehaviour
 
     void OnClickSend()
     {
-        if (Preference.GetUserProfile().Diamond < Item.requireddiamond)
-        {
-            MessageToast.instance.ShowMessage("You don't have sufficient diamond ");
-            return;
-        }
-
         if (ControllerLobby.instance != null)
         {
             ControllerLobby.instance.SendVIP(ClubId, Item.ItemID, ReceiverUserId);
