@@ -45,11 +45,12 @@ public static class Scenes
             view.DialogDefination.AddComponent<Defination>();
         });
         Engine.SetInspectorValues<CalendarScript>(calendar => calendar.self = calendar.gameObject);
-        // The table's seats, in the order the seat views stand around it; the menu, the host's popup
-        // (which carries HostPrivilege) and the call-time button and watch start hidden.
+        // The table's seats, in the order the seat views stand around it; the pots carry PotPanelHandler;
+        // the menu, the host's popup (which carries HostPrivilege) and the call-time button and watch start hidden.
         Engine.SetInspectorValues<ViewTable>(view =>
         {
             view.StaticLocalPosition = new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8 };
+            foreach (var pot in view.goPotPanelList) pot.AddComponent<PotPanelHandler>();
             foreach (var hidden in new Component[] { view.BtnCallTime, view.WatchIcon }) hidden.gameObject.SetActive(false);
             view.MenuPanel.SetActive(false);
             view.PopupHostPrivilege.SetActive(false);

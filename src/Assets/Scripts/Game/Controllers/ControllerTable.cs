@@ -1739,7 +1739,7 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
                     }
                 }
                 player.SetScore = playerChal.Score;
-                StartCoroutine(AnimationGame.Instance.PlayCoinAnimation(player, playerChal.Amt, playerChal.PotAmt, AnimSpeed, true));
+                StartCoroutine(AnimationGame.Instance.PlayCoinAnimation(player, playerChal.Amt, playerChal.PotAmt, AnimSpeed));
                 break;
 
             case Constant.PLAYERSTATE_SIDESHOWACCEPT:
@@ -1781,7 +1781,7 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
                     viewTable.goPotPanelList[0].SetActive(true);
                 }
                 player.SetScore = playerChal.Score;
-                StartCoroutine(AnimationGame.Instance.PlayCoinAnimation(player, playerChal.Amt, playerChal.PotAmt, AnimSpeed, true));
+                StartCoroutine(AnimationGame.Instance.PlayCoinAnimation(player, playerChal.Amt, playerChal.PotAmt, AnimSpeed));
                 break;
         }
     }
