@@ -134,19 +134,19 @@ public class Commands
         else throw new CommandException(PathOf(g) + " is not a toggle, slider or dropdown");
     }
 
-    /// <summary>Runs a public method of a component on the object, as a button wired in the scene would.</summary>
+    /// <summary>Runs a public method of the object (e.g. SetActive) or of a component on it, as a button wired in the scene would.</summary>
     static void Call(GameObject g, string methodAndArgs)
     {
         var words = methodAndArgs.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) throw new CommandException("call needs a method");
         var args = words.Skip(1).ToArray();
-        foreach (var c in g.GetComponents<MonoBehaviour>())
+        foreach (var c in new object[] { g }.Concat(g.GetComponents<MonoBehaviour>()))
             foreach (var m in c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))
             {
                 var ps = m.GetParameters();
                 if (m.Name != words[0] || ps.Length < args.Length || ps.Skip(args.Length).Any(p => !p.HasDefaultValue)) continue;
                 var values = ps.Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray();
-                if (m.Invoke(c, values) is System.Collections.IEnumerator routine) c.StartCoroutine(routine);
+                if (m.Invoke(c, values) is System.Collections.IEnumerator routine) ((MonoBehaviour)c).StartCoroutine(routine);
                 return;
             }
         throw new CommandException("no public method " + words[0] + " with " + args.Length + " arguments on " + PathOf(g));

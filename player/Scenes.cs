@@ -3,6 +3,7 @@
 using System;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI.Extensions;
 
 public static class Scenes
 {
@@ -18,7 +19,31 @@ public static class Scenes
             typeof(ControllerLobby), typeof(IAPManager), typeof(ViewLobby), typeof(ViewDialog), typeof(ViewChooseGame),
             typeof(ClubHandler), typeof(CalendarScript), typeof(ClubSmallDiscription), typeof(Basics), typeof(Sequences),
             typeof(UnionDialogController), typeof(CreateUnionConfirmationDialogController), typeof(UnionJoinDetailController),
-            typeof(JoinCreateUnionDialogController), typeof(UnionNoticeDialogController));
+            typeof(JoinCreateUnionDialogController), typeof(UnionNoticeDialogController),
+            typeof(ScrollSnapBase), typeof(ProfileHandler), typeof(CareerHandler));
+        Engine.SetInspectorValues<ViewChooseGame>(view => view.ShopPage.AddComponent<ShopHandler>());
+        Engine.SetInspectorValues<ProfileHandler>(profile => Hidden(profile, "DialogsProfile").AddComponent<ProfileDilogHandler>());
+        Engine.SetInspectorValues<ProfileDilogHandler>(dialogs =>
+        {
+            foreach (var dialog in new[] { "DialogHomeGameData", "DialogSettings", "DialogContact", "DialogReferral" }) Hidden(dialogs, dialog);
+            Hidden(dialogs, "DialogNickNameModification").AddComponent<EditName>();
+            Hidden(dialogs, "DialogProfile").AddComponent<ProfileModification>();
+            Hidden(dialogs, "DialogSelectCountry").AddComponent<SelectCountry>();
+        });
+        // The shop dialog's rows stand in their own tab's list.
+        Engine.SetInspectorValues<FinancialTips>(shop =>
+        {
+            Field(shop, "SetFinancialTipChipItem").transform.SetParent(Field(shop, "Chips_Object").transform, false);
+            Field(shop, "SetFinancialTipDiamondItem").transform.SetParent(Field(shop, "Diamond_Object").transform, false);
+            Field(shop, "SetFinancialTipVIPItem").transform.SetParent(Field(shop, "Item_Object").transform, false);
+        });
+        Engine.SetInspectorValues<CareerHandler>(career => Hidden(career, "goSelectDateDialog").AddComponent<DateFromToHandler>());
+        Engine.SetInspectorValues<CalendarController>(calendar =>
+        {
+            calendar.self = calendar.gameObject;
+            calendar.self.SetActive(false);
+            calendar._item.AddComponent<CalendarDateItem>();
+        });
         Engine.RegisterScene(Constant.SCENE_GAME,
             new[] { typeof(ControllerTable), typeof(PhotonView) }, typeof(ViewTable), typeof(IAPManager), typeof(AnimationGame),
             typeof(SoundManager), typeof(TableUIHandler), typeof(RealTimeDataHandler), typeof(GameNotificationManager),
@@ -32,9 +57,23 @@ public static class Scenes
             var selection = lobby.DialogLobbySelection.AddComponent<DialogLobbySelectionScript>();
             selection.ScrollViewRoyalflush = lobby.ContentRoyalFlush;
             selection.ScrollViewMuflis = lobby.ContentMuflis;
+            // the bind, unbind and reward dialogs carry their scripts
+            var bindUser = Hidden(lobby, "BindUserPanel").AddComponent<BindUser>();
+            bindUser.DialogBindYourAccount.SetActive(false);
+            bindUser.DialogRegistrationSuccessful.SetActive(false);
+            var bindEmail = Hidden(lobby, "BindEmailPanel").AddComponent<BindEmail>();
+            bindEmail.DialogBindYourEmail.SetActive(false);
+            bindEmail.DialogRegistrationSuccessful.SetActive(false);
+            var unbind = Hidden(bindEmail, "UnBindPopUp");
+            unbind.transform.SetParent(lobby.transform, false); // beside the bind dialog, which closes as it opens
+            unbind.AddComponent<UnbindEmail>();
+            var reward = Hidden(lobby, "DialogConsecutiveLoginReward").AddComponent<DialogConsecutiveLoginRewardScript>();
+            reward.ContentLoginRewards.GetChild(6); // the seven days
+            Hidden(reward, "DialogSuccessfullyCollectedReward").AddComponent<DialogSuccessfullyCollectedRewardScript>();
         });
         Engine.SetInspectorValues<ViewLobby>(view => view.MenuPanel.SetActive(false));
-        // The definition dialog closes itself; the calendar shows and hides itself.
+        // The dialogs start closed and carry their scripts (the definition dialog closes itself, the mission's Go
+        // opens the login reward); the calendar shows and hides itself.
         Engine.SetInspectorValues<ViewDialog>(view =>
         {
             foreach (var dialog in new[] { view.DialogNoticeDetails, view.PrivilegeDialig, view.DialogClubs, view.DialogClubDetail, view.DialogTutorial,
@@ -43,6 +82,11 @@ public static class Scenes
                 dialog.SetActive(false);
             ControllerLobby.instance.ClubItem = view.DialogClubDetail.transform;
             view.DialogDefination.AddComponent<Defination>();
+            var mission = view.DialogMission.AddComponent<DialogMissionScript>();
+            typeof(DialogMissionScript).GetField("RewardObject", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(mission, ControllerLobby.instance.DialogConsecutiveLoginReward);
+            view.DialogBonusCollect.AddComponent<BonusHandler>();
+            view.DialogConfirm.AddComponent<ConfirmDialogHandler>();
+            view.DialogFinancialTips.AddComponent<FinancialTips>();
         });
         Engine.SetInspectorValues<CalendarScript>(calendar => calendar.self = calendar.gameObject);
         // The table's seats, in the order the seat views stand around it; the pots carry PotPanelHandler;
@@ -132,6 +176,21 @@ public static class Scenes
     static GameObject Dialog<T>() where T : Component
     {
         return UnityEngine.Object.FindObjectsOfType<T>(true)[0].gameObject;
+    }
+
+    /// <summary>The object in the component's field (a GameObject, or a component's object).</summary>
+    static GameObject Field(Component owner, string field)
+    {
+        object value = owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner);
+        return value as GameObject ?? ((Component)value).gameObject;
+    }
+
+    /// <summary>The object in the component's field, hidden.</summary>
+    static GameObject Hidden(Component owner, string field)
+    {
+        var dialog = Field(owner, field);
+        dialog.SetActive(false);
+        return dialog;
     }
 
     /// <summary>A fresh start (PlayerPrefs kept in the file if one is given; beforeStart sets what the server answers): the Splash scene, then half a second of frames.</summary>
