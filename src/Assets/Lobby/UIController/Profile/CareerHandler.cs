@@ -240,7 +240,7 @@ public class CareerHandler : MonoBehaviour
 
                 for (int i = 0; i < ControllerLobby.instance._CareerData.Length; i++)
                 {
-                    if (ControllerLobby.instance._CareerData[i].DataCatName == "Club" && ControllerLobby.instance._CareerData[i].DataTypeName == "Muflish")
+                    if (ControllerLobby.instance._CareerData[i].DataCatName == "Club" && ControllerLobby.instance._CareerData[i].DataTypeName == "Muflis")
                     {
                         DataComponent.GetComponent<DataHandler>().UpdateData(ControllerLobby.instance._CareerData[i]);
                         break;
@@ -264,7 +264,7 @@ public class CareerHandler : MonoBehaviour
 
                 for (int i = 0; i < ControllerLobby.instance._CareerData.Length; i++)
                 {
-                    if (ControllerLobby.instance._CareerData[i].DataCatName == "Lobby" && ControllerLobby.instance._CareerData[i].DataTypeName == "Muflish")
+                    if (ControllerLobby.instance._CareerData[i].DataCatName == "Lobby" && ControllerLobby.instance._CareerData[i].DataTypeName == "Muflis")
                     {
                         DataComponent.GetComponent<DataHandler>().UpdateData(ControllerLobby.instance._CareerData[i]);
                         break;
@@ -377,7 +377,7 @@ public class CareerHandler : MonoBehaviour
                     txtTitle.text = "Muflis";
 
                     filterLobby = "Club";
-                    filterGameType = "Muflish";
+                    filterGameType = "Muflis";
                     _selectedGame = selectedGame.ClubMuflish;
 
 
@@ -466,7 +466,7 @@ public class CareerHandler : MonoBehaviour
 
 
                     filterLobby = "Lobby";
-                    filterGameType = "Muflish";
+                    filterGameType = "Muflis";
 
                     CareerData item = ControllerLobby.instance._CareerData.ToList().Where(x => x.DataCatName == filterLobby && x.DataTypeName == "Muflis").FirstOrDefault();
                     if (item != null)
