@@ -243,6 +243,7 @@ public class ControllerLobby : MonoBehaviour, IPhotonCallbacks, IServerResponceC
 
     public void getLoginReward(bool mannually)
     {
+        IsCheckMannually = mannually;
         GameDialogController.instance.ShowLoadingDialog(null);
 
         Dictionary<string, string> req = new Dictionary<string, string>();
