@@ -37,6 +37,9 @@ public class FinancialTipsItem : MonoBehaviour
 
     public static event PurchaseChips_ItemDel PurchaseChips_ItemEvent;
 
+    /// <summary>The confirm dialog of the scene the shop is open in: the table's, else the lobby's.</summary>
+    GameObject DialogConfirm { get { return ViewTable.Instance != null ? ViewTable.Instance.DialogConfirm : ViewDialog.Instance.DialogConfirm; } }
+
     #endregion
 
     #region Initialization
@@ -90,7 +93,7 @@ public class FinancialTipsItem : MonoBehaviour
         {
             if (ItemProperty.ItemType.Equals("VIP Card", StringComparison.OrdinalIgnoreCase))
             {
-                ViewTable.Instance.DialogConfirm.GetComponent<ConfirmDialogHandler>().SetData(ItemProperty.ItemType, ItemProperty.CardName,
+                DialogConfirm.GetComponent<ConfirmDialogHandler>().SetData(ItemProperty.ItemType, ItemProperty.CardName,
                     ItemProperty.requireddiamond.ToString(), Itempic.sprite, true, () =>
                     {
                         PurchaseChips_ItemEvent?.Invoke(ItemProperty);
@@ -98,7 +101,7 @@ public class FinancialTipsItem : MonoBehaviour
             }
             else
             {
-                ViewTable.Instance.DialogConfirm.GetComponent<ConfirmDialogHandler>().SetData(ItemProperty.ItemType, ItemProperty.numbers.ToString(),
+                DialogConfirm.GetComponent<ConfirmDialogHandler>().SetData(ItemProperty.ItemType, ItemProperty.numbers.ToString(),
                     ItemProperty.requireddiamond.ToString(), Itempic.sprite, true, () =>
                     {
                         PurchaseChips_ItemEvent?.Invoke(ItemProperty);
