@@ -37,7 +37,11 @@ public static class Scenes
             Field(shop, "SetFinancialTipDiamondItem").transform.SetParent(Field(shop, "Diamond_Object").transform, false);
             Field(shop, "SetFinancialTipVIPItem").transform.SetParent(Field(shop, "Item_Object").transform, false);
         });
-        Engine.SetInspectorValues<CareerHandler>(career => Hidden(career, "goSelectDateDialog").AddComponent<DateFromToHandler>());
+        Engine.SetInspectorValues<CareerHandler>(career =>
+        {
+            Hidden(career, "MenuPanel");
+            Hidden(career, "goSelectDateDialog").AddComponent<DateFromToHandler>();
+        });
         Engine.SetInspectorValues<CalendarController>(calendar =>
         {
             calendar.self = calendar.gameObject;

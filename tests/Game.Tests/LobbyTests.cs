@@ -125,11 +125,11 @@ public class LobbyTests
         Assert.False(play.Shown("DialogMission") || play.Shown("DialogClubs") || play.Shown("DialogNoticeDetails"));
 
         play.Do("click ButtonMenu");
-        Assert.True(play.Shown("MenuPanel"));
+        Assert.True(play.Shown("ViewLobby/MenuPanel"));
         play.Do("click BtnSitAndGo");
-        Assert.True(play.Shown("GoSitAndGo") && !play.Shown("GoNLH") && !play.Shown("MenuPanel"));
+        Assert.True(play.Shown("GoSitAndGo") && !play.Shown("GoNLH") && !play.Shown("ViewLobby/MenuPanel"));
         play.Do("click ButtonMenu");
-        Assert.True(play.Shown("MenuPanel"));
+        Assert.True(play.Shown("ViewLobby/MenuPanel"));
         play.Do("click BtnNLH", "click BtnNLHReport");
         Assert.True(play.Shown("GoNLH") && play.Shown("GoNLHReport") && !play.Shown("GoNLHData"));
         play.Do("click BtnSitAndGoData");
