@@ -104,6 +104,16 @@ public static class Scenes
             view.PopupHostPrivilege.SetActive(false);
             view.PopupHostPrivilege.AddComponent<HostPrivilege>();
         });
+        // The shop's item templates each stand in their own list, which the shop empties and refills.
+        Engine.SetInspectorValues<FinancialTips>(tips =>
+        {
+            foreach (var item in new[] { "SetFinancialTipChipItem", "SetFinancialTipDiamondItem", "SetFinancialTipVIPItem" })
+            {
+                var list = new GameObject(item + "List").transform;
+                list.SetParent(tips.transform, false);
+                tips.transform.Find(item).SetParent(list, false);
+            }
+        });
         // The profile dialogs' emoji buttons, numbered from 1 as the table's emoji animations.
         Engine.SetInspectorValues<ProfileController>(profile =>
         {

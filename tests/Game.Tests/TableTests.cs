@@ -203,6 +203,186 @@ public class TableTests
     }
 
     [Fact]
+    public void ChatShowsOverMySeatAndAProfileOpensWithItsStatisticsAndThrowsAnEmojiOrToastsItsRefusal()
+    {
+        var play = AtTable(Nine + "," + Seven.Replace("\"VipType\"", "\"Pic\":\"http://pics.example/7.png\",\"VipType\""));
+        play.Do("click ButtonSendMessage");
+        Assert.Empty(play.Sent("RPC"));
+        play.Do("type ViewTable/TextChatMessage Hello table", "click ButtonSendMessage");
+        Assert.Equal("Hello table", play.Text("ChatContentHolder/MyMessagePrefab(Clone)/txtMessage"));
+        Assert.Equal("Hello table", play.Text("ControllerPlayer[1]/TextChatMessage"));
+        Assert.Contains("Hello table", play.Sent("RPC").Single(r => r.Name == "ChatMyTurn Others").Data);
+        Assert.Contains("Hello table", (string)PhotonNetwork.room.CustomProperties["ChatMessage"]);
+        play.Do("wait 2");
+        Assert.False(play.Shown("ControllerPlayer[1]/DialogInner"));
+
+        play.Do("reply playerprofiledata [{\"Name\":\"Nine N\",\"NewUserID\":\"900009\",\"TotalGames\":12,\"WinRate\":40}]", "click ControllerPlayer[3]/BtnProfileClick");
+        Assert.Equal("{\"SenderId\":\"7\",\"ReceiverId\":\"9\",\"GameType\":\"RoyalFlush\",\"LobbyType\":\"Lobby\"}", play.Sent("WebRPC").Single().Data);
+        Assert.Equal(new[] { "Nine N", "ID: 900009", "12", "40%" }, new[] { "TxtName", "TxtUserId", "TxtTotalGames", "TxtWinRate" }.Select(t => play.Text("PlayerProfileOtherPlayer/" + t)));
+        play.Do("click PlayerProfileOtherPlayer/EmojiButtons[1]/btnEmoji");
+        Assert.Equal("{\"SenderId\":\"7\",\"ReceiverId\":\"9\",\"EmojiNumber\":\"2\"}", Event(play, PhotonEventCodes.SEND_EMOJI_REQUEST));
+        Assert.False(play.Shown("PlayerProfileOtherPlayer"));
+        play.Do("event SEND_EMOJI_REQUEST {\"Result\":true,\"SenderId\":\"7\",\"ReceiverId\":\"9\",\"EmojiNumber\":2}", "click ControllerPlayer[3]/BtnProfileClick");
+        Assert.True(play.Shown("TableUIHandler/emojiAnimationPrefabs(Clone)"));
+        Assert.Empty(play.Sent("WebRPC"));
+        play.Do("wait 3", "event SEND_EMOJI_REQUEST {\"Result\":false,\"Msg\":\"Not enough emoji\"}");
+        Assert.StartsWith("no object", play.Do("show TableUIHandler/emojiAnimationPrefabs(Clone)"));
+        Assert.Equal("Not enough emoji", Toast(play));
+        Assert.Empty(play.Errors);
+    }
+
+    [Fact]
+    public void CallTimeShowsItsButtonAndCountsDownMineAndTheOtherPlayers()
+    {
+        var play = AtClubTable(4, Nine + "," + Seven, ",\"CallTime\":\"600\"");
+        Assert.Equal("Call Time: 10Min", play.Text("TxtCallTime"));
+        Assert.Contains("after 10-minutes", play.Text("CallTimeConfirmDialog/txtDescription"));
+        play.Do("event ENABLE_CALL_TIME", "event DISABLE_CALL_TIME");
+        Assert.False(play.Shown("BtnCallTime"));
+        Assert.True(play.Find("BtnStandUP").GetComponent<Button>().interactable);
+        play.Do("event ENABLE_CALL_TIME", "click ButtonMenu");
+        Assert.Contains("not interactable", play.Do("click ButtonExit"));
+        play.Do("click BtnCallTime");
+        Assert.Equal("{\"UserId\":\"7\",\"Pos\":1}", Event(play, PhotonEventCodes.HandleCallTime));
+
+        play.Do("event CALL_TIME_RESPONSE [{\"Pos\":1,\"CallTime\":\"5\"},{\"Pos\":3,\"CallTime\":\"300\"}]");
+        Assert.True(play.Shown("WatchIcon"));
+        Assert.False(play.Shown("BtnCallTime"));
+        Assert.Equal("00:05:00", play.Find("ControllerPlayer[3]/ImgCallTimeLayer/TxtTimer").GetComponent<TMPro.TMP_Text>().text);
+        play.Do("wait 2");
+        Assert.Equal("00:00:03", play.Text("TextCallTimer"));
+        play.Do("wait 3");
+        Assert.Equal("00:00:00", play.Text("TextCallTimer"));
+        Assert.True(play.Find("ButtonExit").GetComponent<Button>().interactable);
+        Assert.False(play.Find("BtnStandUP").GetComponent<Button>().interactable);
+    }
+
+    [Fact]
+    public void RealTimeResultsListBuyInsWinningsAndVisitorsAndTheHandHistoryPagesThroughHands()
+    {
+        var play = AtClubTable(4, Nine + "," + Seven);
+        play.Do("reply getrealtime [{\"TimeLine\":\"3661\"}]", "click ButtonNetwork");
+        var sent = GameServer.TakeSent();
+        Assert.Contains(sent, r => r.Name == WebRpc.GET_REALTIME && r.Data == "{\"ClubId\":\"55\",\"TableId\":\"CT1\"}");
+        Assert.Contains(sent, r => r.Kind == "Event" && r.Name == "22" && r.Data == "{\"UserId\":\"7\"}");
+        Assert.Equal("01:01:01", play.Text("RealTimeDataHandler/TxtTimer"));
+        play.Do("event RESPONSE_REALTIME_STATICS {\"Players\":[{\"UserId\":\"7\",\"Name\":\"Seven\",\"BuyIn\":500,\"Winning\":90,\"IsActive\":true},"
+            + "{\"UserId\":\"9\",\"Name\":\"Nine\",\"BuyIn\":800,\"Winning\":-90,\"IsActive\":true}],\"Visitors\":[{\"Pic\":\"\",\"Name\":\"Eleven\"}]}");
+        Assert.Equal(new[] { "Nine", "800", "-90" }, new[] { "TextName", "TextBuyin", "TextWinning" }.Select(t => play.Text("RealTimePlayerHolder/PrefabRealTimePlayer(Clone)[1]/" + t)));
+        Assert.Equal("Eleven", play.Text("VisitorPlayerHolder/PrefabVisitor(Clone)/TextName"));
+        Assert.Equal("Visitors ( 1 )", play.Text("VisitorCount"));
+
+        play.Do("reply gethandhistory []", "click BtnHandHistroy");
+        Assert.Equal("{\"UserId\":\"7\",\"ClubId\":\"55\",\"TableId\":\"CT1\"}", play.Sent("WebRPC").Single().Data);
+        Assert.True(play.Shown("NoRecordFoundPanel"));
+        play.Do("reply gethandhistory [{\"HandId\":\"H1\",\"DateTime\":\"01-02-2024 10:00\",\"Blinds\":\"10/20\",\"HandDataList\":[{\"UserId\":\"9\",\"Name\":\"Nine\",\"Score\":\"-40\",\"Cards\":\"2H,3H,4D\",\"IsVisible\":\"0\"},"
+            + "{\"UserId\":\"7\",\"Name\":\"Seven\",\"Score\":\"40\",\"Cards\":\"AS,KS,QS\",\"IsVisible\":\"1\"}]},{\"HandId\":\"H2\",\"HandDataList\":[]}]", "click BtnHandHistroy");
+        Assert.False(play.Shown("NoRecordFoundPanel"));
+        Assert.Equal("H2 2/2", play.Text("TxtHandId") + " " + play.Text("TxtNoOfHand"));
+        play.Do("click BtnNext", "click BtnPrevious", "click BtnPrevious");
+        Assert.Equal("H1 1/2 10/20", play.Text("TxtHandId") + " " + play.Text("TxtNoOfHand") + " " + play.Text("TxtBlinds"));
+        Assert.Equal(new[] { "Seven", "Nine" }, new[] { 0, 1 }.Select(i => play.Text("HandItemParent/HandItem(Clone)[" + i + "]/txtPlayerName")));
+        Assert.Equal("rnbcards/KS", play.Find("HandItem(Clone)[0]/PlayerCard[1]").GetComponent<Image>().sprite.name);
+    }
+
+    [Fact]
+    public void TheHostExtendsAuthorizesSharesAndDisbandsTheTableWhoseStatsLeadBackToTheLobby()
+    {
+        var play = AtClubTable(1, Nine);
+        play.Do("click ButtonMenu", "click ButtonHostPrivilege", "click ToggleExtendTable", "set SliderExtendValue 0.3",
+            "reply extendtableduration []", "click ButtonConfirmExtendDuration");
+        var sent = GameServer.TakeSent();
+        Assert.Contains(sent, r => r.Name == WebRpc.EXTEND_TABLE_DURATION && r.Data == "{\"ClubID\":\"55\",\"TableID\":\"CT1\",\"TimeLine\":\"120\"}");
+        Assert.Contains(sent, r => r.Kind == "Event" && r.Data == "{\"Minute\":\"120\"}");
+        Assert.Equal("Table time extened successfully", Toast(play));
+
+        play.Do("reply updateauthorizedtobuyin [{\"IsEnable\":true,\"VerificationCode\":\"8888\"}]", "set ToggleAuthorizeToBuyIn true");
+        sent = GameServer.TakeSent();
+        Assert.Contains(sent, r => r.Name == WebRpc.UPDATE_AUTHORIZED_TO_BUY_IN && r.Data.EndsWith("\"AuthorizationToBuyIn\":\"True\"}"));
+        Assert.Contains(sent, r => r.Kind == "Event" && r.Name == PhotonEventCodes.UPDATE_AUTHORIZED_TO_BUY_IN.ToString() && r.Data.Contains("8888"));
+        play.Do("event GET_AUTHORIZED_TO_BUY_IN {\"IsEnable\":true,\"VerificationCode\":\"8888\"}", "click BtnShareOTP");
+        Assert.Equal("Sharing operation is working in the background", Toast(play));
+
+        play.Do("reply disbandtable []", "click ToggleDisbandTable", "click ButtonConfirmDisbandTable");
+        Assert.Equal("{\"ClubID\":\"55\",\"TableID\":\"CT1\"}", play.Sent("WebRPC").Single(r => r.Name == WebRpc.DISBAND_TABLE).Data);
+        Assert.False(play.Shown("PopupHostPrivilege"));
+        play.Do("event TABLE_DISBANDED_NOTIFICATION [{\"UserId\":\"9\",\"NickName\":\"Nine\",\"BuyIn\":800,\"Winning\":-90}]");
+        Assert.Equal("Nine -90", play.Text("GameStatsPlayerHolder/PrefabGameStatsPlayer(Clone)/TextName") + " " + play.Text("PrefabGameStatsPlayer(Clone)/TextWinning"));
+        Assert.Empty(play.Sent("Event"));
+        play.Do("click GameStateDialog/BtnOk");
+        Assert.Equal("{\"UserId\":7,\"Pos\":-1}", Event(play, PhotonEventCodes.REQUEST_LEAVE_PLAYER));
+        play.Do("event TABLE_DISBANDED_NOTIFICATION []");
+        Assert.Equal("{\"UserId\":7,\"Pos\":-1}", Event(play, PhotonEventCodes.REQUEST_LEAVE_PLAYER));
+    }
+
+    [Fact]
+    public void TheTableShopListsChipsItemsAndHeartsAndBuysWhatTheDiamondsAfford()
+    {
+        var play = new Play().InLobby("reply getplanlist [{\"PlanId\":\"P1\",\"StoreKey\":\"diamonds10\",\"Diamond\":\"10\",\"PlanPrice\":\"0.99\"}]",
+            "reply shop [{\"ItemID\":\"C1\",\"ItemType\":\"Chips\",\"numbers\":1000,\"requireddiamond\":10},{\"ItemID\":\"C2\",\"ItemType\":\"Chips\",\"numbers\":9000,\"requireddiamond\":90},"
+            + "{\"ItemID\":\"V1\",\"ItemType\":\"VIP Card\",\"CardName\":\"Gold\",\"days\":30,\"requireddiamond\":20}]");
+        play.Do("reply gettableinfo " + Table(), "click BtnPlayNow", "wait 1", "click ShopButton");
+        Assert.Equal("$ 0.99", play.Text("SetFinancialTipDiamondItem/ItemValue"));
+        play.Sent("WebRPC");
+        play.Do("call SetFinancialTipDiamondItem OnPurchaseHearts");
+        Assert.Empty(play.Sent("WebRPC"));
+        play.Do("call FinancialTips OnClickItem");
+        Assert.Equal("(Valid for 30 Days)", play.Text("SetFinancialTipVIPItem(Clone)/Validity"));
+        play.Do("call FinancialTips OnClickChips", "call SetFinancialTipChipItem(Clone)[1] OnPurchaseChips_Item");
+        Assert.Equal("You don't have sufficient diamond ", Toast(play));
+        play.Do("call SetFinancialTipChipItem(Clone)[0] OnPurchaseChips_Item");
+        Assert.Equal("Are you sure to buy 1000 Chips ?", play.Text("DialogConfirm/TxtMessage"));
+        play.Sent("WebRPC");
+        play.Do("reply purchaseItem []", "click DialogConfirm/BtnConfirm");
+        Assert.Equal("{\"userID\":\"7\",\"ItemID\":\"C1\"}", play.Sent("WebRPC").Single().Data);
+        Assert.Equal("Your item is updated successfully !", Toast(play));
+        Assert.False(play.Shown("FinancialTips"));
+    }
+
+    [Fact]
+    public void ServerMessagesWaitingListSeatOfferVipFrameAndCardStyleShowAtTheTable()
+    {
+        var play = AtTable(Nine);
+        play.Do("event FLASH_MESSAGE {\"Msg\":\"Server restarts soon\",\"MsgType\":\"Toast\"}");
+        Assert.Equal("Server restarts soon", Toast(play));
+        play.Do("event FLASH_MESSAGE {\"Msg\":\"Waiting for players\",\"MsgType\":\"Info\"}");
+        Assert.Equal("Waiting for players", play.Text("ToastMessage"));
+        play.Do("wait 3");
+        Assert.False(play.Shown("ToastDisplay"));
+
+        play.Do("event SHOW_WAITING_LIST_STATUS {\"IsWaiting\":false,\"Count\":2}");
+        Assert.Equal("Waiting : 2", play.Text("JoinWaitingListDialog/TxtWaitingCount"));
+        play.Do("click JoinWaitingListDialog/BtnJoin");
+        Assert.Equal("{\"UserId\":\"7\",\"IsWaiting\":\"true\"}", Event(play, PhotonEventCodes.JOIN_WAITING_LIST));
+        play.Do("event SHOW_TAKE_SEAT_DIALOG {\"SeatPos\":4,\"WaitTime\":10}", "click TakeSitNotificationDialog/BtnDecline");
+        Assert.Equal("{\"UserId\":\"7\"}", Event(play, PhotonEventCodes.DECLINE_TAKE_SIT));
+        play.Do("event SHOW_TAKE_SEAT_DIALOG {\"SeatPos\":4,\"WaitTime\":10}", "click TakeSitNotificationDialog/BtnAccept");
+        Assert.Contains("\"Pos\":4", Event(play, PhotonEventCodes.REQUEST_SIT_PLAYER));
+
+        play.Do("event SET_UPDATED_VIP_TYPE {\"UserId\":\"9\",\"VipType\":\"GoldCard\"}");
+        Assert.Equal("frame_GoldCard", play.Find("ControllerPlayer[3]/ImgVIPFrame").GetComponent<Image>().sprite.name);
+        Assert.False(play.Shown("ControllerPlayer[3]/ImgProfileFrame"));
+        play.Do("event CARD_DISTRIBUTION [{\"Pos\":3,\"Cards\":\"2H,3H,4D\",\"IsCardAnimation\":false}]", "event FINAL_CARD_SHOW [{\"Pos\":3}]", "click BUTTONDND");
+        var card = play.Find("ControllerPlayer[3]/SeenCardsOther[0]").GetComponent<Image>();
+        Assert.Equal("colorcards/2H", card.sprite.name);
+        play.Do("click ButtonRNB");
+        Assert.Equal("rnbcards/2H", card.sprite.name);
+    }
+
+    [Fact]
+    public void TheCounterOfAClubTableListsTheClubsMembers()
+    {
+        var play = AtClubTable(1, Nine);
+        play.Do("reply clubmembers [{\"UserID\":7,\"PlayerName\":\"Seven\",\"membertype\":1,\"pendingchips\":300,\"Chips\":\"1500\",\"PlayerPicURL\":\"http://pics.example/7.png\"},"
+            + "{\"UserID\":9,\"PlayerName\":\"Nine\",\"membertype\":4,\"pendingchips\":50,\"Chips\":\"200\",\"PlayerPicURL\":\"http://pics.example/9.png\"}]",
+            "click ButtonMenu", "click ButtonCounter");
+        Assert.Contains(play.Sent("WebRPC"), r => r.Name == WebRpc.GET_MEMBER_IN_CLUB && r.Data == "{\"ClubID\":\"55\",\"UserID\":\"7\",\"IsMember\":\"False\"}");
+        Assert.Equal(new[] { "Name : Seven", "Name : Nine" }, new[] { 0, 1 }.Select(i => play.Text("_ClubMember(Clone)[" + i + "]/Name")));
+        Assert.Equal("1500", play.Text("PopupCounter/ClubChips_Text"));
+        Assert.Empty(play.Errors);
+    }
+
+    [Fact]
     public void ATableWhoseBootIsAboveThePlayersChipsIsNotJoined()
     {
         var play = new Play().InLobby();

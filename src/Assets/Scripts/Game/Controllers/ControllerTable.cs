@@ -2571,6 +2571,7 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
                         var player = GetPlayerController_GlobalPostion(item.Pos);
                         if (player != null)
                         {
+                            if (player.UserId != Preference.GetUserId()) { StartCoroutine(HandleCallTime(item)); continue; }
                             if (CalltimeCouritine != null)
                             {
                                 StopCoroutine(CalltimeCouritine);
