@@ -188,6 +188,16 @@ public class TableTests
     }
 
     [Fact]
+    public void TheTableSwitchedOffAndOnAgainStillHearsTheServer()
+    {
+        var play = AtTable(Nine);
+        play.Find("ControllerTable").SetActive(false);
+        play.Find("ControllerTable").SetActive(true);
+        play.Do("event TABLE_INFO " + Table().Replace("Royal Table", "Second Table"));
+        Assert.Equal("Second Table", play.Text("TxtTableName"));
+    }
+
+    [Fact]
     public void TheClubOwnerStartsTheTableForEveryone()
     {
         var play = AtClubTable(1, Nine);
