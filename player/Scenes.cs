@@ -30,7 +30,7 @@ public static class Scenes
             Hidden(dialogs, "DialogProfile").AddComponent<ProfileModification>();
             Hidden(dialogs, "DialogSelectCountry").AddComponent<SelectCountry>();
         });
-        // The shop dialog's rows stand in their own tab's list.
+        // The shop dialog's rows stand in their own tab's list, which the shop empties and refills.
         Engine.SetInspectorValues<FinancialTips>(shop =>
         {
             Field(shop, "SetFinancialTipChipItem").transform.SetParent(Field(shop, "Chips_Object").transform, false);
@@ -103,16 +103,6 @@ public static class Scenes
             view.MenuPanel.SetActive(false);
             view.PopupHostPrivilege.SetActive(false);
             view.PopupHostPrivilege.AddComponent<HostPrivilege>();
-        });
-        // The shop's item templates each stand in their own list, which the shop empties and refills.
-        Engine.SetInspectorValues<FinancialTips>(tips =>
-        {
-            foreach (var item in new[] { "SetFinancialTipChipItem", "SetFinancialTipDiamondItem", "SetFinancialTipVIPItem" })
-            {
-                var list = new GameObject(item + "List").transform;
-                list.SetParent(tips.transform, false);
-                tips.transform.Find(item).SetParent(list, false);
-            }
         });
         // The profile dialogs' emoji buttons, numbered from 1 as the table's emoji animations.
         Engine.SetInspectorValues<ProfileController>(profile =>
