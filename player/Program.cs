@@ -17,7 +17,7 @@ public static class Program
         // start's own requests (the app update check) are answered.
         var early = new List<string>();
         string line;
-        while ((line = Console.ReadLine()) != null && (line.Trim().Length == 0 || line.TrimStart().StartsWith("#") || line.TrimStart().StartsWith("reply ")))
+        while ((line = Console.ReadLine()) != null && (Skipped(line) || line.TrimStart().StartsWith("reply ")))
             early.Add(line);
         Scenes.Start(prefs, () => early.ForEach(l => Run(commands, l)));
         for (; line != null; line = Console.ReadLine()) Run(commands, line);
@@ -27,10 +27,13 @@ public static class Program
 
     static void Run(Commands commands, string line)
     {
-        if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#")) return;
+        if (Skipped(line)) return;
         Console.WriteLine("> " + line);
         commands.Run(line);
     }
+
+    /// <summary>A blank line or a comment.</summary>
+    static bool Skipped(string line) { return line.Trim().Length == 0 || line.TrimStart().StartsWith("#"); }
 
     static void Print(string message, string stackTrace, LogType type)
     {

@@ -23,7 +23,6 @@ public class ClubTests
         return play;
     }
 
-    static string Toast(Play play) { return play.Text("GameDialogController/Message"); }
     static string[] Sent(Play play) { return play.Sent("WebRPC").Select(r => r.Name + " " + r.Data).ToArray(); }
 
     [Fact]
@@ -64,7 +63,7 @@ public class ClubTests
     {
         var play = new Play().InLobby();
         play.Do("reply createclub [{\"Success\":\"1\",\"ErrorMSG\":\"You already own a club\"}]", "call ClubHandler OnClickCreateClub");
-        Assert.Equal("You already own a club", Toast(play));
+        Assert.Equal("You already own a club", play.Toast);
         play.Do("reply createclub [{\"Success\":\"0\",\"clubid\":\"103\",\"clubName\":\"New Club\",\"RakeOption\":\"0,2\"}]", "reply clubtables []",
             "call ClubHandler OnClickCreateClub");
         Assert.Equal("New Club", play.Text("DialogClubDetail/ClubName"));
@@ -75,7 +74,7 @@ public class ClubTests
         var guest = new Play().InLobby("reply createuserprofile " + Play.LoggedIn.Replace("\"IsLoggedIn\"", "\"IsGuest\":true,\"IsLoggedIn\""));
         guest.Sent("WebRPC");
         guest.Do("call ClubHandler OnClickCreateClub");
-        Assert.Equal("You are guest player ", Toast(guest));
+        Assert.Equal("You are guest player ", guest.Toast);
         Assert.Empty(guest.Sent("WebRPC"));
     }
 
@@ -113,7 +112,7 @@ public class ClubTests
         Assert.Equal("createctable {\"clubid\":\"101\",\"TableName\":\"UnnamedTable\",\"GameType\":\"RoyalFlush\",\"MinBuyIn\":100,\"MaxBuyIn\":500,\"IsPotLimit\":true,"
             + "\"BootAmount\":1,\"MaxChaal\":4,\"MaxPot\":512,\"MaxPlayer\":6,\"ActionTime\":30,\"MaxBlind\":3,\"Rake\":0,\"Cap\":0,\"AuthorizationToBuyIn\":false,"
             + "\"GPSrestrict\":false,\"IPrestrict\":false,\"TableLife\":60.0,\"ShowValue\":1,\"CallTime\":0,\"IsSidePot\":true,\"UnionId\":null}", Sent(play).Single());
-        Assert.Equal("Table limit reached", Toast(play));
+        Assert.Equal("Table limit reached", play.Toast);
 
         play.Do("type " + form + "/TxtTableName Friday", "click " + form + "/BtnMuflish", "set " + form + "/tBtnActionTime_15Sec true",
             "set " + form + "/tBtnMaxBlind_5 true", "set " + form + "/sMaxPlayer 0", "set " + form + "/sCallTime 2", "set " + form + "/sBootAmount 3",
@@ -165,7 +164,7 @@ public class ClubTests
         Assert.Equal(new[] { "Name : Bob" }, Rows(play, "MemberItemContainer", "Name"));
         play.Do("type txtSearchMemberAdmin zz");
         Assert.Empty(Rows(play, "MemberItemContainer", "Name"));
-        Assert.Equal("No data found!", Toast(play));
+        Assert.Equal("No data found!", play.Toast);
 
         play.Do("reply clubmembernewList [{\"ClubID\":\"101\",\"PlayerName\":\"Dan\",\"PlayerPicURL\":\"\",\"UserID\":11,\"NewUserId\":\"N11\",\"msg\":\"let me in\"}]",
             "call DialogMembers OnClickNewMember");
@@ -174,7 +173,7 @@ public class ClubTests
         play.Sent("WebRPC");
         play.Do("reply clubmemberactive [{\"ActiveStatus\":\"0\"}]", "reply clubmembernewList []", "call NewMemberItem(Clone) AcceptOrRejectRequest 0");
         Assert.Equal(new[] { "clubmemberactive {\"ClubID\":\"101\",\"memberID\":\"11\",\"ActiveStatus\":\"0\"}", "clubmembernewList {\"ClubID\":\"101\"}" }, Sent(play));
-        Assert.Equal("Member added to your club successfully", Toast(play));
+        Assert.Equal("Member added to your club successfully", play.Toast);
         Assert.True(play.Shown("txtNoDataFound"));
         Assert.Empty(play.Errors);
     }
@@ -188,7 +187,7 @@ public class ClubTests
         play.Sent("WebRPC");
         play.Do("call NewMemberItem(Clone) AcceptOrRejectRequest 1");
         Assert.Contains("clubmemberactive {\"ClubID\":\"101\",\"memberID\":\"12\",\"ActiveStatus\":\"1\"}", Sent(play));
-        Assert.Equal("Member rejected successfully", Toast(play));
+        Assert.Equal("Member rejected successfully", play.Toast);
     }
 
     static string[] Rows(Play play, string list, string text)
@@ -220,7 +219,7 @@ public class ClubTests
 
         play.Do("reply clubmemdel []", "call MemberDetails OnClickDeleteMember", "call MemberDetails OnClickConfirmDelete");
         Assert.Equal("clubmemdel {\"clubid\":\"101\",\"UserID\":\"8\",\"FromUserId\":\"7\"}", Sent(play).Single());
-        Assert.Equal("Member deleted successfully", Toast(play));
+        Assert.Equal("Member deleted successfully", play.Toast);
         Assert.Equal(new[] { "Name : Seven", "Name : Carl" }, Rows(play, "MemberItemContainer", "Name"));
         Assert.Empty(play.Errors);
     }
@@ -245,7 +244,7 @@ public class ClubTests
         var play = InClub(Members, "reply shop [{\"ItemID\":\"V30\",\"ItemType\":\"VIP Card\",\"CardName\":\"Gold VIP\",\"days\":30,\"requireddiamond\":10,\"ItemIcon\":\"\"},"
             + "{\"ItemID\":\"E7\",\"ItemType\":\"Emoji\",\"days\":7,\"requireddiamond\":2,\"ItemIcon\":\"\"}]");
         play.Do("click BtnCounter", "call DialogCounter onClickSendOutButton");
-        Assert.Equal("Please select member", Toast(play));
+        Assert.Equal("Please select member", play.Toast);
         Assert.Equal("900", play.Text("ClubChips_Text"));
 
         play.Do("set TradeComponent/_ClubMember(Clone)[1]/SelectMember true", "set TradeComponent/_ClubMember(Clone)[2]/SelectMember true",
@@ -253,33 +252,33 @@ public class ClubTests
         Assert.Equal("900", play.Find("EnterMoneyToSend").GetComponent<InputField>().text);
         Assert.Equal("Total : 1890", play.Text("TradeCommision_Text"));
         play.Do("call DialogCounter onClickSendOutConfirmButton");
-        Assert.Equal("Insufficient club balance", Toast(play));
+        Assert.Equal("Insufficient club balance", play.Toast);
         play.Sent("WebRPC");
         play.Do("type EnterMoneyToSend 100", "reply clubtraderequest [{\"msg\":\"Success\",\"transType\":\"0\",\"clubchips\":\"690\"}]",
             "call DialogCounter onClickSendOutConfirmButton");
         Assert.Equal("clubtraderequest {\"FromUserID\":\"7\",\"ClubID\":\"101\",\"UserID\":[\"8\",\"9\"],\"amount\":\"100\",\"commission\":\"10\",\"transType\":\"0\",\"IsClaimBack\":false,\"UnionId\":null}",
             Sent(play)[0]);
-        Assert.Equal("Chips send out successfully", Toast(play));
+        Assert.Equal("Chips send out successfully", play.Toast);
         Assert.Equal("690", play.Text("RFChipBalance"));
 
         play.Do("set TradeComponent/_ClubMember(Clone)[1]/SelectMember true", "set TradeComponent/_ClubMember(Clone)[2]/SelectMember true",
             "call DialogCounter onClickClaimBackButton", "type EnterMoneyToSend 50", "call DialogCounter onClickSendOutConfirmButton");
         Assert.Equal("Max claim-back per player: 40", play.Text("TxtMinClaimBackStatus"));
-        Assert.Equal("Insufficient member balance", Toast(play));
+        Assert.Equal("Insufficient member balance", play.Toast);
         play.Do("type EnterMoneyToSend 30", "reply clubtraderequest [{\"msg\":\"Success\",\"transType\":\"1\",\"clubchips\":\"960\"}]",
             "call DialogCounter onClickSendOutConfirmButton");
         Assert.Contains("\"amount\":\"30\",\"commission\":\"0\",\"transType\":\"1\",\"IsClaimBack\":true", Sent(play)[0]);
-        Assert.Equal("Chips claim back successfully", Toast(play));
+        Assert.Equal("Chips claim back successfully", play.Toast);
 
         play.Do("call DialogCounter OnClickSendVIP", "call DialogCounter OnClickSendVIP_Button");
-        Assert.Equal("Please select member", Toast(play));
+        Assert.Equal("Please select member", play.Toast);
         play.Do("set SendVIP_Member(Clone)[1]/SelectMember true", "set SendVIP_Member(Clone)[2]/SelectMember true");
         Assert.False(play.Find("SendVIP_Member(Clone)[1]/SelectMember").GetComponent<Toggle>().isOn);
         play.Do("call DialogCounter OnClickSendVIP_Button");
         Assert.Equal("Gold VIP", play.Text("VIP_Items(Clone)/ItemName"));
         play.Do("reply clubvipsend [{\"msg\":\"success\",\"Diamond\":25}]", "click VIP_Items(Clone)/BtnSend");
         Assert.Equal("clubvipsend {\"ClubID\":\"101\",\"UserID\":\"7\",\"ReciverID\":\"9\",\"ItemID\":\"V30\",\"IsGift\":true,\"UnionId\":null}", Sent(play).Single());
-        Assert.Equal("Item Sent Successfully", Toast(play));
+        Assert.Equal("Item Sent Successfully", play.Toast);
         Assert.Equal("25", play.Text("TextDiamond"));
 
         play.Do("reply clubtraderecord [{\"UserName\":\"Seven\",\"Narration\":\"Send out 100 chips to N8\",\"dtDate\":\"10-12-2026\",\"Amount\":100},"
@@ -299,15 +298,15 @@ public class ClubTests
         Assert.Equal("350", play.Text("AvailableHearts"));
         Assert.Equal("7500", play.Text("ConvertedChips"));
         play.Do("call AddChipsInClub OnClickConfirm");
-        Assert.Equal("Please enter an integral multiple of 100!", Toast(play));
+        Assert.Equal("Please enter an integral multiple of 100!", play.Toast);
         play.Do("type InputHearts 0", "call AddChipsInClub OnClickConfirm");
-        Assert.Equal("Invelid value!", Toast(play));
+        Assert.Equal("Invelid value!", play.Toast);
         play.Do("type InputHearts 400", "call AddChipsInClub OnClickConfirm");
-        Assert.Equal("insufficient hearts !", Toast(play));
+        Assert.Equal("insufficient hearts !", play.Toast);
         play.Sent("WebRPC");
         play.Do("type InputHearts 300", "reply ChipsAdd [{\"Result\":1,\"chips\":5900,\"diamond\":50}]", "call AddChipsInClub OnClickConfirm");
         Assert.Equal("ChipsAdd {\"UserId\":\"7\",\"ClubId\":\"101\",\"Diamond\":\"300\"}", Sent(play).Single());
-        Assert.Equal("Chips Added successfully", Toast(play));
+        Assert.Equal("Chips Added successfully", play.Toast);
         Assert.Equal("5900", play.Text("ClubChips_Text"));
         Assert.False(play.Shown("AddChipsInClub"));
 
@@ -315,10 +314,10 @@ public class ClubTests
             + "{\"RatingLevel\":\"3\",\"LevelName\":\"Gold\",\"LevelVelidityDay\":60,\"Manager\":5,\"Member\":300,\"Diamond\":200}]",
             "call ControllerLobby ClubRating 101", "call ClubLevelOfferItem(Clone)[0] LevelPurchase");
         Assert.Equal("60", play.Text("ClubLevelOfferItem(Clone)[1]/LevelValidity"));
-        Assert.Equal("You don't have sufficient diamond ", Toast(play));
+        Assert.Equal("You don't have sufficient diamond ", play.Toast);
         play.Do("reply clubupgraded [{\"Status\":true,\"msg\":\"Club upgraded\",\"Level\":3,\"UserDiamond\":150}]", "call ClubLevelOfferItem(Clone)[1] LevelPurchase");
         Assert.Equal(new[] { "clubrating {\"clubid\":\"101\"}", "clubupgraded {\"UserId\":\"7\",\"clubid\":\"101\",\"level\":\"3\",\"Cost\":\"200\"}" }, Sent(play));
-        Assert.Equal("Club upgraded", Toast(play));
+        Assert.Equal("Club upgraded", play.Toast);
         Assert.Equal(150, Preference.GetUserProfile().Diamond);
         Assert.Equal(3, Club.instance._BCL.Clublevel);
     }
@@ -347,7 +346,7 @@ public class ClubTests
         play.Do("click ButtonSelect");
         ClickDay(play, month.AddDays(1));
         ClickDay(play, month.AddDays(9));
-        Assert.Equal("The range should be within 7 days", Toast(play));
+        Assert.Equal("The range should be within 7 days", play.Toast);
         ClickDay(play, month.AddDays(7));
         play.Do("click BtnConfim");
         string from = month.AddDays(1).ToString("dd-MM-yyyy"), to = month.AddDays(7).ToString("dd-MM-yyyy");
@@ -357,11 +356,11 @@ public class ClubTests
         Assert.Equal("10", play.Text("TotalReportCost"));
         play.Do("set TradeReportBtn false", "call DialogClubData SetTotalAmount", "type EmailInput bob@", "call DialogClubData OnClickExportConfirm");
         Assert.Equal("5", play.Text("TotalReportCost"));
-        Assert.Equal("Enter valid email address !", Toast(play));
+        Assert.Equal("Enter valid email address !", play.Toast);
         play.Do("type EmailInput bob@example.com", "reply exportdataclub [{\"result\":true,\"msg\":\"Report sent\"}]", "call DialogClubData OnClickExportConfirm");
         Assert.Equal("exportdataclub {\"clubid\":\"101\",\"UnionId\":null,\"userID\":\"7\",\"EmailID\":\"bob@example.com\",\"FromDate\":\"" + from + "\",\"ToDate\":\"" + to
             + "\",\"TradeaRecordAmt\":\"0\",\"DiamondStatementAmt\":\"3\",\"EstimateRecordAmt\":\"2\"}", Sent(play).Single());
-        Assert.Equal("Report sent", Toast(play));
+        Assert.Equal("Report sent", play.Toast);
         Assert.Empty(play.Errors);
     }
 
@@ -379,13 +378,13 @@ public class ClubTests
         ControllerLobby.instance.ClubAdminDetailsEvent += a => admin = a;
         play.Sent("WebRPC");
         play.Do("reply joinclub [{}]", "call ControllerLobby JoinClub 105 please");
-        Assert.Equal("Your request send successfully", Toast(play));
+        Assert.Equal("Your request send successfully", play.Toast);
         play.Do("reply cadminnotification [{}]", "call ControllerLobby SendNotification 101 Title Hello");
-        Assert.Equal("Your notification sended successfully", Toast(play));
+        Assert.Equal("Your notification sended successfully", play.Toast);
         play.Do("reply editclubdetails [{\"result\":0}]", "call ControllerLobby SaveClubDetails 101 Aces open null");
-        Assert.Equal("Sorry ! Unable to update status", Toast(play));
+        Assert.Equal("Sorry ! Unable to update status", play.Toast);
         play.Do("reply ExchangeRequest [{\"result\":false,\"msg\":\"Not allowed\"}]", "call ControllerLobby GetChipsAddRequest 101");
-        Assert.Equal("Not allowed", Toast(play));
+        Assert.Equal("Not allowed", play.Toast);
         play.Do("reply adminclubdetails [{\"ClubName\":\"Aces\"}]", "call ControllerLobby GetAdminClubDetails 101",
             "call ControllerLobby GetSepecificClubDetails 105", "call ControllerLobby ClubEditCost 101", "call ControllerLobby GetNotification 101",
             "call ControllerLobby UpdateNotificationStatus 101 5", "call ControllerLobby GetMemberTrade 101", "call ControllerLobby UpdateEmailsStatusInClub 101 3",
@@ -407,10 +406,10 @@ public class ClubTests
         play.Do("reply getemail [{\"ClubId\":\"101\",\"MailId\":\"9\",\"Title\":\"Club news\",\"IsRead\":false}]", "call ControllerLobby GetEmail 101");
         Assert.True(play.Shown("DialogClubDetail/EmailNotification"));
         play.Do("reply cagentquit [{\"msg\":\"You left the club\"}]", "call ControllerLobby QuitTheClub 101");
-        Assert.Equal("You left the club", Toast(play));
+        Assert.Equal("You left the club", play.Toast);
         Assert.False(play.Shown("DialogClubDetail"));
         play.Do("click ClubItem(Clone)[0]", "reply clubdisband [{\"msg\":\"Disbanded\"}]", "reply currentclub []", "call ControllerLobby DisbandTheClub 101");
-        Assert.Equal("Your club deleted successfully .", Toast(play));
+        Assert.Equal("Your club deleted successfully .", play.Toast);
         Assert.False(play.Shown("DialogClubDetail"));
         Assert.Contains("currentclub {\"UserID\":7}", Sent(play));
         Assert.Empty(play.Errors);

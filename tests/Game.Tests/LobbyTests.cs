@@ -62,7 +62,7 @@ public class LobbyTests
         play.Sent("WebRPC");
         play.Do("reply gettableinfo null", "click BtnPlayNow");
         Assert.Contains("\"LobbyName\":\"Lobby\"", play.Sent("WebRPC").Single(r => r.Name == "gettableinfo").Data);
-        Assert.Equal("Game not found!", play.Text("GameDialogController/Message"));
+        Assert.Equal("Game not found!", play.Toast);
         Assert.False(play.Shown("LoadingPanel"));
         Assert.Equal("Lobby", play.Scene);
         Assert.Empty(play.Errors);
@@ -143,7 +143,7 @@ public class LobbyTests
         var play = new Play().InLobby("reply createuserprofile " + Play.LoggedIn.Replace("\"IsLoggedIn\"", "\"IsGuest\":true,\"IsLoggedIn\""));
         play.Do("click BtnOpenDialogJoinClub");
         Assert.False(play.Shown("DialogJoinClub"));
-        Assert.Equal("You are guest player", play.Text("GameDialogController/Message"));
+        Assert.Equal("You are guest player", play.Toast);
     }
 
     [Fact]
@@ -153,7 +153,7 @@ public class LobbyTests
         play.Sent("WebRPC");
         play.Do(Push(7, "12"));
         Assert.Equal(new[] { "currentclub" }, Names(play));
-        Assert.Equal("Your request accepted in club 12", play.Text("GameDialogController/Message"));
+        Assert.Equal("Your request accepted in club 12", play.Toast);
 
         play.Do("push {\"Logout\":true,\"Message\":\"Logged in elsewhere\"}");
         Assert.Equal("Logged in elsewhere", play.Text("TxtNotification"));
@@ -168,11 +168,11 @@ public class LobbyTests
     {
         var play = new Play().InLobby(OneClub);
         play.Do(Push(8, "15"));
-        Assert.Equal("Your request rejected in club 15", play.Text("GameDialogController/Message"));
+        Assert.Equal("Your request rejected in club 15", play.Toast);
         play.Do(Push(9, "16"));
-        Assert.Equal("Admin/Manager remove you from club 16", play.Text("GameDialogController/Message"));
+        Assert.Equal("Admin/Manager remove you from club 16", play.Toast);
         play.Do(Push(9, "17", 8));
-        Assert.Equal("Admin/Manager remove you from club 16", play.Text("GameDialogController/Message"));
+        Assert.Equal("Admin/Manager remove you from club 16", play.Toast);
         play.Sent("WebRPC");
         play.Do(Push(3, "16"));
         Assert.Equal(new[] { "currentclub" }, Names(play));

@@ -132,7 +132,7 @@ public class LoginTests
         Assert.True(play.Shown("ErrorDialog"));
         Assert.Equal("Account blocked", play.Text("TxtError"));
         play.Do("reply createuserprofile []", "click BtnOnLogin");
-        Assert.Equal("Server not responding! please try later", play.Text("GameDialogController/Message"));
+        Assert.Equal("Server not responding! please try later", play.Toast);
         Assert.False(play.Shown("LoadingDialog"));
         Assert.Equal("Login", play.Scene);
     }
@@ -243,7 +243,7 @@ public class LoginTests
         Assert.True(play.Shown("ChangePasswordPanel"));
         Assert.False(play.Shown("ForgotPasswordPanel"));
         play.Do("reply changepasswordnew [{\"IsStatus\":true,\"Msg\":\"Password changed\"}]", "type TxtNewPassword newpass99", "click BtnChangePasswordConfirm");
-        Assert.Equal("Password changed", play.Text("GameDialogController/Message"));
+        Assert.Equal("Password changed", play.Toast);
         Assert.False(play.Shown("ChangePasswordPanel"));
         Assert.True(play.Shown("LoginPopup"));
         Assert.Equal(new[] { "getverificationcodepassword {\"EmailId\":\"ann@example.com\"}", "validateotppassword {\"UserId\":\"7\",\"VerificationCode\":\"1234\"}",

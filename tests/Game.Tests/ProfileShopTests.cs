@@ -26,7 +26,6 @@ public class ProfileShopTests
     }
 
     static Play Lobby(params string[] replies) { return new Play().InLobby(new[] { Login, Profile, Shop, Plans }.Concat(replies).ToArray()); }
-    static string Toast(Play play) { return play.Text("GameDialogController/Message"); }
     static bool Interactable(Play play, string path) { return play.Find(path).GetComponent<Selectable>().interactable; }
     static string Sent(Play play, string name) { return play.Sent("WebRPC").LastOrDefault(r => r.Name == name)?.Data; }
     static string Date(DateTime date) { return date.ToString("dd-MM-yyyy"); }
@@ -82,7 +81,7 @@ public class ProfileShopTests
             ("Sev", "Minimum length of nick name is 4"), ("Sevenfold", "You don't have enough hearts to change name") })
         {
             play.Do("type DialogNickNameModification/NickName " + name, "call DialogNickNameModification OnClickConfirmChangeName");
-            Assert.Equal(message, Toast(play));
+            Assert.Equal(message, play.Toast);
         }
         Assert.Null(Sent(play, "changenickname"));
         Assert.True(play.Shown("DialogNickNameModification"));
@@ -126,7 +125,7 @@ public class ProfileShopTests
         var sent = play.Sent("WebRPC");
         Assert.Equal("{\"UserId\":\"7\",\"Password\":\"newpass1\"}", sent.Single(r => r.Name == "changepassword").Data);
         Assert.Contains(sent, r => r.Name == "getprofile");
-        Assert.Equal("Password changed", Toast(play));
+        Assert.Equal("Password changed", play.Toast);
         Assert.Empty(play.Errors);
     }
 
@@ -161,7 +160,7 @@ public class ProfileShopTests
         Assert.Equal("*The password must contain both digits and letters with 6-16 characters.", play.Text("TextPasswordHint"));
         Assert.Null(Sent(play, "binduser"));
         play.Do("type InputFieldPassword secret77", "click ButtonBindAccount");
-        Assert.Equal("Unable to bind user . try later !", Toast(play));
+        Assert.Equal("Unable to bind user . try later !", play.Toast);
         Assert.False(play.Shown("BindUserPanel/DialogRegistrationSuccessful"));
     }
 
@@ -196,7 +195,7 @@ public class ProfileShopTests
         Assert.Equal("seven@example.com", play.Text("UnBindPopUp/TxtEmail"));
         play.Do("type UnBindPopUp/InputFieldPassword secret77", "click UnBindPopUp/ButtonConfirm");
         Assert.Equal("{\"userId\":\"7\",\"Password\":\"secret77\"}", Sent(play, "unbindmail"));
-        Assert.Equal("Mailbox unbound", Toast(play));
+        Assert.Equal("Mailbox unbound", play.Toast);
         Assert.False(play.Shown("UnBindPopUp"));
         Assert.False(Preference.GetUserProfile().isEmailBinded);
         Assert.Empty(play.Errors);
@@ -310,7 +309,7 @@ public class ProfileShopTests
         Assert.Equal(new[] { "Chips", "Emoji pack", "GoldCard" }, Enumerable.Range(0, 3).Select(i => play.Text("ItemItem(Clone)[" + i + "]/NameOfItem")));
         Assert.Equal("30 Days", play.Text("ItemItem(Clone)[2]/ValidityInDays"));
         play.Do("click ItemItem(Clone)[1]/BtnBuy");
-        Assert.Equal("Sorry ! You don't have enough diamond", Toast(play));
+        Assert.Equal("Sorry ! You don't have enough diamond", play.Toast);
         Assert.False(play.Shown("DialogConfirm"));
         play.Do("click ItemItem(Clone)[0]/BtnBuy");
         Assert.Equal("Are you sure to buy 1000 Chips ?", play.Text("DialogConfirm/TxtMessage"));
@@ -319,14 +318,14 @@ public class ProfileShopTests
         var sent = play.Sent("WebRPC");
         Assert.Equal("{\"userID\":\"7\",\"ItemID\":\"I1\"}", sent.Single(r => r.Name == "purchaseItem").Data);
         Assert.Contains(sent, r => r.Name == "getprofile");
-        Assert.Equal("Your item is updated successfully !", Toast(play));
+        Assert.Equal("Your item is updated successfully !", play.Toast);
         play.Do("click ItemItem(Clone)[2]/BtnBuy");
         Assert.True(play.Shown("PrivilegeDialig"));
         Assert.Equal("{\"Days\":30}", Sent(play, "vipprevilege"));
         play.Do("call ShopPage OnClickDiamond");
         Assert.Equal("0.99", play.Text("Itemdiamond(Clone)/PriceOfDiamond"));
         play.Do("click Itemdiamond(Clone)/ButtonBuy");
-        Assert.Equal("Purchase failed: PaymentDeclined", Toast(play));
+        Assert.Equal("Purchase failed: PaymentDeclined", play.Toast);
         Assert.Null(Sent(play, "inapppurchase"));
         Assert.Empty(play.Errors);
     }
@@ -341,10 +340,10 @@ public class ProfileShopTests
         Assert.Equal("{\"userID\":\"7\",\"ItemID\":\"I1\"}", Sent(play, "purchaseItem"));
         play.Do("call DialogFinancialTips OnClickItem", "call SetFinancialTipVIPItem(Clone)[1] OnPurchaseChips_Item");
         Assert.Equal("(Valid for 30 Days)", play.Text("SetFinancialTipVIPItem(Clone)[1]/Validity"));
-        Assert.Equal("You don't have sufficient diamond ", Toast(play));
+        Assert.Equal("You don't have sufficient diamond ", play.Toast);
         play.Do("call DialogFinancialTips OnClickDiamond", "call SetFinancialTipDiamondItem OnPurchaseHearts");
         Assert.Equal("$ 0.99", play.Text("SetFinancialTipDiamondItem/ItemValue"));
-        Assert.Equal("Purchase failed: PaymentDeclined", Toast(play));
+        Assert.Equal("Purchase failed: PaymentDeclined", play.Toast);
         Assert.Empty(play.Errors);
     }
 

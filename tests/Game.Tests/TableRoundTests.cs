@@ -144,7 +144,7 @@ public class TableRoundTests
         play.Do("click goTakeDelayPanel");
         Assert.Equal("{\"DelayCost\":\"0\",\"Pos\":\"1\",\"UserId\":\"7\"}", TableTests.Event(play, PhotonEventCodes.TAKE_DELAY));
         play.Do("event TAKE_DELAY_RESPONSE {\"Status\":false,\"Pos\":1,\"Msg\":\"Not enough diamonds\"}");
-        Assert.Equal("Not enough diamonds", TableTests.Toast(play));
+        Assert.Equal("Not enough diamonds", play.Toast);
 
         play.Do("event TAKE_DELAY_RESPONSE {\"Status\":true,\"Pos\":1}");
         Assert.Equal("action_delay", Sprite(play, "ControllerPlayer[1]/ImageActionStatus"));

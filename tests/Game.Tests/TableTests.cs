@@ -45,7 +45,6 @@ public class TableTests
     }
 
     internal static string Event(Play play, byte code) { return play.Sent("Event").Single(e => e.Name == code.ToString()).Data; }
-    internal static string Toast(Play play) { return play.Text("GameDialogController/Message"); }
     internal static bool TakeSeatShown(Play play, int seat) { return play.Find("ControllerPlayer[" + seat + "]/BtnTakeSeat").GetComponent<Image>().enabled; }
 
     [Theory, InlineData(2), InlineData(4), InlineData(6), InlineData(9)]
@@ -98,7 +97,7 @@ public class TableTests
         Assert.True(play.Shown("VerificationDialog"));
 
         play.Do("type InputVerificationCode 1111", "click BtnVerificationOk");
-        Assert.Equal("Invelid verification code! Please contact to club Admin", Toast(play));
+        Assert.Equal("Invelid verification code! Please contact to club Admin", play.Toast);
         Assert.Empty(play.Sent("Event"));
 
         play.Do("click ControllerPlayer[1]/BtnTakeSeat", "type InputVerificationCode 4321", "click BtnVerificationOk");
@@ -145,7 +144,7 @@ public class TableTests
         play.Do("event TOP_UP_RESPONCE {\"result\":true,\"chips\":\"130\",\"userId\":7}");
         Assert.Equal("130", play.Text("ControllerPlayer[1]/PlayerAmount_Text"));
         play.Do("event TOP_UP_RESPONCE {\"result\":false,\"userId\":7}");
-        Assert.Equal("Unable to top Up try later", Toast(play));
+        Assert.Equal("Unable to top Up try later", play.Toast);
 
         play.Do("event AUTO_TOPUP {\"result\":true,\"AvaibleBal\":1000,\"Score\":0,\"Time\":3}", "wait 3");
         Assert.Equal("{\"UserId\":7,\"Pos\":1}", Event(play, PhotonEventCodes.REQUEST_STAND_UP_PLAYER));
@@ -237,7 +236,7 @@ public class TableTests
         Assert.Empty(play.Sent("WebRPC"));
         play.Do("wait 3", "event SEND_EMOJI_REQUEST {\"Result\":false,\"Msg\":\"Not enough emoji\"}");
         Assert.StartsWith("no object", play.Do("show TableUIHandler/emojiAnimationPrefabs(Clone)"));
-        Assert.Equal("Not enough emoji", Toast(play));
+        Assert.Equal("Not enough emoji", play.Toast);
         Assert.Empty(play.Errors);
     }
 
@@ -304,14 +303,14 @@ public class TableTests
         var sent = GameServer.TakeSent();
         Assert.Contains(sent, r => r.Name == WebRpc.EXTEND_TABLE_DURATION && r.Data == "{\"ClubID\":\"55\",\"TableID\":\"CT1\",\"TimeLine\":\"120\"}");
         Assert.Contains(sent, r => r.Kind == "Event" && r.Data == "{\"Minute\":\"120\"}");
-        Assert.Equal("Table time extened successfully", Toast(play));
+        Assert.Equal("Table time extened successfully", play.Toast);
 
         play.Do("reply updateauthorizedtobuyin [{\"IsEnable\":true,\"VerificationCode\":\"8888\"}]", "set ToggleAuthorizeToBuyIn true");
         sent = GameServer.TakeSent();
         Assert.Contains(sent, r => r.Name == WebRpc.UPDATE_AUTHORIZED_TO_BUY_IN && r.Data.EndsWith("\"AuthorizationToBuyIn\":\"True\"}"));
         Assert.Contains(sent, r => r.Kind == "Event" && r.Name == PhotonEventCodes.UPDATE_AUTHORIZED_TO_BUY_IN.ToString() && r.Data.Contains("8888"));
         play.Do("event GET_AUTHORIZED_TO_BUY_IN {\"IsEnable\":true,\"VerificationCode\":\"8888\"}", "click BtnShareOTP");
-        Assert.Equal("Sharing operation is working in the background", Toast(play));
+        Assert.Equal("Sharing operation is working in the background", play.Toast);
 
         play.Do("reply disbandtable []", "click ToggleDisbandTable", "click ButtonConfirmDisbandTable");
         Assert.Equal("{\"ClubID\":\"55\",\"TableID\":\"CT1\"}", play.Sent("WebRPC").Single(r => r.Name == WebRpc.DISBAND_TABLE).Data);
@@ -339,13 +338,13 @@ public class TableTests
         play.Do("call FinancialTips OnClickItem");
         Assert.Equal("(Valid for 30 Days)", play.Text("SetFinancialTipVIPItem(Clone)/Validity"));
         play.Do("call FinancialTips OnClickChips", "call SetFinancialTipChipItem(Clone)[1] OnPurchaseChips_Item");
-        Assert.Equal("You don't have sufficient diamond ", Toast(play));
+        Assert.Equal("You don't have sufficient diamond ", play.Toast);
         play.Do("call SetFinancialTipChipItem(Clone)[0] OnPurchaseChips_Item");
         Assert.Equal("Are you sure to buy 1000 Chips ?", play.Text("DialogConfirm/TxtMessage"));
         play.Sent("WebRPC");
         play.Do("reply purchaseItem []", "click DialogConfirm/BtnConfirm");
         Assert.Equal("{\"userID\":\"7\",\"ItemID\":\"C1\"}", play.Sent("WebRPC").Single().Data);
-        Assert.Equal("Your item is updated successfully !", Toast(play));
+        Assert.Equal("Your item is updated successfully !", play.Toast);
         Assert.False(play.Shown("FinancialTips"));
     }
 
@@ -354,7 +353,7 @@ public class TableTests
     {
         var play = AtTable(Nine);
         play.Do("event FLASH_MESSAGE {\"Msg\":\"Server restarts soon\",\"MsgType\":\"Toast\"}");
-        Assert.Equal("Server restarts soon", Toast(play));
+        Assert.Equal("Server restarts soon", play.Toast);
         play.Do("event FLASH_MESSAGE {\"Msg\":\"Waiting for players\",\"MsgType\":\"Info\"}");
         Assert.Equal("Waiting for players", play.Text("ToastMessage"));
         play.Do("wait 3");

@@ -33,7 +33,6 @@ public class UnionAgentTests
     }
 
     static string Sent(Play play, string method) { return play.Sent("WebRPC").Single(r => r.Name == method).Data; }
-    static string Toast(Play play) { return play.Text("GameDialogController/Message"); }
 
     /// <summary>The texts <paramref name="text"/> of the shown rows under <paramref name="list"/>.</summary>
     static string[] Rows(Play play, string list, string text)
@@ -76,7 +75,7 @@ public class UnionAgentTests
             "click CreateUnionConfirmationDialogController/BtnConfirm");
         var sent = play.Sent("WebRPC");
         Assert.Equal("{\"UserId\":\"7\",\"ClubId\":\"101\",\"UnionName\":\"Royal Union\"}", sent.Single(r => r.Name == "createunion").Data);
-        Assert.Equal("Union created", Toast(play));
+        Assert.Equal("Union created", play.Toast);
         Assert.Equal("Royal Union", play.Text("TxtUnionName"));
         Assert.Equal("Union ID: U55", play.Text("TxtUnionId"));
         Assert.True(play.Shown("BtnDisbandTheUnion"));
@@ -101,7 +100,7 @@ public class UnionAgentTests
 
         play.Do("reply joinunion {\"Status\":true,\"Msg\":\"Join request sent\"}", "click UnionJoinDetailController/BtnConfirm");
         Assert.Equal("{\"UserId\":\"7\",\"JoinerId\":\"101\",\"JoinerType\":\"Club\",\"UnionId\":\"U77\",\"Message\":\"\"}", Sent(play, "joinunion"));
-        Assert.Equal("Join request sent", Toast(play));
+        Assert.Equal("Join request sent", play.Toast);
         Assert.False(play.Shown("UnionJoinDetailController"));
         Assert.Empty(play.Errors);
     }
@@ -121,7 +120,7 @@ public class UnionAgentTests
         play.Do("reply removememberfromunion {\"Status\":true,\"Msg\":\"Club removed\"}", "reply getunionmemberlist " + members + "]",
             "click ItemUnionMember(Clone)[1]/BtnRemove");
         Assert.Equal("{\"UnionId\":\"U55\",\"JoinerId\":\"102\",\"JoinerType\":\"Club\"}", Sent(play, "removememberfromunion"));
-        Assert.Equal("Club removed", Toast(play));
+        Assert.Equal("Club removed", play.Toast);
         Assert.Equal(new[] { "Aces" }, Rows(play, "ContentUnionMembers", "TxtMemberName"));
 
         play.Do("click UnionMembersDialog/BtnClose", "reply getunionmemberrequestlist [" + kings + "]", "click BtnNewUnionMembers");
@@ -153,7 +152,7 @@ public class UnionAgentTests
         play.Do("click ToggleSelf", "reply tablepremissionforunion {\"Status\":true,\"Msg\":\"Saved\"}", "click AuthorityToCreateTableInUnionDialog/BtnConfirm");
         Assert.Equal("{\"UnionId\":\"U55\",\"IsEveryoneCreateTable\":\"False\"}", Sent(play, "tablepremissionforunion"));
         Assert.False(global::Club.instance._BCL.IsEveryoneCreateTable);
-        Assert.Equal("Saved", Toast(play));
+        Assert.Equal("Saved", play.Toast);
         Assert.False(play.Shown("AuthorityToCreateTableInUnionDialog"));
         Assert.Empty(play.Errors);
     }
@@ -169,7 +168,7 @@ public class UnionAgentTests
         Assert.Equal("{\"UserId\":\"7\",\"UnionId\":\"U55\"}", sent.Single(r => r.Name == "disbandunion").Data);
         Assert.Contains(sent, r => r.Name == "getclubinfo");
         Assert.Equal("{\"clubID\":\"101\",\"UnionId\":null}", sent.Single(r => r.Name == "clubtables").Data);
-        Assert.Equal("Union disbanded", Toast(play));
+        Assert.Equal("Union disbanded", play.Toast);
         Assert.False(play.Shown("UnionDialogController"));
         Assert.False(play.Shown("DialogClubDetail/UnionName"));
 
@@ -177,7 +176,7 @@ public class UnionAgentTests
         Assert.Equal("Sure to quit union?", play.Text("TxtConfirmationMessage"));
         play.Do("reply quitunion {\"Status\":true,\"Msg\":\"Left the union\"}", "click BtnConfirmationYes");
         Assert.Equal("{\"UserId\":\"7\",\"ClubId\":\"102\",\"UnionId\":\"U77\",\"JoinerType\":\"Club\"}", Sent(play, "quitunion"));
-        Assert.Equal("Left the union", Toast(play));
+        Assert.Equal("Left the union", play.Toast);
         Assert.Empty(play.Errors);
     }
 
@@ -199,7 +198,7 @@ public class UnionAgentTests
         Assert.True(play.Find("BtnQuitTheUnion").GetComponent<Button>().interactable);
 
         play.Do("click UnionDialogController/BtnClose", "click ClubItem(Clone)[3]", "click BtnUnion");
-        Assert.Equal("Only Club founder can create a Union!", Toast(play));
+        Assert.Equal("Only Club founder can create a Union!", play.Toast);
         Assert.False(play.Shown("DialogUnion"));
     }
 
@@ -211,7 +210,7 @@ public class UnionAgentTests
         Assert.Contains("not interactable", play.Do("click UnionNoticeDialogController/BtnConfirm"));
         play.Do("click ToggleTermsAndConditions", "reply iselligibleforunion {\"Status\":false,\"Msg\":\"Club level too low\"}",
             "click UnionNoticeDialogController/BtnConfirm");
-        Assert.Equal("Club level too low", Toast(play));
+        Assert.Equal("Club level too low", play.Toast);
         Assert.True(play.Shown("UnionNoticeDialogController"));
         Assert.False(play.Shown("JoinCreateUnionDialogController"));
         play.Do("click UnionNoticeDialogController/BtnClose", "click BtnUnion", "click BtnJoinUnion");
@@ -254,7 +253,7 @@ public class UnionAgentTests
         Assert.Equal(new[] { "Name :Carl" }, Rows(play, list, "txtName"));
         play.Do("type DialogAgentMembers/TxtSearchMember zz");
         Assert.Empty(Rows(play, list, "txtName"));
-        Assert.Equal("No data found!", Toast(play));
+        Assert.Equal("No data found!", play.Toast);
         Assert.Empty(play.Errors);
     }
 
@@ -279,7 +278,7 @@ public class UnionAgentTests
         Assert.Equal(new[] { "-7" }, Rows(play, current, "txtValue"));
         play.Do("type txtSearchCurrentMember b");
         Assert.Empty(Rows(play, current, "txtName"));
-        Assert.Equal("No data found!", Toast(play));
+        Assert.Equal("No data found!", play.Toast);
         Assert.Empty(play.Errors);
     }
 
@@ -310,7 +309,7 @@ public class UnionAgentTests
         Assert.Equal("Total : 900", play.Text("TextTotalAmount"));
         Assert.Equal("{\"Chips\":\"900\",\"ClubID\":\"101\",\"Commission\":0,\"FromUserId\":\"7\",\"IsClaimBack\":false,\"UserId\":\"9\",\"UnionId\":null}",
             Sent(play, "clubagentsendoutclaimbackcredit"));
-        Assert.Equal("Chips sent", Toast(play));
+        Assert.Equal("Chips sent", play.Toast);
         Assert.False(play.Shown("goDialogTransaction"));
         Assert.Equal(new[] { "900" }, Rows(play, "goTradeItemParent", "Amount"));
 
@@ -335,14 +334,14 @@ public class UnionAgentTests
         Assert.Equal("13", play.Find("txtTransChips").GetComponent<InputField>().text);
         Assert.Equal("Total : 13", play.Text("TextTotalAmount"));
         play.Do("type txtTransChips 0", "click goDialogTransaction/BtnConfirm");
-        Assert.Equal("please enter the amount", Toast(play));
+        Assert.Equal("please enter the amount", play.Toast);
         play.Do("type txtTransChips 960", "click goDialogTransaction/BtnConfirm");
-        Assert.Equal("Insufficient club balance", Toast(play));
+        Assert.Equal("Insufficient club balance", play.Toast);
 
         play.Do("click goDialogTransaction/BtnCloseDialog", "reply clubagentgrandcreditscore [{\"ClubBalance\":300}]", "click BtnClaimBack", "type txtTransChips 301", "click goDialogTransaction/BtnConfirm");
-        Assert.Equal("Insufficient member balance", Toast(play));
+        Assert.Equal("Insufficient member balance", play.Toast);
         play.Do("type txtTransChips 0", "click goDialogTransaction/BtnConfirm");
-        Assert.Equal("Please enter the amount", Toast(play));
+        Assert.Equal("Please enter the amount", play.Toast);
         Assert.True(play.Shown("goDialogTransaction"));
         Assert.DoesNotContain(play.Sent("WebRPC"), r => r.Name == "clubagentsendoutclaimbackcredit");
     }
