@@ -77,7 +77,7 @@ public static class Scenes
         });
         Engine.SetInspectorValues<ViewLobby>(view => view.MenuPanel.SetActive(false));
         // The dialogs start closed and carry their scripts (the definition dialog closes itself, the mission's Go
-        // opens the login reward); the calendar shows and hides itself.
+        // opens the login reward, the privilege dialog's plan row stands in its list); the calendar shows and hides itself.
         Engine.SetInspectorValues<ViewDialog>(view =>
         {
             foreach (var dialog in new[] { view.DialogNoticeDetails, view.PrivilegeDialig, view.DialogClubs, view.DialogClubDetail, view.DialogTutorial,
@@ -91,6 +91,7 @@ public static class Scenes
             view.DialogBonusCollect.AddComponent<BonusHandler>();
             view.DialogConfirm.AddComponent<ConfirmDialogHandler>();
             view.DialogFinancialTips.AddComponent<FinancialTips>();
+            Nest(view.PrivilegeDialig.AddComponent<DialogPrivilegeScript>(), "PlanContent", "PlanItem");
         });
         Engine.SetInspectorValues<CalendarScript>(calendar => calendar.self = calendar.gameObject);
         // The table's seats, in the order the seat views stand around it; the pots carry PotPanelHandler;

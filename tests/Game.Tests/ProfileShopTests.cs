@@ -331,6 +331,26 @@ public class ProfileShopTests
     }
 
     [Fact]
+    public void AVIPCardsPrivilegeDialogShowsItsPlansAndActivatesTheOneBought()
+    {
+        var play = Lobby("reply vipprevilege [{\"CardType\":\"GoldCard\",\"PlanID\":5,\"Days\":30,\"PriceOfVIPCards\":100,\"Emojis\":20,\"FreeDelay\":3,\"ClubCreationLimit\":2,"
+            + "\"PlayersLimit\":50,\"ReportDetail\":\"Weekly\",\"RivalDataVisible\":\"Yes\",\"ClubLogo\":true},{\"CardType\":\"PlatinumCard\",\"PlanID\":6,\"Days\":30,\"PriceOfVIPCards\":200}]",
+            "reply getvipprivilege [{\"result\":\"0\"}]");
+        play.Do("call ScrollSnapBase ShowPage Shop", "click ItemItem(Clone)[2]/BtnBuy");
+        var figures = new[] { "CardType", "Days", "Price", "Emojis", "FreeDelay", "ClubCreationLimit", "PlayersLimit", "ReportDetail", "RivalData", "ClubLogo" };
+        Assert.Equal(new[] { "GoldCard", "30 Days", "100", "20", "3", "2", "50", "Weekly", "Yes", "Yes" }, figures.Select(f => play.Text("PlanItem(Clone)[0]/" + f)));
+        Assert.Equal(new[] { "PlatinumCard", "200", "No" }, new[] { "CardType", "Price", "ClubLogo" }.Select(f => play.Text("PlanItem(Clone)[1]/" + f)));
+        play.Do("click PlanItem(Clone)[1]/BtnBuy");
+        Assert.Equal("{\"userID\":\"7\",\"planID\":\"6\"}", Sent(play, "getvipprivilege"));
+        Assert.True(play.Shown("PrivilegeDialig"));
+        play.Do("reply getvipprivilege [{\"result\":\"1\"}]", "click PlanItem(Clone)[0]/BtnBuy");
+        Assert.Equal("{\"userID\":\"7\",\"planID\":\"5\"}", Sent(play, "getvipprivilege"));
+        Assert.Equal("Congratulation ! Your GoldCard activated successfully", play.Toast);
+        Assert.False(play.Shown("PrivilegeDialig"));
+        Assert.Empty(play.Errors);
+    }
+
+    [Fact]
     public void TheLobbysShopDialogBuysChipsWithDiamondsAndRefusesWhatCostsMore()
     {
         var play = Lobby("reply purchaseItem [{\"Result\":1}]");
