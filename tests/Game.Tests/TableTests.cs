@@ -298,8 +298,9 @@ public class TableTests
     public void TheHostExtendsAuthorizesSharesAndDisbandsTheTableWhoseStatsLeadBackToTheLobby()
     {
         var play = AtClubTable(1, Nine);
-        play.Do("click ButtonMenu", "click ButtonHostPrivilege", "click ToggleExtendTable", "set SliderExtendValue 0.3",
-            "reply extendtableduration []", "click ButtonConfirmExtendDuration");
+        play.Do("click ButtonMenu", "click ButtonHostPrivilege", "click ToggleExtendTable", "reply extendtableduration []", "click ButtonConfirmExtendDuration");
+        Assert.Contains(play.Sent("WebRPC"), r => r.Data == "{\"ClubID\":\"55\",\"TableID\":\"CT1\",\"TimeLine\":\"30\"}");
+        play.Do("click ToggleExtendTable", "set SliderExtendValue 0.3", "click ButtonConfirmExtendDuration");
         var sent = GameServer.TakeSent();
         Assert.Contains(sent, r => r.Name == WebRpc.EXTEND_TABLE_DURATION && r.Data == "{\"ClubID\":\"55\",\"TableID\":\"CT1\",\"TimeLine\":\"120\"}");
         Assert.Contains(sent, r => r.Kind == "Event" && r.Data == "{\"Minute\":\"120\"}");
@@ -309,6 +310,8 @@ public class TableTests
         sent = GameServer.TakeSent();
         Assert.Contains(sent, r => r.Name == WebRpc.UPDATE_AUTHORIZED_TO_BUY_IN && r.Data.EndsWith("\"AuthorizationToBuyIn\":\"True\"}"));
         Assert.Contains(sent, r => r.Kind == "Event" && r.Name == PhotonEventCodes.UPDATE_AUTHORIZED_TO_BUY_IN.ToString() && r.Data.Contains("8888"));
+        play.Do("set ToggleAuthorizeToBuyIn false", "set ToggleAuthorizeToBuyIn true");
+        Assert.Equal(new[] { false, true }.Select(on => "{\"ClubId\":\"55\",\"TableId\":\"CT1\",\"AuthorizationToBuyIn\":\"" + on + "\"}"), play.Sent("WebRPC").Select(r => r.Data));
         play.Do("event GET_AUTHORIZED_TO_BUY_IN {\"IsEnable\":true,\"VerificationCode\":\"8888\"}", "click BtnShareOTP");
         Assert.Equal("Sharing operation is working in the background", play.Toast);
 

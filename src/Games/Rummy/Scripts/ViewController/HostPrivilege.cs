@@ -24,7 +24,7 @@ public class HostPrivilege : MonoBehaviour
     public Transform ConfirmationPopUp;
     public Button OkButton;
     public Text Message_Text;
-    private float ExtendValue;
+    private float ExtendValue = 0.5f;
     private bool IsDefalutEnable;
     #endregion
 
@@ -45,7 +45,6 @@ public class HostPrivilege : MonoBehaviour
             {
                 EnableDisableAuthorizeToBuyIn();
             }
-            IsDefalutEnable = true;
         });
         CloseHostPrivilege.onClick.AddListener(() =>
         {
