@@ -34,13 +34,13 @@ public class TableTests
     /// <summary>Opens club 55 from the lobby, as a member of that type, and joins its table CT1.</summary>
     internal static Play AtClubTable(int memberType, string players, string more = "")
     {
-        var play = new Play().InLobby("reply currentclub [{\"ClubId\":\"55\",\"ClubName\":\"Aces\",\"MemberType\":" + memberType + ",\"UnionId\":\"0\"}]");
+        var play = new Play().InLobby("reply currentclub [{\"ClubId\":\"55\",\"ClubName\":\"Aces\",\"MemberType\":" + memberType + ",\"UnionId\":\"0\",\"imgUrl\":\"http://pics.example/c.png\"}]");
         play.Do("reply clubtables [{\"TableId\":\"CT1\",\"TableName\":\"Club Table\",\"ClubId\":\"55\",\"GameType\":\"RoyalFlush\",\"MaxPlayer\":6,\"UnionId\":\"0\",\"RunningTime\":\"3600\",\"CallTime\":\"00:00:00\"}]",
             "click ClubItem(Clone)", "wait 1", "reply getclubmemberdetail [{\"Chips\":900}]",
             "reply gettableinfo " + Table(6, more).Replace("\"T1\"", "\"CT1\"").Replace("PlayNow", "club_55").Replace("\"MinBuyIn\"", "\"ClubId\":\"55\",\"MinBuyIn\""),
             "call ClubTableItem(Clone) OnClickTable", "wait 1");
         Assert.Equal("Game", play.Scene);
-        play.Errors.Clear();
+        Assert.Empty(play.Errors);
         return Seat(play, 6, players);
     }
 
