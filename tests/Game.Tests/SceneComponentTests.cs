@@ -11,8 +11,9 @@ public class SceneComponentTests
     static Play AtTable()
     {
         var play = new Play().InLobby();
-        play.Do("reply gettableinfo {\"TableId\":\"T1\",\"LobbyName\":\"PlayNow\",\"MaxPlayer\":6,\"BootAmount\":10}", "click BtnPlayNow", "wait 1");
+        play.Do("reply gettableinfo {\"TableId\":\"T1\",\"LobbyName\":\"PlayNow\",\"MaxPlayer\":6,\"BootAmount\":10,\"CallTime\":\"0\"}", "click BtnPlayNow", "wait 1");
         Assert.Equal("Game", play.Scene);
+        Assert.Empty(play.Errors);
         return play;
     }
 
