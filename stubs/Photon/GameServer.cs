@@ -39,12 +39,13 @@ public static class GameServer
     /// <summary>The server pushes <paramref name="json"/> as a WebRPC answer that no request asked for; it arrives on the next frame.</summary>
     public static void Push(string json) { Later(1, () => Callback(b => b.OnWebRpcResponse(new OperationResponse { OperationCode = 219, Parameters = { [0] = json } }))); }
 
-    /// <summary>The server drops the connection: the client is told the connection failed and it is disconnected.</summary>
+    /// <summary>The server drops the connection: as in PUN, the client is told the connection failed while still
+    /// connected (in its room), then it is disconnected and told so.</summary>
     public static void Drop()
     {
+        Callback(b => b.OnConnectionFail(DisconnectCause.DisconnectByServerTimeout));
         PhotonNetwork.connected = PhotonNetwork.connectedAndReady = false;
         PhotonNetwork.room = null;
-        Callback(b => b.OnConnectionFail(DisconnectCause.DisconnectByServerTimeout));
         Callback(b => b.OnDisconnectedFromPhoton());
     }
 
@@ -104,11 +105,18 @@ public static class GameServer
         return true;
     }
 
+    /// <summary>As PUN's ReconnectAndRejoin: only while disconnected, straight back into the last room, which must still be there.</summary>
     internal static bool Rejoin()
     {
-        if (lastRoom == null) return false;
+        if (PhotonNetwork.connected || PhotonNetwork.connecting || lastRoom == null)
+        {
+            Debug.LogWarning("ReconnectAndRejoin() failed. Can only connect while disconnected, with a previous room to rejoin.");
+            return false;
+        }
         string name = lastRoom;
-        Later(3, () => Join(name, null, true));
+        PhotonNetwork.connecting = true;
+        Record("ReconnectAndRejoin", name, null);
+        Later(1, () => { PhotonNetwork.connecting = false; PhotonNetwork.connected = PhotonNetwork.connectedAndReady = true; Join(name, null, false); });
         return true;
     }
 

@@ -84,7 +84,7 @@ public static class PhotonNetwork
     public static string playerName { get { return player.NickName; } set { player.NickName = value; } }
 
     public static bool ConnectUsingSettings(string version) { gameVersion = version; return GameServer.Connect(); }
-    public static bool ReconnectAndRejoin() { return GameServer.Connect() && GameServer.Rejoin(); }
+    public static bool ReconnectAndRejoin() { return GameServer.Rejoin(); }
     public static bool JoinOrCreateRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby) { return GameServer.JoinRoom(roomName, roomOptions, true); }
     public static bool JoinRandomRoom(Hashtable expectedCustomRoomProperties, byte expectedMaxPlayers) { return GameServer.JoinRandomRoom(expectedCustomRoomProperties); }
     public static bool LeaveRoom(bool becomeInactive) { return GameServer.LeaveRoom(); }

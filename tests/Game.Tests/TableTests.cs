@@ -187,6 +187,17 @@ public class TableTests
     }
 
     [Fact]
+    public void AfterADroppedConnectionTheTableIsBackInItsRoomAndStandsUpThere()
+    {
+        var play = AtTable(Nine + "," + Seven);
+        play.Do("drop", "wait 1");
+        Assert.Equal(new[] { "ReconnectAndRejoin T1" }, GameServer.TakeSent().Select(r => r.ToString()));
+        play.Do("click ButtonMenu", "click BtnStandUP");
+        Assert.Equal("{\"UserId\":7,\"Pos\":1}", Event(play, PhotonEventCodes.REQUEST_STAND_UP_PLAYER));
+        Assert.Empty(play.Errors);
+    }
+
+    [Fact]
     public void TheTableSwitchedOffAndOnAgainStillHearsTheServer()
     {
         var play = AtTable(Nine);

@@ -139,9 +139,16 @@ public class PhotonManager : Photon.PunBehaviour
     public override void OnConnectedToPhoton() { if (photonCallbacks != null) photonCallbacks.ConnectedToPhoton(); }
     public override void OnConnectedToMaster() { ConnectedToMaster(); }
     void ConnectedToMaster() { if (photonCallbacks != null) photonCallbacks.ConnectedToMaster(); }
-    public override void OnDisconnectedFromPhoton() { if (photonCallbacks != null) photonCallbacks.DisconnectedFromPhoton(); }
-    /// <summary>A lost connection is told to the listener and made again.</summary>
-    public override void OnConnectionFail(DisconnectCause cause) { if (photonCallbacks != null) photonCallbacks.ConnectionFailed(cause.ToString()); ConnectToServer(); }
+    /// <summary>A lost connection is made again once it is closed (PUN connects only while disconnected): back into the room it was lost in, else to the master.</summary>
+    public override void OnDisconnectedFromPhoton()
+    {
+        if (photonCallbacks != null) photonCallbacks.DisconnectedFromPhoton();
+        if (rejoin) PhotonNetwork.ReconnectAndRejoin();
+        else if (reconnect) ConnectToServer();
+        reconnect = rejoin = false;
+    }
+    bool reconnect, rejoin;
+    public override void OnConnectionFail(DisconnectCause cause) { if (photonCallbacks != null) photonCallbacks.ConnectionFailed(cause.ToString()); reconnect = true; rejoin = PhotonNetwork.room != null; }
     public override void OnFailedToConnectToPhoton(DisconnectCause cause) { if (photonCallbacks != null) photonCallbacks.ConnectionFailed(cause.ToString()); }
     public override void OnPhotonPlayerConnected(PhotonPlayer newPlayer) { if (photonCallbacks != null) photonCallbacks.PlayerConnected(newPlayer); }
     public override void OnPhotonPlayerActivityChanged(PhotonPlayer otherPlayer) { if (photonCallbacks != null) photonCallbacks.PlayerActivityChanged(otherPlayer); }
