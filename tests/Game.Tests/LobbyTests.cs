@@ -28,7 +28,6 @@ public class LobbyTests
         Assert.Equal("1200", play.Text("TextChips"));
         Assert.Equal("Inactivated", play.Text("TextPlayerStatus"));
         Assert.False(play.Shown("LoadingDialog"));
-        Assert.Null(DeviceManager.Instance.GetIpAddress);
         Assert.Empty(play.Errors);
 
         play.Do("reply getprofile [{\"Diamond\":40,\"Chips\":900,\"CardType\":2,\"DayRemain\":12,\"IsCollect\":true,\"IsCollectedReferralBonus\":true}]",

@@ -77,7 +77,7 @@ public class TableTests
         Assert.True(TakeSeatShown(play, 1));
         Assert.False(TakeSeatShown(play, 3));
         play.Do("click ControllerPlayer[1]/BtnTakeSeat");
-        Assert.Equal("{\"UserId\":7,\"Pos\":1,\"Latitude\":0.0,\"Longitude\":0.0,\"Altitude\":0.0,\"IpAddress\":null}", Event(play, PhotonEventCodes.REQUEST_SIT_PLAYER));
+        Assert.Matches("^\\{\"UserId\":7,\"Pos\":1,\"Latitude\":0.0,\"Longitude\":0.0,\"Altitude\":0.0,\"IpAddress\":\"[0-9]+(\\.[0-9]+){3}\"\\}$", Event(play, PhotonEventCodes.REQUEST_SIT_PLAYER));
 
         play.Do("event SET_NEW_PLAYER " + Seven.Replace("active", "inactive"));
         Assert.Equal("Seven", play.Text("ControllerPlayer[1]/PlayerName_Text"));
