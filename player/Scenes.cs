@@ -15,6 +15,19 @@ public static class Scenes
             typeof(ControllerSplash));
         Engine.RegisterScene(Constant.SCENE_LOGIN,
             typeof(ControllerLogin));
+        // The login screen's popups and panels start closed, each holding the fields the controller lists under it.
+        Engine.SetInspectorValues<ControllerLogin>(login =>
+        {
+            foreach (var (panel, fields) in new[] {
+                ("LoginPopup", "BtnOnLogin BtnOpenRegisterPopup ButtonShowPasswordLogin BtnForgotPassword BtnCloseLogin UserNameLogin PasswordLogin " +
+                    "ButtonLoginCancelInputUserName ButtonLoginCancelInputPassword ButtonPreviousLogin ErrorLoginName ErrorLoginPassword BtnPrivacyPolicyLogin"),
+                ("RegisterPopup", "ButtonShowPasswordRegister BtnOnRegister BtnCloseRegister UserNameRegister PasswordRegister ReferralCode ErrorRegisterName " +
+                    "ErrorRegisterPassword ErrorReferraCode BtnSwitchRegisterToLogin ButtonRegisterCancelInputUserName ButtonRegisterCancelInputPassword BtnPrivacyPolicyRegister"),
+                ("PanelPreviousLogin", "ContainerPreviousLogin"),
+                ("ForgotPasswordPanel", "BtnClearBoundEmail BtnCloseForgotPanel TxtBoundEmail TxtHintBoundEmail TxtVerificationCode TxtHintVerificationCode BtnGetVerificationCode BtnNext"),
+                ("ChangePasswordPanel", "BtnCloseChangePasswordPanel BtnChangePasswordConfirm BtnShowNewPassword BtnClearNewPassword TxtNewPassword TxtHintNewPassword") })
+                foreach (var field in fields.Split(' ')) Field(login, field).transform.SetParent(Hidden(login, panel).transform, false);
+        });
         Engine.RegisterScene(Constant.SCENE_LOBBY,
             typeof(ControllerLobby), typeof(IAPManager), typeof(ViewLobby), typeof(ViewDialog), typeof(ViewChooseGame),
             typeof(ClubHandler), typeof(CalendarScript), typeof(ClubSmallDiscription), typeof(Basics), typeof(Sequences),

@@ -33,7 +33,7 @@ public class LoginTests
 
     static void LogIn(string prefs, string reply)
     {
-        new Play(prefs).Do("reply createuserprofile " + reply, "type UserNameLogin player7", "type PasswordLogin secret77", "click BtnOnLogin");
+        new Play(prefs).Do("reply createuserprofile " + reply, "click BtnRegisterLogin", "type UserNameLogin player7", "type PasswordLogin secret77", "click BtnOnLogin");
     }
 
     [Fact]
@@ -74,7 +74,7 @@ public class LoginTests
     public void RegisterSendsTheFreeNameThePasswordAndTheAcceptedReferralCode()
     {
         var play = new Play();
-        play.Do("click BtnOpenRegisterPopup", "reply nameValidation [{\"Result\":\"0\"}]", "type UserNameRegister fresh7",
+        play.Do("click BtnRegisterLogin", "click BtnOpenRegisterPopup", "reply nameValidation [{\"Result\":\"0\"}]", "type UserNameRegister fresh7",
             "reply validatereferralcode [{\"IsValid\":true,\"Message\":\"Code accepted\"}]", "type ReferralCode GOOD1",
             "type PasswordRegister secret77", "click BtnOnRegister");
         Assert.Equal("<color=green>Code accepted</color>", Raw(play, "ErrorReferraCode"));
@@ -89,7 +89,7 @@ public class LoginTests
     public void RegistrationWaitsForAFreeNameAValidCodeAndAPasswordOfLettersAndDigits()
     {
         var play = new Play();
-        play.Do("click BtnOpenRegisterPopup", "reply nameValidation [{\"Result\":\"1\"}]", "type UserNameRegister fresh7",
+        play.Do("click BtnRegisterLogin", "click BtnOpenRegisterPopup", "reply nameValidation [{\"Result\":\"1\"}]", "type UserNameRegister fresh7",
             "type PasswordRegister secret77", "click BtnOnRegister");
         Assert.Equal("<color=red>*User name is taken.</color>", Raw(play, "ErrorRegisterName"));
         play.Do("type PasswordRegister lettersonly", "click BtnOnRegister");
@@ -124,7 +124,7 @@ public class LoginTests
     public void ARefusedLoginShowsItsMessageUnderTheNameOrPasswordOrInTheErrorDialog()
     {
         var play = new Play();
-        play.Do("reply createuserprofile " + Refused, "type UserNameLogin player7", "type PasswordLogin secret77", "click BtnOnLogin");
+        play.Do("reply createuserprofile " + Refused, "click BtnRegisterLogin", "type UserNameLogin player7", "type PasswordLogin secret77", "click BtnOnLogin");
         Assert.Equal("*Wrong password", play.Text("ErrorLoginPassword"));
         play.Do("reply createuserprofile [{\"IsLoggedIn\":false,\"IsValidUserName\":false,\"LoginMessage\":\"No such user\"}]", "click BtnOnLogin");
         Assert.Equal("*No such user", play.Text("ErrorLoginName"));
@@ -142,7 +142,7 @@ public class LoginTests
     {
         var play = new Play();
         play.Sent("WebRPC");
-        play.Do("type UserNameLogin abc", "type PasswordLogin secret77", "click BtnOnLogin");
+        play.Do("click BtnRegisterLogin", "type UserNameLogin abc", "type PasswordLogin secret77", "click BtnOnLogin");
         Assert.Equal("*User name requires 4 to 30 English letter or number characters.", play.Text("ErrorLoginName"));
         play.Do("type UserNameLogin player7", "type PasswordLogin 12345", "click BtnOnLogin");
         Assert.Equal("*The password must contain both digits and letters with 6-16 characters.", play.Text("ErrorLoginPassword"));
@@ -222,9 +222,12 @@ public class LoginTests
         string prefs = TempPrefs();
         LogIn(prefs, LoggedInWithPassword);
         var play = new Play(prefs);
+        play.Do("click BtnRegisterLogin");
+        Assert.False(play.Shown("PanelPreviousLogin"));
         play.Do("click ButtonPreviousLogin", "type UserNameLogin other", "click PrefabLoginItem(Clone)");
         Assert.Equal("player7", Input(play, "UserNameLogin").text);
         Assert.False(play.Shown("PanelPreviousLogin"));
+        Assert.False(play.Shown("PrefabLoginItem(Clone)"));
         play.Do("click ButtonPreviousLogin", "click PrefabLoginItem(Clone)/ButtonClose");
         Assert.Equal(0, play.Find("ContainerPreviousLogin").transform.childCount);
         Assert.False(play.Shown("ButtonPreviousLogin"));
@@ -236,7 +239,7 @@ public class LoginTests
     {
         var play = new Play();
         play.Sent("WebRPC");
-        play.Do("click BtnForgotPassword", "reply getverificationcodepassword [{\"IsStatus\":true,\"UserId\":\"7\"}]",
+        play.Do("click BtnRegisterLogin", "click BtnForgotPassword", "reply getverificationcodepassword [{\"IsStatus\":true,\"UserId\":\"7\"}]",
             "type TxtBoundEmail ann@example.com", "click BtnGetVerificationCode");
         Assert.Equal("Verification code sent", play.Text("TxtHintVerificationCode"));
         play.Do("reply validateotppassword [{\"IsStatus\":true,\"UserId\":\"7\"}]", "type TxtVerificationCode 1234", "click BtnNext");
@@ -255,7 +258,7 @@ public class LoginTests
     public void TheForgotPasswordStepsRefuseABadEmailCodeOrPasswordAndTheCodeWaitsAMinute()
     {
         var play = new Play();
-        play.Do("click BtnForgotPassword", "click BtnGetVerificationCode");
+        play.Do("click BtnRegisterLogin", "click BtnForgotPassword", "click BtnGetVerificationCode");
         Assert.Equal("Content cannot be empty", play.Text("TxtHintBoundEmail"));
         play.Do("type TxtBoundEmail ann@example", "click BtnGetVerificationCode");
         Assert.Equal("Please enter valid Email", play.Text("TxtHintBoundEmail"));
@@ -269,10 +272,13 @@ public class LoginTests
         play.Do("reply validateotppassword [{\"IsStatus\":false,\"Msg\":\"Wrong code\"}]", "type TxtVerificationCode 1234", "click BtnNext");
         Assert.Equal("Wrong code", play.Text("TxtHintVerificationCode"));
         Assert.True(play.Shown("ForgotPasswordPanel"));
+        play.Do("reply validateotppassword [{\"IsStatus\":true,\"UserId\":\"7\"}]", "click BtnNext");
         play.Sent("WebRPC");
         play.Do("type TxtNewPassword abc", "click BtnChangePasswordConfirm");
         Assert.Equal("*The password must contain both digits and letters with 6-16 characters.", play.Text("TxtHintNewPassword"));
         Assert.Empty(play.Sent("WebRPC"));
+        play.Do("click BtnCloseChangePasswordPanel");
+        Assert.False(play.Shown("ChangePasswordPanel"));
     }
 
     [Fact]
@@ -280,6 +286,7 @@ public class LoginTests
     {
         var play = new Play();
         var logged = Logged();
+        Assert.DoesNotContain(new[] { "LoginPopup", "RegisterPopup", "PanelPreviousLogin", "ForgotPasswordPanel", "ChangePasswordPanel" }, play.Shown);
         play.Do("click BtnRegisterLogin");
         Assert.True(play.Shown("LoginPopup"));
         Assert.False(play.Shown("RegisterPopup"));
@@ -289,12 +296,10 @@ public class LoginTests
         play.Do("click BtnSwitchRegisterToLogin");
         Assert.True(play.Shown("LoginPopup"));
         Assert.False(play.Shown("RegisterPopup"));
-        play.Do("click BtnCloseLogin", "click BtnForgotPassword");
-        Assert.False(play.Shown("LoginPopup"));
+        play.Do("click BtnForgotPassword");
         Assert.True(play.Shown("ForgotPasswordPanel"));
-        play.Do("click BtnCloseForgotPanel", "click BtnCloseChangePasswordPanel");
+        play.Do("click BtnCloseForgotPanel");
         Assert.False(play.Shown("ForgotPasswordPanel"));
-        Assert.False(play.Shown("ChangePasswordPanel"));
 
         play.Do("type PasswordLogin secret77", "click ButtonShowPasswordLogin");
         Assert.Equal(InputField.ContentType.Standard, Input(play, "PasswordLogin").contentType);
@@ -305,7 +310,8 @@ public class LoginTests
         play.Do("click ButtonLoginCancelInputUserName");
         Assert.Equal("", Input(play, "UserNameLogin").text);
         Assert.False(play.Shown("ButtonLoginCancelInputUserName"));
-        play.Do("click BtnPrivacyPolicy");
+        play.Do("click BtnCloseLogin", "click BtnPrivacyPolicy");
+        Assert.False(play.Shown("LoginPopup"));
         Assert.Contains("Application.OpenURL: http://rftpadmin.example/PrivacyPolicy", logged);
     }
 }

@@ -45,7 +45,7 @@ public class Play
             "reply shop [{\"ItemType\":\"Chips\",\"ItemName\":\"Chips 1000\"}]", "reply cdata []", "reply getemail []",
             "reply getcontactdetail []", "reply notice []");
         Do(replies);
-        Do("type UserNameLogin player7", "type PasswordLogin secret77", "click BtnOnLogin", "wait 1");
+        Do("click BtnRegisterLogin", "type UserNameLogin player7", "type PasswordLogin secret77", "click BtnOnLogin", "wait 1");
         return this;
     }
 
