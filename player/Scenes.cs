@@ -35,6 +35,7 @@ public static class Scenes
             typeof(JoinCreateUnionDialogController), typeof(UnionNoticeDialogController),
             typeof(ScrollSnapBase), typeof(ProfileHandler), typeof(CareerHandler));
         Engine.SetInspectorValues<ViewChooseGame>(view => view.ShopPage.AddComponent<ShopHandler>());
+        Engine.SetInspectorValues<ShopHandler>(shop => { Nest(shop, "ItemObject", "ItemItem"); Nest(shop, "DiamondObject", "Itemdiamond"); });
         Engine.SetInspectorValues<ProfileHandler>(profile => Hidden(profile, "DialogsProfile").AddComponent<ProfileDilogHandler>());
         Engine.SetInspectorValues<ProfileDilogHandler>(dialogs =>
         {
@@ -71,6 +72,7 @@ public static class Scenes
         {
             lobby.LowBalancePopUp.gameObject.SetActive(false);
             lobby.DialogLobbySelection.SetActive(false);
+            foreach (var list in new[] { lobby.ContentRoyalFlush, lobby.ContentMuflis }) list.transform.SetParent(lobby.DialogLobbySelection.transform, false);
             var selection = lobby.DialogLobbySelection.AddComponent<DialogLobbySelectionScript>();
             selection.ScrollViewRoyalflush = lobby.ContentRoyalFlush;
             selection.ScrollViewMuflis = lobby.ContentMuflis;
@@ -106,7 +108,7 @@ public static class Scenes
             view.DialogFinancialTips.AddComponent<FinancialTips>();
             Nest(view.PrivilegeDialig.AddComponent<DialogPrivilegeScript>(), "PlanContent", "PlanItem");
         });
-        Engine.SetInspectorValues<CalendarScript>(calendar => calendar.self = calendar.gameObject);
+        Engine.SetInspectorValues<CalendarScript>(calendar => (calendar.self = calendar.gameObject).SetActive(false));
         // The table's seats, in the order the seat views stand around it; the pots carry PotPanelHandler;
         // the menu, the host's popup (which carries HostPrivilege) and the call-time button and watch start hidden.
         Engine.SetInspectorValues<ViewTable>(view =>

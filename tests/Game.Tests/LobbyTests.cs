@@ -72,6 +72,7 @@ public class LobbyTests
     {
         var play = new Play().InLobby();
         play.Sent("WebRPC");
+        Assert.False(play.Shown("ContentMuflis"));
         play.Do("reply lobbytablelist " + Tables, "click BtnOpenDialogLobbySelection");
         Assert.Equal("{\"UserId\":\"7\"}", play.Sent("WebRPC").Single(r => r.Name == "lobbytablelist").Data);
         Assert.True(play.Shown("DialogLobbySelection"));
@@ -97,7 +98,7 @@ public class LobbyTests
     {
         var play = new Play().InLobby("reply lobbytablelist " + Tables);
         play.Do("click BtnOpenDialogLobbySelection", "click ButtonCloseDialogLobbySelection");
-        Assert.False(play.Shown("DialogLobbySelection"));
+        Assert.False(play.Shown("ContentRoyalFlush/PrefabItemRoyalFlush(Clone)[0]"));
         play.Do("reply lobbytablelist [" + Tables.Split("},")[1] + "}]", "click BtnOpenDialogLobbySelection");
         Assert.Equal(1, play.Find("ContentRoyalFlush").transform.childCount);
         Assert.Equal(0, play.Find("ContentMuflis").transform.childCount);

@@ -324,6 +324,7 @@ public class ProfileShopTests
         Assert.Equal("{\"Days\":30}", Sent(play, "vipprevilege"));
         play.Do("call ShopPage OnClickDiamond");
         Assert.Equal("0.99", play.Text("Itemdiamond(Clone)/PriceOfDiamond"));
+        Assert.False(play.Shown("ItemItem(Clone)[0]"));
         play.Do("click Itemdiamond(Clone)/ButtonBuy");
         Assert.Equal("Purchase failed: PaymentDeclined", play.Toast);
         Assert.Null(Sent(play, "inapppurchase"));

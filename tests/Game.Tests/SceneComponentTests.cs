@@ -97,6 +97,7 @@ public class SceneComponentTests
     {
         var play = new Play().InLobby();
         var logs = Logs();
+        Assert.False(play.Shown("CalendarScript"));
         play.Do("call CalendarScript ShowCalender picked cancelled", "call finalDateText set_text 10-12-2026", "click ButtonConfirm");
         Assert.Contains("picked(10-12-2026)", logs);
         Assert.False(play.Shown("CalendarScript"));
