@@ -118,7 +118,11 @@ public static class Scenes
             foreach (var hidden in new Component[] { view.BtnCallTime, view.WatchIcon }) hidden.gameObject.SetActive(false);
             view.MenuPanel.SetActive(false);
             view.PopupHostPrivilege.SetActive(false);
-            view.PopupHostPrivilege.AddComponent<HostPrivilege>();
+            var host = view.PopupHostPrivilege.AddComponent<HostPrivilege>();
+            // the confirmation, which the host's answers open after the popup closed, stands beside it
+            foreach (var part in new Component[] { host.Message_Text, host.OkButton }) part.transform.SetParent(host.ConfirmationPopUp, false);
+            host.ConfirmationPopUp.SetParent(view.transform, false);
+            host.ConfirmationPopUp.gameObject.SetActive(false);
         });
         // The profile dialogs' emoji buttons, numbered from 1 as the table's emoji animations.
         Engine.SetInspectorValues<ProfileController>(profile =>

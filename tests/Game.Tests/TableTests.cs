@@ -326,9 +326,13 @@ public class TableTests
         play.Do("event GET_AUTHORIZED_TO_BUY_IN {\"IsEnable\":true,\"VerificationCode\":\"8888\"}", "click BtnShareOTP");
         Assert.Equal("Sharing operation is working in the background", play.Toast);
 
+        Assert.False(play.Shown("ConfirmationPopUp"));
         play.Do("reply disbandtable []", "click ToggleDisbandTable", "click ButtonConfirmDisbandTable");
         Assert.Equal("{\"ClubID\":\"55\",\"TableID\":\"CT1\"}", play.Sent("WebRPC").Single(r => r.Name == WebRpc.DISBAND_TABLE).Data);
         Assert.False(play.Shown("PopupHostPrivilege"));
+        Assert.Contains("\"Your table will be disband when all player will leave table.\"", play.Do("show ConfirmationPopUp"));
+        play.Do("click OkButton");
+        Assert.False(play.Shown("ConfirmationPopUp"));
         play.Do("event TABLE_DISBANDED_NOTIFICATION [{\"UserId\":\"9\",\"NickName\":\"Nine\",\"BuyIn\":800,\"Winning\":-90}]");
         Assert.Equal("Nine -90", play.Text("GameStatsPlayerHolder/PrefabGameStatsPlayer(Clone)/TextName") + " " + play.Text("PrefabGameStatsPlayer(Clone)/TextWinning"));
         Assert.Empty(play.Sent("Event"));
