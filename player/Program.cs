@@ -14,12 +14,14 @@ public static class Program
         Application.logMessageReceived += Print;
         var commands = new Commands(Console.Out);
         // Server replies given before any other command are set before the start, so that the
-        // start's own requests (the app update check) are answered.
+        // start's own requests (the app update check) are answered; `show` lines among them run at
+        // the start's first frame, while the splash shows.
         var early = new List<string>();
         string line;
-        while ((line = Console.ReadLine()) != null && (Skipped(line) || line.TrimStart().StartsWith("reply ")))
+        while ((line = Console.ReadLine()) != null && (Skipped(line) || line.TrimStart().StartsWith("reply ") || Shows(line)))
             early.Add(line);
-        Scenes.Start(prefs, () => early.ForEach(l => Run(commands, l)));
+        Scenes.Start(prefs, () => early.FindAll(l => !Shows(l)).ForEach(l => Run(commands, l)),
+            () => early.FindAll(Shows).ForEach(l => Run(commands, l)));
         for (; line != null; line = Console.ReadLine()) Run(commands, line);
         Engine.Quit();
         return 0;
@@ -31,6 +33,8 @@ public static class Program
         Console.WriteLine("> " + line);
         commands.Run(line);
     }
+
+    static bool Shows(string line) { return line.Trim() == "show" || line.TrimStart().StartsWith("show "); }
 
     /// <summary>A blank line or a comment.</summary>
     static bool Skipped(string line) { return line.Trim().Length == 0 || line.TrimStart().StartsWith("#"); }

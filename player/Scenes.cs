@@ -217,14 +217,17 @@ public static class Scenes
         return dialog;
     }
 
-    /// <summary>A fresh start (PlayerPrefs kept in the file if one is given; beforeStart sets what the server answers): the Splash scene, then half a second of frames.</summary>
-    public static void Start(string prefsFile = null, Action beforeStart = null)
+    /// <summary>A fresh start (PlayerPrefs kept in the file if one is given; beforeStart sets what the server answers): the Splash scene,
+    /// then half a second of frames, atFirstFrame running after the first (while the splash shows).</summary>
+    public static void Start(string prefsFile = null, Action beforeStart = null, Action atFirstFrame = null)
     {
         Engine.Reset();
         if (prefsFile != null) PlayerPrefs.Load(prefsFile);
         beforeStart?.Invoke();
         Register();
         Engine.StartScene(Constant.SCENE_SPLASH);
-        Engine.Run(0.5f);
+        Engine.Frame();
+        atFirstFrame?.Invoke();
+        Engine.Run(0.5f - Engine.FrameStep);
     }
 }

@@ -39,11 +39,9 @@ public class LoginTests
     [Fact]
     public void StartShowsTheSplashThenTheLoginScreen()
     {
-        Engine.Reset();
-        Scenes.Register();
-        Engine.StartScene(Constant.SCENE_SPLASH);
-        Engine.Frame();
-        Assert.Equal("App Ver : 1.0", Commands.Find("textAppVersion").GetComponent<Text>().text);
+        var splash = new StringWriter();
+        Scenes.Start(atFirstFrame: () => new Commands(splash).Run("show textAppVersion"));
+        Assert.Contains("\"App Ver : 1.0\"", splash.ToString());
         var play = new Play();
         Assert.Equal("Login", play.Scene);
         Assert.Equal("Version :1.0", play.Text("TxtAppVersion"));
