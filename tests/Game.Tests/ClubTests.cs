@@ -7,13 +7,13 @@ using Xunit;
 
 public class ClubTests
 {
-    const string Clubs = "reply currentclub [{\"ClubId\":\"101\",\"MemberType\":1,\"ClubName\":\"Aces\",\"CurrentTables\":\"2\",\"imgUrl\":\"\",\"Clublevel\":2,\"RakeOption\":\"0,3,5\"},"
-        + "{\"ClubId\":\"102\",\"MemberType\":4,\"ClubName\":\"Kings\",\"CurrentTables\":\"0\",\"imgUrl\":\"\",\"UnionId\":\"U1\"}]";
+    const string Clubs = "reply currentclub [{\"ClubId\":\"101\",\"MemberType\":1,\"ClubName\":\"Aces\",\"CurrentTables\":\"2\",\"Clublevel\":2,\"RakeOption\":\"0,3,5\"},"
+        + "{\"ClubId\":\"102\",\"MemberType\":4,\"ClubName\":\"Kings\",\"CurrentTables\":\"0\",\"UnionId\":\"U1\"}]";
     const string Table = "{\"TableName\":\"Friday\",\"MaxBlind\":3,\"CurrentPlayers\":2,\"MaxPlayer\":6,\"RunningTime\":\"3600\",\"isTableStarted\":true,\"CallTime\":\"00:10:00\","
         + "\"AuthorizationToBuyIn\":true,\"BootAmount\":10,\"GameType\":\"RoyalFlush\",\"ClubId\":\"101\",\"TableId\":\"T1\"}";
-    const string Members = "reply clubmembers [{\"ClubID\":\"101\",\"PlayerName\":\"Seven\",\"PlayerPicURL\":\"\",\"UserID\":7,\"NewUserId\":\"N7\",\"Rack\":5,\"Winning\":-20,\"Hands\":40,\"Chips\":\"900\",\"pendingchips\":300,\"membertype\":1},"
-        + "{\"ClubID\":\"101\",\"PlayerName\":\"Bob\",\"PlayerPicURL\":\"\",\"UserID\":8,\"NewUserId\":\"N8\",\"Rack\":50,\"Winning\":100,\"Hands\":4,\"Chips\":\"100\",\"pendingchips\":60,\"membertype\":4,\"Remark\":\"Bobby\",\"remarkDef\":\"plays late\"},"
-        + "{\"ClubID\":\"101\",\"PlayerName\":\"Carl\",\"PlayerPicURL\":\"\",\"UserID\":9,\"NewUserId\":\"N9\",\"Rack\":20,\"Winning\":0,\"Hands\":400,\"Chips\":\"50\",\"pendingchips\":40,\"membertype\":3}]";
+    const string Members = "reply clubmembers [{\"ClubID\":\"101\",\"PlayerName\":\"Seven\",\"UserID\":7,\"NewUserId\":\"N7\",\"Rack\":5,\"Winning\":-20,\"Hands\":40,\"Chips\":\"900\",\"pendingchips\":300,\"membertype\":1},"
+        + "{\"ClubID\":\"101\",\"PlayerName\":\"Bob\",\"UserID\":8,\"NewUserId\":\"N8\",\"Rack\":50,\"Winning\":100,\"Hands\":4,\"Chips\":\"100\",\"pendingchips\":60,\"membertype\":4,\"Remark\":\"Bobby\",\"remarkDef\":\"plays late\"},"
+        + "{\"ClubID\":\"101\",\"PlayerName\":\"Carl\",\"UserID\":9,\"NewUserId\":\"N9\",\"Rack\":20,\"Winning\":0,\"Hands\":400,\"Chips\":\"50\",\"pendingchips\":40,\"membertype\":3}]";
 
     /// <summary>In the lobby with two clubs, the first (Aces, owned by the player) opened on its tables.</summary>
     static Play InClub(params string[] replies)
@@ -166,7 +166,7 @@ public class ClubTests
         Assert.Empty(Rows(play, "MemberItemContainer", "Name"));
         Assert.Equal("No data found!", play.Toast);
 
-        play.Do("reply clubmembernewList [{\"ClubID\":\"101\",\"PlayerName\":\"Dan\",\"PlayerPicURL\":\"\",\"UserID\":11,\"NewUserId\":\"N11\",\"msg\":\"let me in\"}]",
+        play.Do("reply clubmembernewList [{\"ClubID\":\"101\",\"PlayerName\":\"Dan\",\"UserID\":11,\"NewUserId\":\"N11\",\"msg\":\"let me in\"}]",
             "call DialogMembers OnClickNewMember");
         Assert.Equal(new[] { "let me in" }, Rows(play, "NewMemberItemContainer", "TxtMessage"));
         Assert.False(play.Shown("MemberItemContainer"));

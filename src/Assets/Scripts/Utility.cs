@@ -6,9 +6,12 @@ using UnityEngine.UI;
 /// <summary>Small helpers shared by the views.</summary>
 public static class Utility
 {
+    /// <summary>Loads the picture at the address into the image; a row without an address loads nothing.</summary>
     public static IEnumerator GetImageFromURL(string url, Image image)
     {
-        return DownloadImage.GetImageFromURL(url, image);
+        if (string.IsNullOrEmpty(url))
+            yield break;
+        yield return DownloadImage.GetImageFromURL(url, image);
     }
 
     public static Sprite GetSpriteFromTexture(Texture2D texture)
