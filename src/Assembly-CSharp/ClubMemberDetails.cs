@@ -207,7 +207,7 @@ public class ClubMemberDetails : MonoBehaviour
 
 	public void UpdateMemberRemark()
 	{
-		ControllerLobby.instance.EditMemberRemarkInClub(_clubMemberList.ClubID, Header.text, Body.text);
+		ControllerLobby.instance.EditMemberRemarkInClub(_clubMemberList.ClubID, _clubMemberList.UserID.ToString(), Header.text, Body.text);
 		_clubMemberList.Remark = Header.text;
 		_clubMemberList.remarkDef = Body.text;
 		SetClubMember(_clubMemberList);

@@ -205,7 +205,7 @@ public class ClubTests
         Assert.Equal("100", play.Text("MemberDetails/Winning"));
         play.Sent("WebRPC");
         play.Do("call MemberDetails EditMemberRemark", "type MemberDetails/Header Bobby B", "type MemberDetails/Body owes 50", "call MemberDetails UpdateMemberRemark");
-        Assert.Equal("cbmemediting {\"clubid\":\"101\",\"UserID\":\"7\",\"remark\":\"Bobby B\",\"remarkDef\":\"owes 50\"}", Sent(play).Single());
+        Assert.Equal("cbmemediting {\"clubid\":\"101\",\"UserID\":\"8\",\"remark\":\"Bobby B\",\"remarkDef\":\"owes 50\"}", Sent(play).Single());
         Assert.Equal("owes 50", play.Text("MemberDetails/Remark"));
 
         play.Do("set MemberDetails/GrantAuthorityButton true");
@@ -280,6 +280,7 @@ public class ClubTests
         Assert.Equal("clubvipsend {\"ClubID\":\"101\",\"UserID\":\"7\",\"ReciverID\":\"9\",\"ItemID\":\"V30\",\"IsGift\":true,\"UnionId\":null}", Sent(play).Single());
         Assert.Equal("Item Sent Successfully", play.Toast);
         Assert.Equal("25", play.Text("TextDiamond"));
+        Assert.Equal("1200", play.Text("TextChips"));
 
         play.Do("reply clubtraderecord [{\"UserName\":\"Seven\",\"Narration\":\"Send out 100 chips to N8\",\"dtDate\":\"10-12-2026\",\"Amount\":100},"
             + "{\"UserName\":\"Seven\",\"Narration\":\"VIP card to N9\",\"IsVip\":true,\"VIPItemUrl\":\"\"}]", "call DialogCounter OnClickTradeRecord");
@@ -318,8 +319,10 @@ public class ClubTests
         play.Do("reply clubupgraded [{\"Status\":true,\"msg\":\"Club upgraded\",\"Level\":3,\"UserDiamond\":150}]", "call ClubLevelOfferItem(Clone)[1] LevelPurchase");
         Assert.Equal(new[] { "clubrating {\"clubid\":\"101\"}", "clubupgraded {\"UserId\":\"7\",\"clubid\":\"101\",\"level\":\"3\",\"Cost\":\"200\"}" }, Sent(play));
         Assert.Equal("Club upgraded", play.Toast);
-        Assert.Equal(150, Preference.GetUserProfile().Diamond);
+        Assert.Equal("150", play.Text("TextDiamond"));
         Assert.Equal(3, Club.instance._BCL.Clublevel);
+        play.Do("call DialogCounter OnClickPlusButton");
+        Assert.Equal("1 Heart = 50 Chips", play.Text("ConversionMsg"));
     }
 
     const string ClubData = "reply clubdata {\"ClubData\":[{\"Game\":\"12\",\"Rack\":\"340\",\"Hands\":\"560\",\"TradeaRecordAmt\":5,\"DiamondStatementAmt\":3,\"EstimateRecordAmt\":2}],"

@@ -57,10 +57,11 @@ public class LobbyTests
     [Fact]
     public void PlayNowAsksForALobbyTableAndAnEmptyAnswerSaysGameNotFound()
     {
-        var play = new Play().InLobby();
+        var play = new Play().InLobby("reply currentclub [{\"ClubId\":\"314\",\"MemberType\":4,\"ClubName\":\"Pi\",\"CurrentTables\":\"0\",\"UnionId\":\"U1\"}]");
+        play.Do("click ClubItem(Clone)", "click DialogClubDetail/BtnClose");
         play.Sent("WebRPC");
         play.Do("reply gettableinfo null", "click BtnPlayNow");
-        Assert.Contains("\"LobbyName\":\"Lobby\"", play.Sent("WebRPC").Single(r => r.Name == "gettableinfo").Data);
+        Assert.Equal("{\"LobbyName\":\"Lobby\",\"ClubId\":\"\",\"TableId\":\"\",\"UnionId\":\"U1\",\"UserId\":7}", play.Sent("WebRPC").Single(r => r.Name == "gettableinfo").Data);
         Assert.Equal("Game not found!", play.Toast);
         Assert.False(play.Shown("LoadingPanel"));
         Assert.Equal("Lobby", play.Scene);

@@ -61,7 +61,9 @@ public class UnionAgentTests
     [Fact]
     public void CreatingAUnionChecksEligibilityThenCreatesItOpensItsPanelAndRefreshesTheClub()
     {
-        var play = InClub(Aces);
+        var play = InClub(Club(Union + ",\"ClubId\":\"103\",\"MemberType\":2"), Aces);
+        play.Do("click BtnUnion", "click UnionDialogController/BtnClose", "click ClubItem(Clone)[1]");
+        play.Sent("WebRPC");
         play.Do("click BtnUnion", "click BtnCreateUnion", "click ToggleTermsAndConditions",
             "reply iselligibleforunion {\"Status\":true,\"Msg\":\"ok\"}", "click UnionNoticeDialogController/BtnConfirm");
         Assert.Equal("{\"UserId\":\"7\",\"ClubId\":\"101\"}", Sent(play, "iselligibleforunion"));
@@ -78,7 +80,7 @@ public class UnionAgentTests
         Assert.Equal("Union created", play.Toast);
         Assert.Equal("Royal Union", play.Text("TxtUnionName"));
         Assert.Equal("Union ID: U55", play.Text("TxtUnionId"));
-        Assert.True(play.Shown("BtnDisbandTheUnion"));
+        Assert.True(play.Shown("BtnDisbandTheUnion") && play.Find("BtnDisbandTheUnion").GetComponent<Button>().interactable);
         Assert.False(play.Shown("BtnQuitTheUnion"));
         Assert.Contains(sent, r => r.Name == "getclubinfo");
         Assert.Equal("Royal Union", play.Text("DialogClubDetail/UnionName"));
@@ -149,8 +151,12 @@ public class UnionAgentTests
         var play = InClub(Club(Union + ",\"IsEveryoneCreateTable\":true"));
         play.Do("click BtnUnion", "click BtnAuthorityToCreateTable");
         Assert.True(play.Find("ToggleAll").GetComponent<Toggle>().isOn);
-        play.Do("click ToggleSelf", "reply tablepremissionforunion {\"Status\":true,\"Msg\":\"Saved\"}", "click AuthorityToCreateTableInUnionDialog/BtnConfirm");
+        play.Do("click ToggleSelf", "reply tablepremissionforunion {\"Status\":false,\"Msg\":\"Not allowed\"}", "click AuthorityToCreateTableInUnionDialog/BtnConfirm");
         Assert.Equal("{\"UnionId\":\"U55\",\"IsEveryoneCreateTable\":\"False\"}", Sent(play, "tablepremissionforunion"));
+        Assert.True(global::Club.instance._BCL.IsEveryoneCreateTable);
+        Assert.Equal("Not allowed", play.Toast);
+        play.Do("click BtnAuthorityToCreateTable", "set ToggleSelf false", "click ToggleSelf", "reply tablepremissionforunion {\"Status\":true,\"Msg\":\"Saved\"}",
+            "click AuthorityToCreateTableInUnionDialog/BtnConfirm");
         Assert.False(global::Club.instance._BCL.IsEveryoneCreateTable);
         Assert.Equal("Saved", play.Toast);
         Assert.False(play.Shown("AuthorityToCreateTableInUnionDialog"));

@@ -30,6 +30,7 @@ public static class Preference
     public static void SetUserProfile(ModelGeneric.UserProfileModel profile)
     {
         PlayerPrefs.SetString(USER_PROFILE, JsonWriter.Serialize(profile));
+        PhotonNetwork.player.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "profile", JsonUtility.ToJson(profile) } });
     }
 
     public static long GetUserId()

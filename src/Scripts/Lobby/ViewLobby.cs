@@ -120,7 +120,7 @@ public class ViewLobby : MonoBehaviour
         modelTableInfo.UserId = Preference.GetUserId();
         modelTableInfo.ClubId = string.Empty;
         modelTableInfo.TableId = string.Empty;
-        modelTableInfo.UnionId = ControllerLobby.SelectedClubId;
+        modelTableInfo.UnionId = ControllerLobby.SelectedUnionId;
         LoadingPanel.SetActive(true);
         Debug.Log(string.Format("Request RPC:::TABLE_INFO:[{0}]::data", "gettableinfo").Colored(Colors.darkblue) + "\n" + JsonWriter.Serialize(modelTableInfo));
         PhotonManager.Instance.WebRPC("gettableinfo", modelTableInfo);

@@ -714,12 +714,12 @@ public class ControllerLobby : MonoBehaviour, IPhotonCallbacks, IServerResponceC
         PhotonManager.Instance.WebRPC("clubmemdel", req);
     }
 
-    public void EditMemberRemarkInClub(string clubID, string header, string remark)
+    public void EditMemberRemarkInClub(string clubID, string memberid, string header, string remark)
     {
         Dictionary<string, string> req = new Dictionary<string, string>();
 
         req.Add("clubid", (clubID));
-        req.Add("UserID", (Preference.GetUserProfile().UserId.ToString()));
+        req.Add("UserID", (memberid));
         req.Add("remark", (header));
         req.Add("remarkDef", (remark));
 
@@ -2273,6 +2273,7 @@ public class ControllerLobby : MonoBehaviour, IPhotonCallbacks, IServerResponceC
 
                             _profile.Diamond = result[0].UserDiamond;
                             Preference.SetUserProfile(_profile);
+                            UpdateDiamondAndChips();
                         }
                         else
                             MessageToast.instance.ShowMessage(result[0].msg);

@@ -95,6 +95,7 @@ public class UnionDialogController : MonoBehaviour
     {
         TxtUnionName.text = union.UnionName;
         TxtUnionId.text = $"Union ID: {union.UnionId}";
+        BtnQuitTheUnion.interactable = BtnDisbandTheUnion.interactable = true;
 
         BtnUnionData.gameObject.SetActive(true);
         BtnAuthorityToCreateTable.gameObject.SetActive(true);

@@ -85,6 +85,7 @@ public class AuthorityToCreateTableInUnionController : MonoBehaviour
     }
     void OnResponseRemoveMemberFromUnion(bool status)
     {
-        Club.instance._BCL.IsEveryoneCreateTable = status && IsAuthorizedToAll;
+        if (status)
+            Club.instance._BCL.IsEveryoneCreateTable = IsAuthorizedToAll;
     }
 }
