@@ -166,28 +166,21 @@ public class ClubTests
         Assert.Empty(Rows(play, "MemberItemContainer", "Name"));
         Assert.Equal("No data found!", play.Toast);
 
-        play.Do("reply clubmembernewList [{\"ClubID\":\"101\",\"PlayerName\":\"Dan\",\"UserID\":11,\"NewUserId\":\"N11\",\"msg\":\"let me in\"}]",
+        const string dan = "{\"ClubID\":\"101\",\"PlayerName\":\"Dan\",\"UserID\":11,\"NewUserId\":\"N11\",\"msg\":\"let me in\"}";
+        play.Do("reply clubmembernewList [" + dan + ",{\"ClubID\":\"101\",\"PlayerName\":\"Eve\",\"UserID\":12,\"NewUserId\":\"N12\",\"msg\":\"me too\"}]",
             "call DialogMembers OnClickNewMember");
-        Assert.Equal(new[] { "let me in" }, Rows(play, "NewMemberItemContainer", "TxtMessage"));
+        Assert.Equal(new[] { "let me in", "me too" }, Rows(play, "NewMemberItemContainer", "TxtMessage"));
         Assert.False(play.Shown("MemberItemContainer"));
         play.Sent("WebRPC");
+        play.Do("reply clubmemberactive [{\"ActiveStatus\":\"1\"}]", "reply clubmembernewList [" + dan + "]", "call NewMemberItem(Clone)[1] AcceptOrRejectRequest 1");
+        Assert.Equal(new[] { "clubmemberactive {\"ClubID\":\"101\",\"memberID\":\"12\",\"ActiveStatus\":\"1\"}", "clubmembernewList {\"ClubID\":\"101\"}" }, Sent(play));
+        Assert.Equal("Member rejected successfully", play.Toast);
+        Assert.Equal(new[] { "let me in" }, Rows(play, "NewMemberItemContainer", "TxtMessage"));
         play.Do("reply clubmemberactive [{\"ActiveStatus\":\"0\"}]", "reply clubmembernewList []", "call NewMemberItem(Clone) AcceptOrRejectRequest 0");
         Assert.Equal(new[] { "clubmemberactive {\"ClubID\":\"101\",\"memberID\":\"11\",\"ActiveStatus\":\"0\"}", "clubmembernewList {\"ClubID\":\"101\"}" }, Sent(play));
         Assert.Equal("Member added to your club successfully", play.Toast);
         Assert.True(play.Shown("txtNoDataFound"));
         Assert.Empty(play.Errors);
-    }
-
-    [Fact]
-    public void RejectingAJoinRequestSendsTheRejection()
-    {
-        var play = InClub();
-        play.Do("click BtnMembers", "reply clubmembernewList [{\"ClubID\":\"101\",\"PlayerName\":\"Eve\",\"UserID\":12,\"NewUserId\":\"N12\",\"PlayerPicURL\":\"\"}]",
-            "call DialogMembers OnClickNewMember", "reply clubmemberactive [{\"ActiveStatus\":\"1\"}]");
-        play.Sent("WebRPC");
-        play.Do("call NewMemberItem(Clone) AcceptOrRejectRequest 1");
-        Assert.Contains("clubmemberactive {\"ClubID\":\"101\",\"memberID\":\"12\",\"ActiveStatus\":\"1\"}", Sent(play));
-        Assert.Equal("Member rejected successfully", play.Toast);
     }
 
     static string[] Rows(Play play, string list, string text)
