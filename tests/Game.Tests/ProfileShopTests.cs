@@ -132,8 +132,8 @@ public class ProfileShopTests
     [Fact]
     public void AGuestBindsANameAndPasswordAndIsSentBackToLogIn()
     {
+        Preference.ShowSettingReminderAtLobby = true; // as the app's start sets it
         var play = Lobby("reply binduservalidate [{\"result\":0}]", "reply binduser [{\"Result\":1}]");
-        play.Do("call BindUserPanel SetActive True");
         Assert.True(play.Shown("DialogGuestLoginReminder"));
         play.Do("click ButtonBindNow");
         Assert.True(play.Shown("DialogBindYourAccount"));

@@ -1497,6 +1497,7 @@ public class ControllerLobby : MonoBehaviour, IPhotonCallbacks, IServerResponceC
                     }
                     else
                     {
+                        BindUserPanel.gameObject.SetActive(true);
                         BindEmailPanel.gameObject.SetActive(false);
                     }
 
