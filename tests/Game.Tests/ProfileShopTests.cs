@@ -411,7 +411,7 @@ public class ProfileShopTests
     public void TheReferralBonusIsShownAndConfirmed()
     {
         var play = Lobby(Profile.Replace("\"IsCollectedReferralBonus\":true", "\"IsCollectedReferralBonus\":false"),
-            "reply referralbonusstatus [{\"Remark\":\"Your friend joined\",\"DiamondBonus\":5}]", "reply confirmreferralbonusstatus []");
+            "reply referralbonusstatus [{\"Remark\":\"Your friend joined\",\"DiamondBonus\":5}]", "reply confirmreferralbonusstatus [{\"Result\":true}]");
         Assert.True(play.Shown("DialogBonusCollect"));
         Assert.Equal("Your friend joined", play.Text("DialogBonusCollect/txtMessage"));
         Assert.Equal("+5", play.Text("DialogBonusCollect/txtBonusDiamond"));

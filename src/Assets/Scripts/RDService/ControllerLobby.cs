@@ -2608,7 +2608,7 @@ public class ControllerLobby : MonoBehaviour, IPhotonCallbacks, IServerResponceC
                     }
                 }, logoutInfo.Message);
             }
-            else if (data.Contains("referralbonusstatus"))
+            else if (data.Contains("referralbonusstatus") && !data.Contains("confirmreferralbonusstatus"))
             {
                 Debug.Log((GetType().Name + String.Format(" Responce WebRpc::WebRpc.GET_REFERRAL_BONUS_STATUS:::[{0}]:::data\n", "referralbonusstatus")).Colored(Colors.green) + (String.IsNullOrEmpty(data) ? "Server Responce as Null Data!".Colored(Colors.red) : data));
                 List<ModelGeneric.ReferralBonusModel> info = JsonReader.Deserialize<List<ModelGeneric.ReferralBonusModel>>(data);
