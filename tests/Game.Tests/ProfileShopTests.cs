@@ -88,7 +88,7 @@ public class ProfileShopTests
     }
 
     [Fact]
-    public void APickedPictureIsUploadedAndTheAnswersPictureShowsInTheHeader()
+    public void APickedPictureIsUploadedAndTheAnswersPictureShowsInTheHeaderAndIsKept()
     {
         string picked = Image("picked"), answer = Image("answer");
         var play = Lobby("reply updateprofilepic {\"picUrl\":\"" + answer + "\"}");
@@ -106,6 +106,8 @@ public class ProfileShopTests
         finally { PickerController.PickedImage = null; }
         Assert.Equal("{\"ImagePath\":\"" + Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes("picked")) + "\",\"UserId\":\"7\",\"ClubId\":\"\",\"IsUpdateProfilePic\":true}",
             Sent(play, "updateprofilepic"));
+        Assert.EndsWith(Path.GetFileName(answer), play.Find("ProfileHandler/ProfilePic").GetComponent<Image>().sprite.name);
+        play.Do("call ScrollSnapBase ShowPage User_Profile");
         Assert.EndsWith(Path.GetFileName(answer), play.Find("ProfileHandler/ProfilePic").GetComponent<Image>().sprite.name);
         Assert.Empty(play.Errors);
     }

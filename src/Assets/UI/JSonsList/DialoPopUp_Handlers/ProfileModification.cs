@@ -24,6 +24,7 @@ public class ProfileModification : MonoBehaviour
         instance = this;
         ProfileHandler.profiledata += SetProfile;
         SelectCountry.SetCountryEvent += SetCountryFlag;
+        ControllerLobby.instance.OnGetUpdatedProfilePic += UpdateProfilePic;
 
         BtnAlbum.onClick.RemoveAllListeners();
         BtnAlbum.onClick.AddListener(GetProfilePicFromAlbum);
@@ -38,6 +39,7 @@ public class ProfileModification : MonoBehaviour
     {
         ProfileHandler.profiledata -= SetProfile;
         SelectCountry.SetCountryEvent -= SetCountryFlag;
+        ControllerLobby.instance.OnGetUpdatedProfilePic -= UpdateProfilePic;
     }
 
     public void GetProfilePicFromAlbum()
