@@ -18,15 +18,13 @@ public static class Scenes
         // The login screen's popups and panels start closed, each holding the fields the controller lists under it.
         Engine.SetInspectorValues<ControllerLogin>(login =>
         {
-            foreach (var (panel, fields) in new[] {
-                ("LoginPopup", "BtnOnLogin BtnOpenRegisterPopup ButtonShowPasswordLogin BtnForgotPassword BtnCloseLogin UserNameLogin PasswordLogin " +
-                    "ButtonLoginCancelInputUserName ButtonLoginCancelInputPassword ButtonPreviousLogin ErrorLoginName ErrorLoginPassword BtnPrivacyPolicyLogin"),
-                ("RegisterPopup", "ButtonShowPasswordRegister BtnOnRegister BtnCloseRegister UserNameRegister PasswordRegister ReferralCode ErrorRegisterName " +
-                    "ErrorRegisterPassword ErrorReferraCode BtnSwitchRegisterToLogin ButtonRegisterCancelInputUserName ButtonRegisterCancelInputPassword BtnPrivacyPolicyRegister"),
-                ("PanelPreviousLogin", "ContainerPreviousLogin"),
-                ("ForgotPasswordPanel", "BtnClearBoundEmail BtnCloseForgotPanel TxtBoundEmail TxtHintBoundEmail TxtVerificationCode TxtHintVerificationCode BtnGetVerificationCode BtnNext"),
-                ("ChangePasswordPanel", "BtnCloseChangePasswordPanel BtnChangePasswordConfirm BtnShowNewPassword BtnClearNewPassword TxtNewPassword TxtHintNewPassword") })
-                foreach (var field in fields.Split(' ')) Field(login, field).transform.SetParent(Hidden(login, panel).transform, false);
+            Hold(login, "LoginPopup", "BtnOnLogin BtnOpenRegisterPopup ButtonShowPasswordLogin BtnForgotPassword BtnCloseLogin UserNameLogin PasswordLogin " +
+                "ButtonLoginCancelInputUserName ButtonLoginCancelInputPassword ButtonPreviousLogin ErrorLoginName ErrorLoginPassword BtnPrivacyPolicyLogin");
+            Hold(login, "RegisterPopup", "ButtonShowPasswordRegister BtnOnRegister BtnCloseRegister UserNameRegister PasswordRegister ReferralCode ErrorRegisterName " +
+                "ErrorRegisterPassword ErrorReferraCode BtnSwitchRegisterToLogin ButtonRegisterCancelInputUserName ButtonRegisterCancelInputPassword BtnPrivacyPolicyRegister");
+            Hold(login, "PanelPreviousLogin", "ContainerPreviousLogin");
+            Hold(login, "ForgotPasswordPanel", "BtnClearBoundEmail BtnCloseForgotPanel TxtBoundEmail TxtHintBoundEmail TxtVerificationCode TxtHintVerificationCode BtnGetVerificationCode BtnNext");
+            Hold(login, "ChangePasswordPanel", "BtnCloseChangePasswordPanel BtnChangePasswordConfirm BtnShowNewPassword BtnClearNewPassword TxtNewPassword TxtHintNewPassword");
         });
         Engine.RegisterScene(Constant.SCENE_LOBBY,
             typeof(ControllerLobby), typeof(IAPManager), typeof(ViewLobby), typeof(ViewDialog), typeof(ViewChooseGame),
@@ -36,13 +34,13 @@ public static class Scenes
             typeof(ScrollSnapBase), typeof(ProfileHandler), typeof(CareerHandler));
         Engine.SetInspectorValues<ViewChooseGame>(view => view.ShopPage.AddComponent<ShopHandler>());
         Engine.SetInspectorValues<ShopHandler>(shop => { Nest(shop, "ItemObject", "ItemItem"); Nest(shop, "DiamondObject", "Itemdiamond"); });
-        Engine.SetInspectorValues<ProfileHandler>(profile => Hidden(profile, "DialogsProfile").AddComponent<ProfileDilogHandler>());
+        Engine.SetInspectorValues<ProfileHandler>(profile => Hold(profile, "DialogsProfile").AddComponent<ProfileDilogHandler>());
         Engine.SetInspectorValues<ProfileDilogHandler>(dialogs =>
         {
-            foreach (var dialog in new[] { "DialogHomeGameData", "DialogSettings", "DialogContact", "DialogReferral" }) Hidden(dialogs, dialog);
-            Hidden(dialogs, "DialogNickNameModification").AddComponent<EditName>();
-            Hidden(dialogs, "DialogProfile").AddComponent<ProfileModification>();
-            Hidden(dialogs, "DialogSelectCountry").AddComponent<SelectCountry>();
+            foreach (var dialog in new[] { "DialogHomeGameData", "DialogSettings", "DialogContact", "DialogReferral" }) Hold(dialogs, dialog);
+            Hold(dialogs, "DialogNickNameModification").AddComponent<EditName>();
+            Hold(dialogs, "DialogProfile").AddComponent<ProfileModification>();
+            Hold(dialogs, "DialogSelectCountry").AddComponent<SelectCountry>();
         });
         // The shop dialog's rows stand in their own tab's list, which the shop empties and refills.
         Engine.SetInspectorValues<FinancialTips>(shop =>
@@ -53,8 +51,8 @@ public static class Scenes
         });
         Engine.SetInspectorValues<CareerHandler>(career =>
         {
-            Hidden(career, "MenuPanel");
-            Hidden(career, "goSelectDateDialog").AddComponent<DateFromToHandler>();
+            Hold(career, "MenuPanel");
+            Hold(career, "goSelectDateDialog").AddComponent<DateFromToHandler>();
         });
         Engine.SetInspectorValues<CalendarController>(calendar =>
         {
@@ -77,18 +75,18 @@ public static class Scenes
             selection.ScrollViewRoyalflush = lobby.ContentRoyalFlush;
             selection.ScrollViewMuflis = lobby.ContentMuflis;
             // the bind, unbind and reward dialogs carry their scripts
-            var bindUser = Hidden(lobby, "BindUserPanel").AddComponent<BindUser>();
+            var bindUser = Hold(lobby, "BindUserPanel").AddComponent<BindUser>();
             bindUser.DialogBindYourAccount.SetActive(false);
             bindUser.DialogRegistrationSuccessful.SetActive(false);
-            var bindEmail = Hidden(lobby, "BindEmailPanel").AddComponent<BindEmail>();
+            var bindEmail = Hold(lobby, "BindEmailPanel").AddComponent<BindEmail>();
             bindEmail.DialogBindYourEmail.SetActive(false);
             bindEmail.DialogRegistrationSuccessful.SetActive(false);
-            var unbind = Hidden(bindEmail, "UnBindPopUp");
+            var unbind = Hold(bindEmail, "UnBindPopUp");
             unbind.transform.SetParent(lobby.transform, false); // beside the bind dialog, which closes as it opens
             unbind.AddComponent<UnbindEmail>();
-            var reward = Hidden(lobby, "DialogConsecutiveLoginReward").AddComponent<DialogConsecutiveLoginRewardScript>();
+            var reward = Hold(lobby, "DialogConsecutiveLoginReward").AddComponent<DialogConsecutiveLoginRewardScript>();
             reward.ContentLoginRewards.GetChild(6); // the seven days
-            Hidden(reward, "DialogSuccessfullyCollectedReward").AddComponent<DialogSuccessfullyCollectedRewardScript>();
+            Hold(reward, "DialogSuccessfullyCollectedReward").AddComponent<DialogSuccessfullyCollectedRewardScript>();
         });
         Engine.SetInspectorValues<ViewLobby>(view => view.MenuPanel.SetActive(false));
         // The dialogs start closed and carry their scripts (the definition dialog closes itself, the mission's Go
@@ -209,12 +207,14 @@ public static class Scenes
         return value as GameObject ?? ((Component)value).gameObject;
     }
 
-    /// <summary>The object in the component's field, hidden.</summary>
-    static GameObject Hidden(Component owner, string field)
+    /// <summary>Puts the parts (the objects in the component's fields named, space-separated) inside its dialog field's object,
+    /// which starts closed unless open; returns the dialog's object.</summary>
+    static GameObject Hold(Component owner, string dialog, string parts = "", bool open = false)
     {
-        var dialog = Field(owner, field);
-        dialog.SetActive(false);
-        return dialog;
+        var holder = Field(owner, dialog);
+        holder.SetActive(open);
+        foreach (var part in parts.Split(' ', StringSplitOptions.RemoveEmptyEntries)) Field(owner, part).transform.SetParent(holder.transform, false);
+        return holder;
     }
 
     /// <summary>A fresh start (PlayerPrefs kept in the file if one is given; beforeStart sets what the server answers): the Splash scene,
