@@ -102,6 +102,7 @@ public class ClubMemberDetails : MonoBehaviour
 		BuyIn.text = clubMemberList.buyIn.ToString();
 		Winning.text = clubMemberList.Winning.ToString();
 		BtnAgentData.gameObject.SetActive(false);
+		IsAgent = false;
 
 		if (Preference.GetUserProfile().UserId == clubMemberList.UserID)
 		{

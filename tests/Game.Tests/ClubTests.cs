@@ -192,7 +192,9 @@ public class ClubTests
     public void AMembersDetailsEditTheRemarkGrantOrRevokeARoleAndDeleteTheMember()
     {
         var play = InClub(Members);
-        play.Do("click BtnMembers", "call MemberItemContainer/MemberItem(Clone)[2] GetMemberDetails");
+        play.Do("click BtnMembers", "call MemberItemContainer/MemberItem(Clone)[1] GetMemberDetails", "call MemberItemContainer/MemberItem(Clone)[2] GetMemberDetails",
+            "click BtnAgentDownline");
+        Assert.DoesNotContain(Sent(play), r => r.StartsWith("clubagentdownlineget")); // Bob, shown after the agent Carl, is no agent
         Assert.Equal("Bobby", play.Text("MemberDetails/Name"));
         Assert.Equal("Name : Bob ID : N8", play.Text("MemberDetails/Name_ID"));
         Assert.Equal("100", play.Text("MemberDetails/Winning"));
