@@ -3,6 +3,7 @@
 using System;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using UnityEngine.UI.Extensions;
 
 public static class Scenes
@@ -135,6 +136,8 @@ public static class Scenes
             d.gameObject.SetActive(false);
             d.UnionDataDialog.AddComponent<UnionDataDialogController>();
             foreach (var g in new[] { d.UnionMembersDialog, d.UnionDataDialog, d.AuthorityToCreateTableInUnionDialog.gameObject }) g.SetActive(false);
+            var authority = d.AuthorityToCreateTableInUnionDialog;
+            authority.ToggleSelf.group = authority.ToggleAll.group = authority.gameObject.AddComponent<ToggleGroup>(); // one choice
         });
         Engine.SetInspectorValues<CreateUnionConfirmationDialogController>(d => { d.gameObject.SetActive(false); d.UnionDialog = Dialog<UnionDialogController>(); });
         Engine.SetInspectorValues<UnionJoinDetailController>(d => d.gameObject.SetActive(false));

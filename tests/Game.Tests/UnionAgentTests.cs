@@ -150,13 +150,19 @@ public class UnionAgentTests
     {
         var play = InClub(Club(Union + ",\"IsEveryoneCreateTable\":true"));
         play.Do("click BtnUnion", "click BtnAuthorityToCreateTable");
-        Assert.True(play.Find("ToggleAll").GetComponent<Toggle>().isOn);
-        play.Do("click ToggleSelf", "reply tablepremissionforunion {\"Status\":false,\"Msg\":\"Not allowed\"}", "click AuthorityToCreateTableInUnionDialog/BtnConfirm");
+        bool On(string toggle) => play.Find(toggle).GetComponent<Toggle>().isOn;
+        Assert.True(On("ToggleAll"));
+        play.Do("click ToggleSelf");
+        Assert.False(On("ToggleAll")); // one choice
+        play.Do("reply tablepremissionforunion {\"Status\":false,\"Msg\":\"Not allowed\"}", "click AuthorityToCreateTableInUnionDialog/BtnConfirm");
         Assert.Equal("{\"UnionId\":\"U55\",\"IsEveryoneCreateTable\":\"False\"}", Sent(play, "tablepremissionforunion"));
         Assert.True(global::Club.instance._BCL.IsEveryoneCreateTable);
         Assert.Equal("Not allowed", play.Toast);
-        play.Do("click BtnAuthorityToCreateTable", "set ToggleSelf false", "click ToggleSelf", "reply tablepremissionforunion {\"Status\":true,\"Msg\":\"Saved\"}",
-            "click AuthorityToCreateTableInUnionDialog/BtnConfirm");
+        play.Do("click BtnAuthorityToCreateTable");
+        Assert.False(On("ToggleSelf")); // the stored choice, everyone, is on again
+        play.Do("click ToggleSelf", "click ToggleSelf");
+        Assert.True(On("ToggleSelf") && !On("ToggleAll")); // pressing the one that is on leaves it on
+        play.Do("reply tablepremissionforunion {\"Status\":true,\"Msg\":\"Saved\"}", "click AuthorityToCreateTableInUnionDialog/BtnConfirm");
         Assert.False(global::Club.instance._BCL.IsEveryoneCreateTable);
         Assert.Equal("Saved", play.Toast);
         Assert.False(play.Shown("AuthorityToCreateTableInUnionDialog"));

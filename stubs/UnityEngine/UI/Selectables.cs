@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI's controls: Button, Toggle, Slider, Dropdown, InputField and
+// Stand-in for UnityEngine.UI's controls: Button, Toggle (and ToggleGroup), Slider, Dropdown, InputField and
 // ScrollRect. Value events fire only when the value really changes.
 using System;
 using System.Collections.Generic;
@@ -22,17 +22,28 @@ namespace UnityEngine.UI
     {
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
         public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
+        ToggleGroup inGroup;
+        /// <summary>In a group, switching this on switches the group's others off, and switching it off leaves it on.</summary>
+        public ToggleGroup group { get { return inGroup; } set { inGroup = value; value.toggles.Add(this); } }
         bool on;
         public bool isOn
         {
             get { return on; }
             set
             {
-                if (on == value) return;
+                if (on == value || (!value && inGroup != null)) return;
                 on = value;
+                if (on && inGroup != null)
+                    foreach (var other in inGroup.toggles) if (other != this && other.on) { other.on = false; other.onValueChanged.Invoke(false); }
                 onValueChanged.Invoke(on);
             }
         }
+    }
+
+    /// <summary>Of a group's toggles one is on (switching off is not allowed, as Unity's default).</summary>
+    public class ToggleGroup : UIBehaviour
+    {
+        internal readonly List<Toggle> toggles = new List<Toggle>();
     }
 
     public class Slider : Selectable
