@@ -1,6 +1,7 @@
 // What each scene of the game holds (the scenes themselves are Unity files that are not here): the
 // root components to create. Objects that carry several components are given as one array.
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -108,20 +109,61 @@ public static class Scenes
             Nest(view.PrivilegeDialig.AddComponent<DialogPrivilegeScript>(), "PlanContent", "PlanItem");
         });
         Engine.SetInspectorValues<CalendarScript>(calendar => (calendar.self = calendar.gameObject).SetActive(false));
-        // The table's seats, in the order the seat views stand around it; the pots carry PotPanelHandler;
-        // the menu, the host's popup (which carries HostPrivilege) and the call-time button and watch start hidden.
+        // The table's seats, in the order the seat views stand around it; the pots carry PotPanelHandler; the call-time
+        // button and watch start hidden; the popups and panels start closed holding their parts (the chat panel slides, open;
+        // chat starts on), and the host's popup carries HostPrivilege.
         Engine.SetInspectorValues<ViewTable>(view =>
         {
             view.StaticLocalPosition = new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8 };
             foreach (var pot in view.goPotPanelList) pot.AddComponent<PotPanelHandler>();
             foreach (var hidden in new Component[] { view.BtnCallTime, view.WatchIcon }) hidden.gameObject.SetActive(false);
-            view.MenuPanel.SetActive(false);
-            view.PopupHostPrivilege.SetActive(false);
-            var host = view.PopupHostPrivilege.AddComponent<HostPrivilege>();
+            Hold(view, "MenuPanel", "ButtonTopUp ButtonHostPrivilege ButtonCounter ButtonTableSettings ButtonExit ButtonCloseMenuPanel BtnStandUP");
+            Hold(view, "PopupTableSettings", "ButtonRNB BUTTONDND ButtonClosePopupTableSettings");
+            Hold(view, "PopupCounter", "ButtonClosePopupCounter");
+            Hold(view, "TurnComponents", "BtnPlus BtnMinus BtnPack BtnBlind BtnShow TxtChaalAmount");
+            Hold(view, "TurnSideShow", "BtnAccept BtnReject RequestText ImgSideShowWaiting");
+            Hold(view, "TurnSideShowForOther", "RequestTextForOther ImgSideShowWaitingForOther");
+            Hold(view, "goTakeDelayPanel", "goClock TxtDelayValue TxtDelayActionTime");
+            Hold(view, "ToastDisplay", "ToastMessage");
+            Hold(view, "WaitMessageDisplay", "WaitMessage");
+            Hold(view, "DialogChatInner", "TextDialogChat");
+            Hold(view, "RealTimeWinningPanel", "RealTimePlayerHolder VisitorPlayerHolder VisitorCount ButtonCloseNetwork");
+            Hold(view, "ChatPanel", "BtnCloseChatPanel TextChatMessage ButtonSendMessage ChatScrollContainer ChatContentHolder", true);
+            foreach (var dialog in new[] { "PopupBgLayer", "PopupForNextRound", "TopUpPopUP", "FinancialTips", "DialogConfirm", "CallTimeConfirmDialog", "ToggleMessageOff" })
+                Hold(view, dialog);
+            var host = Hold(view, "PopupHostPrivilege").AddComponent<HostPrivilege>();
             // the confirmation, which the host's answers open after the popup closed, stands beside it
             foreach (var part in new Component[] { host.Message_Text, host.OkButton }) part.transform.SetParent(host.ConfirmationPopUp, false);
             host.ConfirmationPopUp.SetParent(view.transform, false);
             host.ConfirmationPopUp.gameObject.SetActive(false);
+        });
+        // The real-time results' timer counts down on the results panel; the top-up's footers hold the manual and the buy-in's
+        // buttons; the table's profile dialogs start closed.
+        Engine.SetInspectorValues<RealTimeDataHandler>(timer => timer.transform.SetParent(UnityEngine.Object.FindObjectOfType<ViewTable>().RealTimeWinningPanel.transform, false));
+        Engine.SetInspectorValues<TopUp>(topUp =>
+        {
+            Hold(topUp, "PanelFooter_01", "BtnConfirm", true);
+            Hold(topUp, "PanelFooter_02", "BtnCancelTopup BtnAutoConfirm TxtAutoTopupTime");
+        });
+        Engine.SetInspectorValues<ControllerTable>(table =>
+        {
+            foreach (var dialog in new[] { "PlayerProfileMePlayer", "PlayerProfileMePlayer_Silver", "PlayerProfileMePlayer_Gold",
+                "PlayerProfileOtherPlayer", "PlayerProfileOtherPlayer_Gold", "PlayerProfileOtherPlayer_Platinum" }) Hold(table, dialog);
+        });
+        // A seat shows its taken seat's parts (Components) only when taken; each of its containers and bubbles holds its own part.
+        Engine.SetInspectorValues<ControllerPlayer>(seat =>
+        {
+            Hold(seat, "ContainerHideCard", "HiddenCards", true);
+            Hold(seat, "ContainerShowMyCard", "SeenCardsMine");
+            Hold(seat, "ContainerShowOtherCard", "SeenCardsOther");
+            Hold(seat, "goPlayerChaalPot", "TxtChaalValue");
+            Hold(seat, "DialogInner", "TextChatMessage");
+            Hold(seat, "PlaceBetUI", "TxtBetAmount");
+            Hold(seat, "ContainerWinnerParticle", "StarParticle WaveParticle");
+            Hold(seat, "ContainerBetStatus", "ObjectBetStatus TxtBetStatus");
+            Hold(seat, "Components", "PlayerName_Text PlayerAmount_Text PlayerProfilePic BtnProfileClick ProfileScorePlate ImgProfileFrame ImgVIPFrame imgTimerLayer " +
+                "ImgCallTimeLayer ContainerHideCard ContainerShowMyCard ContainerShowOtherCard PackObject ImageActionStatus BtnShowCard BtnCardSeen goImageDealer " +
+                "goPlayerChaalPot TxtWinAmount ContainerWinnerParticle ContainerBetStatus PlaceBetUI DialogInner");
         });
         // The profile dialogs' emoji buttons, numbered from 1 as the table's emoji animations.
         Engine.SetInspectorValues<ProfileController>(profile =>
@@ -204,19 +246,23 @@ public static class Scenes
     }
 
     /// <summary>The object in the component's field (a GameObject, or a component's object).</summary>
-    static GameObject Field(Component owner, string field)
+    static GameObject Field(Component owner, string field) { return Objects(owner, field)[0]; }
+
+    /// <summary>The objects in the component's field: a GameObject, a component's object, or each of an array's.</summary>
+    static GameObject[] Objects(Component owner, string field)
     {
         object value = owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner);
-        return value as GameObject ?? ((Component)value).gameObject;
+        return (value as Array ?? new[] { value }).Cast<object>().Select(one => one as GameObject ?? ((Component)one).gameObject).ToArray();
     }
 
-    /// <summary>Puts the parts (the objects in the component's fields named, space-separated) inside its dialog field's object,
+    /// <summary>Puts the parts (the objects in the component's fields named, space-separated, an array's each) inside its dialog field's object,
     /// which starts closed unless open; returns the dialog's object.</summary>
     static GameObject Hold(Component owner, string dialog, string parts = "", bool open = false)
     {
         var holder = Field(owner, dialog);
         holder.SetActive(open);
-        foreach (var part in parts.Split(' ', StringSplitOptions.RemoveEmptyEntries)) Field(owner, part).transform.SetParent(holder.transform, false);
+        foreach (var part in parts.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+            foreach (var one in Objects(owner, part)) one.transform.SetParent(holder.transform, false);
         return holder;
     }
 

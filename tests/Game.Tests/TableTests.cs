@@ -65,8 +65,10 @@ public class TableTests
         Assert.Equal("Seven", me.PlayerName_Text.text);
         Assert.Equal(0, me.LocalPosition);
         Assert.Equal(1, play.Find("ControllerPlayer[0]").GetComponent<ControllerPlayer>().LocalPosition);
-        Assert.Equal("800", play.Text("ControllerPlayer[0]/PlayerAmount_Text"));
+        Assert.Equal("800", play.Text("ControllerPlayer[0]/Components/PlayerAmount_Text"));
         Assert.DoesNotContain(Enumerable.Range(0, seats), i => TakeSeatShown(play, i));
+        Assert.DoesNotContain(new[] { "MenuPanel", "PopupTableSettings", "TopUpPopUP", "TurnComponents", "TurnSideShow", "goTakeDelayPanel", "RealTimeWinningPanel",
+            "CallTimeConfirmDialog", "ToastDisplay", "DialogChatInner", "PlayerProfileMePlayer", "ControllerPlayer[0]/Components/DialogInner" }, play.Shown);
         Assert.Empty(play.Errors);
     }
 
@@ -79,8 +81,9 @@ public class TableTests
         play.Do("click ControllerPlayer[1]/BtnTakeSeat");
         Assert.Matches("^\\{\"UserId\":7,\"Pos\":1,\"Latitude\":0.0,\"Longitude\":0.0,\"Altitude\":0.0,\"IpAddress\":\"[0-9]+(\\.[0-9]+){3}\"\\}$", Event(play, PhotonEventCodes.REQUEST_SIT_PLAYER));
 
+        Assert.False(play.Shown("PopupForNextRound"));
         play.Do("event SET_NEW_PLAYER " + Seven.Replace("active", "inactive"));
-        Assert.Equal("Seven", play.Text("ControllerPlayer[1]/PlayerName_Text"));
+        Assert.Equal("Seven", play.Text("ControllerPlayer[1]/Components/PlayerName_Text"));
         Assert.True(play.Shown("PopupForNextRound"));
         Assert.False(TakeSeatShown(play, 2));
         Assert.Contains("is not shown", play.Do("click ControllerPlayer[2]/BtnTakeSeat"));
@@ -133,6 +136,7 @@ public class TableTests
     public void TheBuyInTopsUpOnConfirmAndStandsUpWhenItsTimeRunsOut()
     {
         var play = AtTable(Nine + "," + Seven.Replace("500", "0"));
+        Assert.False(play.Shown("TopUpPopUP"));
         play.Do("event AUTO_TOPUP {\"result\":true,\"AvaibleBal\":1000,\"Score\":0,\"Time\":10}");
         Assert.Equal(new[] { "Buy-In", "1000", "100", "10s" }, new[] { "TxtDialogTitle", "TxtAvalBalance", "TxtTopupValue", "TxtAutoTopupTime" }.Select(play.Text));
         var slider = play.Find("SliderTopUp").GetComponent<Slider>();
@@ -142,7 +146,7 @@ public class TableTests
         Assert.False(play.Shown("TopUpPopUP"));
 
         play.Do("event TOP_UP_RESPONCE {\"result\":true,\"chips\":\"130\",\"userId\":7}");
-        Assert.Equal("130", play.Text("ControllerPlayer[1]/PlayerAmount_Text"));
+        Assert.Equal("130", play.Text("ControllerPlayer[1]/Components/PlayerAmount_Text"));
         play.Do("event TOP_UP_RESPONCE {\"result\":false,\"userId\":7}");
         Assert.Equal("Unable to top Up try later", play.Toast);
 
@@ -160,11 +164,12 @@ public class TableTests
         Assert.Contains("\"ClubId\":\"55\",\"TableId\":\"CT1\"", Event(play, PhotonEventCodes.TOP_UP));
         play.Do("event TOP_UP {\"result\":true,\"AvaibleBal\":1000,\"Score\":450}");
         Assert.Equal("Top Up", play.Text("TxtDialogTitle"));
+        Assert.False(play.Shown("BtnAutoConfirm"));
         Assert.Equal("0", play.Text("TxtTopupValue"));
         Assert.Equal(5, play.Find("SliderTopUp").GetComponent<Slider>().maxValue);
-        Assert.Contains("not interactable", play.Do("click TopUpPopUP/BtnConfirm"));
+        Assert.Contains("not interactable", play.Do("click PanelFooter_01/BtnConfirm"));
 
-        play.Do("set SliderTopUp 5", "call TopUpPopUP SliderTopUpButtonUp", "click TopUpPopUP/BtnConfirm");
+        play.Do("set SliderTopUp 5", "call TopUpPopUP SliderTopUpButtonUp", "click PanelFooter_01/BtnConfirm");
         Assert.Contains("\"TopupAmount\":50", Event(play, PhotonEventCodes.TOP_UP_RESPONCE));
     }
 
@@ -172,10 +177,11 @@ public class TableTests
     public void StandingUpFreesMySeatAndExitLeavesTheRoomForTheLobby()
     {
         var play = AtTable(Nine + "," + Seven);
+        Assert.False(play.Shown("MenuPanel"));
         play.Do("click ButtonMenu", "click BtnStandUP");
         Assert.Equal("{\"UserId\":7,\"Pos\":1}", Event(play, PhotonEventCodes.REQUEST_STAND_UP_PLAYER));
         play.Do("event RESPO_STAND_UP_PLAYER {\"UserId\":7,\"Pos\":1}");
-        Assert.Equal("", play.Text("ControllerPlayer[1]/PlayerName_Text"));
+        Assert.Equal("", play.Text("ControllerPlayer[1]/Components/PlayerName_Text"));
         Assert.True(TakeSeatShown(play, 1));
 
         play.Do("click ButtonMenu", "click ButtonExit");
@@ -228,21 +234,23 @@ public class TableTests
         var play = AtTable(Nine + "," + Seven.Replace("\"VipType\"", "\"Pic\":\"http://pics.example/7.png\",\"VipType\""));
         play.Do("click ButtonSendMessage");
         Assert.Empty(play.Sent("RPC"));
-        play.Do("type ViewTable/TextChatMessage Hello table", "click ButtonSendMessage");
+        Assert.False(play.Shown("ControllerPlayer[1]/Components/DialogInner"));
+        play.Do("type ChatPanel/TextChatMessage Hello table", "click ButtonSendMessage");
         Assert.Equal("Hello table", play.Text("ChatContentHolder/MyMessagePrefab(Clone)/txtMessage"));
-        Assert.Equal("Hello table", play.Text("ControllerPlayer[1]/TextChatMessage"));
+        Assert.Equal("Hello table", play.Text("ControllerPlayer[1]/Components/DialogInner/TextChatMessage"));
         Assert.Contains("Hello table", play.Sent("RPC").Single(r => r.Name == "ChatMyTurn Others").Data);
         Assert.Contains("Hello table", (string)PhotonNetwork.room.CustomProperties["ChatMessage"]);
         play.Do("wait 2");
-        Assert.False(play.Shown("ControllerPlayer[1]/DialogInner"));
+        Assert.False(play.Shown("ControllerPlayer[1]/Components/DialogInner"));
 
-        play.Do("reply playerprofiledata [{\"Name\":\"Nine N\",\"NewUserID\":\"900009\",\"TotalGames\":12,\"WinRate\":40}]", "click ControllerPlayer[3]/BtnProfileClick");
+        Assert.False(play.Shown("PlayerProfileOtherPlayer"));
+        play.Do("reply playerprofiledata [{\"Name\":\"Nine N\",\"NewUserID\":\"900009\",\"TotalGames\":12,\"WinRate\":40}]", "click ControllerPlayer[3]/Components/BtnProfileClick");
         Assert.Equal("{\"SenderId\":\"7\",\"ReceiverId\":\"9\",\"GameType\":\"RoyalFlush\",\"LobbyType\":\"Lobby\"}", play.Sent("WebRPC").Single().Data);
         Assert.Equal(new[] { "Nine N", "ID: 900009", "12", "40%" }, new[] { "TxtName", "TxtUserId", "TxtTotalGames", "TxtWinRate" }.Select(t => play.Text("PlayerProfileOtherPlayer/" + t)));
         play.Do("click PlayerProfileOtherPlayer/EmojiButtons[1]/btnEmoji");
         Assert.Equal("{\"SenderId\":\"7\",\"ReceiverId\":\"9\",\"EmojiNumber\":\"2\"}", Event(play, PhotonEventCodes.SEND_EMOJI_REQUEST));
         Assert.False(play.Shown("PlayerProfileOtherPlayer"));
-        play.Do("event SEND_EMOJI_REQUEST {\"Result\":true,\"SenderId\":\"7\",\"ReceiverId\":\"9\",\"EmojiNumber\":2}", "click ControllerPlayer[3]/BtnProfileClick");
+        play.Do("event SEND_EMOJI_REQUEST {\"Result\":true,\"SenderId\":\"7\",\"ReceiverId\":\"9\",\"EmojiNumber\":2}", "click ControllerPlayer[3]/Components/BtnProfileClick");
         Assert.True(play.Shown("TableUIHandler/emojiAnimationPrefabs(Clone)"));
         Assert.Empty(play.Sent("WebRPC"));
         play.Do("wait 3", "event SEND_EMOJI_REQUEST {\"Result\":false,\"Msg\":\"Not enough emoji\"}");
@@ -268,7 +276,7 @@ public class TableTests
         play.Do("event CALL_TIME_RESPONSE [{\"Pos\":1,\"CallTime\":\"5\"},{\"Pos\":3,\"CallTime\":\"300\"}]");
         Assert.True(play.Shown("WatchIcon"));
         Assert.False(play.Shown("BtnCallTime"));
-        Assert.Equal("00:05:00", play.Find("ControllerPlayer[3]/ImgCallTimeLayer/TxtTimer").GetComponent<TMPro.TMP_Text>().text);
+        Assert.Equal("00:05:00", play.Find("ControllerPlayer[3]/Components/ImgCallTimeLayer/TxtTimer").GetComponent<TMPro.TMP_Text>().text);
         play.Do("wait 2");
         Assert.Equal("00:00:03", play.Text("TextCallTimer"));
         play.Do("wait 3");
@@ -281,6 +289,7 @@ public class TableTests
     public void RealTimeResultsListBuyInsWinningsAndVisitorsAndTheHandHistoryPagesThroughHands()
     {
         var play = AtClubTable(4, Nine + "," + Seven);
+        Assert.False(play.Shown("RealTimeWinningPanel"));
         play.Do("reply getrealtime [{\"TimeLine\":\"3661\"}]", "click ButtonNetwork");
         var sent = GameServer.TakeSent();
         Assert.Contains(sent, r => r.Name == WebRpc.GET_REALTIME && r.Data == "{\"ClubId\":\"55\",\"TableId\":\"CT1\"}");
@@ -348,7 +357,9 @@ public class TableTests
         var play = new Play().InLobby("reply getplanlist [{\"PlanId\":\"P1\",\"StoreKey\":\"diamonds10\",\"Diamond\":\"10\",\"PlanPrice\":\"0.99\"}]",
             "reply shop [{\"ItemID\":\"C1\",\"ItemType\":\"Chips\",\"numbers\":1000,\"requireddiamond\":10},{\"ItemID\":\"C2\",\"ItemType\":\"Chips\",\"numbers\":9000,\"requireddiamond\":90},"
             + "{\"ItemID\":\"V1\",\"ItemType\":\"VIP Card\",\"CardName\":\"Gold\",\"days\":30,\"requireddiamond\":20}]");
-        play.Do("reply gettableinfo " + Table(), "click BtnPlayNow", "wait 1", "click ShopButton");
+        play.Do("reply gettableinfo " + Table(), "click BtnPlayNow", "wait 1");
+        Assert.False(play.Shown("FinancialTips"));
+        play.Do("click ShopButton");
         Assert.Equal("$ 0.99", play.Text("SetFinancialTipDiamondItem/ItemValue"));
         play.Sent("WebRPC");
         play.Do("call SetFinancialTipDiamondItem OnPurchaseHearts");
@@ -357,6 +368,7 @@ public class TableTests
         Assert.Equal("(Valid for 30 Days)", play.Text("SetFinancialTipVIPItem(Clone)/Validity"));
         play.Do("call FinancialTips OnClickChips", "call SetFinancialTipChipItem(Clone)[1] OnPurchaseChips_Item");
         Assert.Equal("You don't have sufficient diamond ", play.Toast);
+        Assert.False(play.Shown("DialogConfirm"));
         play.Do("call SetFinancialTipChipItem(Clone)[0] OnPurchaseChips_Item");
         Assert.Equal("Are you sure to buy 1000 Chips ?", play.Text("DialogConfirm/TxtMessage"));
         play.Sent("WebRPC");
@@ -372,6 +384,7 @@ public class TableTests
         var play = AtTable(Nine);
         play.Do("event FLASH_MESSAGE {\"Msg\":\"Server restarts soon\",\"MsgType\":\"Toast\"}");
         Assert.Equal("Server restarts soon", play.Toast);
+        Assert.False(play.Shown("ToastDisplay"));
         play.Do("event FLASH_MESSAGE {\"Msg\":\"Waiting for players\",\"MsgType\":\"Info\"}");
         Assert.Equal("Waiting for players", play.Text("ToastMessage"));
         play.Do("wait 3");
@@ -387,10 +400,12 @@ public class TableTests
         Assert.Contains("\"Pos\":4", Event(play, PhotonEventCodes.REQUEST_SIT_PLAYER));
 
         play.Do("event SET_UPDATED_VIP_TYPE {\"UserId\":\"9\",\"VipType\":\"GoldCard\"}");
-        Assert.Equal("frame_GoldCard", play.Find("ControllerPlayer[3]/ImgVIPFrame").GetComponent<Image>().sprite.name);
-        Assert.False(play.Shown("ControllerPlayer[3]/ImgProfileFrame"));
-        play.Do("event CARD_DISTRIBUTION [{\"Pos\":3,\"Cards\":\"2H,3H,4D\",\"IsCardAnimation\":false}]", "event FINAL_CARD_SHOW [{\"Pos\":3}]", "click BUTTONDND");
-        var card = play.Find("ControllerPlayer[3]/SeenCardsOther[0]").GetComponent<Image>();
+        Assert.Equal("frame_GoldCard", play.Find("ControllerPlayer[3]/Components/ImgVIPFrame").GetComponent<Image>().sprite.name);
+        Assert.False(play.Shown("ControllerPlayer[3]/Components/ImgProfileFrame"));
+        play.Do("event CARD_DISTRIBUTION [{\"Pos\":3,\"Cards\":\"2H,3H,4D\",\"IsCardAnimation\":false}]", "event FINAL_CARD_SHOW [{\"Pos\":3}]");
+        Assert.False(play.Shown("PopupTableSettings"));
+        play.Do("click ButtonMenu", "click ButtonTableSettings", "click BUTTONDND");
+        var card = play.Find("ControllerPlayer[3]/Components/ContainerShowOtherCard/SeenCardsOther[0]").GetComponent<Image>();
         Assert.Equal("colorcards/2H", card.sprite.name);
         play.Do("click ButtonRNB");
         Assert.Equal("rnbcards/2H", card.sprite.name);
@@ -400,6 +415,7 @@ public class TableTests
     public void TheCounterOfAClubTableListsTheClubsMembers()
     {
         var play = AtClubTable(1, Nine);
+        Assert.False(play.Shown("PopupCounter"));
         play.Do("reply clubmembers [{\"UserID\":7,\"PlayerName\":\"Seven\",\"membertype\":1,\"pendingchips\":300,\"Chips\":\"1500\",\"PlayerPicURL\":\"http://pics.example/7.png\"},"
             + "{\"UserID\":9,\"PlayerName\":\"Nine\",\"membertype\":4,\"pendingchips\":50,\"Chips\":\"200\",\"PlayerPicURL\":\"http://pics.example/9.png\"}]",
             "click ButtonMenu", "click ButtonCounter");
