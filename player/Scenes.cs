@@ -109,13 +109,13 @@ public static class Scenes
             Nest(view.PrivilegeDialig.AddComponent<DialogPrivilegeScript>(), "PlanContent", "PlanItem");
         });
         Engine.SetInspectorValues<CalendarScript>(calendar => (calendar.self = calendar.gameObject).SetActive(false));
-        // The table's seats, in the order the seat views stand around it; the pots carry PotPanelHandler; the call-time
+        // The table's seats, in the order the seat views stand around it; the pots carry PotPanelHandler and start closed; the call-time
         // button and watch start hidden; the popups and panels start closed holding their parts (the chat panel slides, open;
         // chat starts on), and the host's popup carries HostPrivilege.
         Engine.SetInspectorValues<ViewTable>(view =>
         {
             view.StaticLocalPosition = new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8 };
-            foreach (var pot in view.goPotPanelList) pot.AddComponent<PotPanelHandler>();
+            foreach (var pot in view.goPotPanelList) { pot.AddComponent<PotPanelHandler>(); pot.SetActive(false); }
             foreach (var hidden in new Component[] { view.BtnCallTime, view.WatchIcon }) hidden.gameObject.SetActive(false);
             Hold(view, "MenuPanel", "ButtonTopUp ButtonHostPrivilege ButtonCounter ButtonTableSettings ButtonExit ButtonCloseMenuPanel BtnStandUP");
             Hold(view, "PopupTableSettings", "ButtonRNB BUTTONDND ButtonClosePopupTableSettings");

@@ -172,6 +172,7 @@ public class TableRoundTests
         Assert.Equal("rnbcards/2H", Sprite(play, "ControllerPlayer[3]/Components/ContainerShowOtherCard/SeenCardsOther[0]"));
         Assert.Equal("rnbcards/QS", Sprite(play, "ControllerPlayer[1]/Components/ContainerShowMyCard/SeenCardsMine[2]"));
 
+        Assert.False(play.Shown("goPotPanelList[1]"));
         play.Do("event SHOW_GAME_SIDE_POT {\"SidePotList\":[{\"PotNo\":1,\"PotVal\":40},{\"PotNo\":0,\"PotVal\":80}],\"TotalPotVal\":120}", "wait 1");
         Assert.Equal(new[] { "80", "40", "Pot :120" }, new[] { "goPotPanelList[0]/txtPotValue", "goPotPanelList[1]/txtPotValue", "TxtTotalPotValue" }.Select(play.Text));
 
