@@ -196,14 +196,45 @@ public static class Scenes
             Nest(clubs, "ClubItemParent", "ClubItem");
             Wire(clubs, "ClubDialog", UnityEngine.Object.FindObjectOfType<ViewDialog>().DialogClubDetail.transform);
         });
-        // A table tile's game-type icon sits on its own background.
-        Engine.SetInspectorValues<ClubTable>(table => Nest(table, "TableTypeBackground", "TableType", false));
-        // The Members dialog's rows stand in their tab's list, and all open the dialog's one member popup.
+        // A table tile's game-type icon sits on its own background; its create-table form and the form's tips start closed.
+        Engine.SetInspectorValues<ClubTable>(table => { Nest(table, "TableTypeBackground", "TableType", false); Hold(table, "CreateNewTableDialog"); });
+        Engine.SetInspectorValues<CreateTableHandler>(form =>
+        {
+            foreach (var tips in new[] { "DialogTipsGpsRestriction", "DialogTipsAuthToBuyIn", "DialogTipsShowValue" }) Hold(form, tips);
+        });
+        // The Members dialog's rows stand in their tab's list, and all open the dialog's one member popup, closed until a row opens it;
+        // the owner's and the agent's views each hold their own count, filter and search (the owner's view shows first).
         Engine.SetInspectorValues<ClubMemberHandler>(members =>
         {
             Nest(members, "MemberItemContainer", "MemberItem");
             Nest(members, "NewMemberItemContainer", "NewMemberItem");
             Nest(members, "AgentMemberContainer", "AgentMemberItem");
+            members.transform.Find("MemberDetails").gameObject.SetActive(false);
+            Hold(members, "FilterObjects", "Rake Winner Hands");
+            Hold(members, "AgentFilterObjects", "AgentRake AgentWinner AgentHands");
+            Hold(members, "NewMemberItemContainer", "txtNoDataFound");
+            Hold(members, "AdminMemberContainer", "MemberButton NewMemberButton TotalMember FilterButton FilterOutPut FilterObjects txtSearchMemberAdmin " +
+                "MemberItemContainer NewMemberItemContainer", true);
+            Hold(members, "AgentMemberContainer", "AgentTotalMember AgentFilterButton AgentFilterOutPut AgentFilterObjects txtSearchMemberAgent");
+        });
+        // A member's details: the role toggles and the agent's buttons only in the admin part, the agent's name in the downline part.
+        Engine.SetInspectorValues<ClubMemberDetails>(details =>
+        {
+            Hold(details, "AdminFunctionality", "GrantAuthorityButton ManagerButton AgentButton BtnAgentData BtnAgentDownline");
+            Hold(details, "panelAgentMember", "txtAgentName");
+            Hold(details, "MemberEdit", "Header Body");
+            foreach (var popup in new[] { "DeleteMemeberPopUp", "GrantAuthPopUp", "goAgentDataDialog", "goAgentDownlineDialog" }) Hold(details, popup);
+        });
+        Engine.SetInspectorValues<AgentDataHandler>(data => Hold(data, "DialogAgentMembers"));
+        Engine.SetInspectorValues<AgentMemberHandler>(agentMembers => Hold(agentMembers, "panelFilter", "BtnRake BtnWinning BtnHand"));
+        // The downline dialog's three tabs (the select tab first) each hold their own list, search and buttons; the current tab its filter.
+        Engine.SetInspectorValues<AgentDownlineHandler>(downline =>
+        {
+            Hold(downline, "goDialogFilter", "BtnRake BtnWinning BtnHand");
+            Hold(downline, "panelSelectMembers", "goMemberItemParent txtSearchMember BtnConfirm", true);
+            Hold(downline, "panelGrantCredit", "goTradeItemParent BtnSendOut BtnClaimBack");
+            Hold(downline, "panelCurrentMembers", "goCurrentMemberItemParent txtSearchCurrentMember BtnFilter ImgFilterIcon txtFilter goDialogFilter");
+            Hold(downline, "goDialogTransaction");
         });
         Engine.SetInspectorValues<ClubMember>(row =>
         {
@@ -218,10 +249,29 @@ public static class Scenes
             Nest(counter, "TradeRecordComponent", "TradeRecord_Member");
             Nest(counter, "ChipSendOutComponent", "ChipSendOutSelectedMember");
             Nest(counter, "VIP_Item_Container", "VIP_Items");
+            // the trade tab shows first (the trade and VIP tabs are their row lists, every child a row, so their searches stand beside them);
+            // the send-out popup holds its figures, the claim-back figure in its panel
+            Hold(counter, "SendVIPComponent");
+            Hold(counter, "TradeRecordComponent", "txtSearchTrade");
+            Hold(counter, "ChipSendOutComponent", "ChipSendOutComponent_Header RFChipBalance SelectedPlayerNumber EnterMoneyToSend TradeCommision_Text " +
+                "CommitionNotification_Text goSendOutPanel goClaimBackPanel");
+            Hold(counter, "goClaimBackPanel", "TxtMinClaimBackStatus");
+            Hold(counter, "VIP_Item_Container");
+            Hold(counter, "AddChipsInClub");
         });
-        // Lists whose first row is the template itself, shown, and whose other rows are cleared from the list.
-        Engine.SetInspectorValues<DialogClubDataScript>(data => Nest(data, "GameData", "PlayedTable", false));
-        Engine.SetInspectorValues<ClubExchange>(exchange => Nest(exchange, "HeartsObjects", "Item", false));
+        // The club data's played tables and the exchange's heart plans are lists whose first row is the template itself, shown, and
+        // whose other rows are cleared from the list. The calendar and the export popup start closed; the exchange's chips tab shows first.
+        Engine.SetInspectorValues<DialogClubDataScript>(data =>
+        {
+            Nest(data, "GameData", "PlayedTable", false);
+            Hold(data, "DialogCalender", "calenderInstance");
+            Hold(data, "ExportPopUp", "EmailInput TotalReportCost TradeReportBtn DiamondStatementBtn EstimateRecordBtn BtnExport");
+        });
+        Engine.SetInspectorValues<ClubExchange>(exchange =>
+        {
+            Hold(exchange, "ChipsObjects", "InputHearts ConversionMsg AvailableHearts ConvertedChips", true);
+            Hold(exchange, "HeartsObjects", "Item");
+        });
     }
 
     /// <summary>Puts the child `item` inside the child `container`; a list's template row is hidden, as its copies are shown.</summary>

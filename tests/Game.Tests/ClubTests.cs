@@ -106,6 +106,7 @@ public class ClubTests
     {
         var play = InClub();
         const string form = "ClubTableItem(Clone)[0]/CreateNewTableDialog";
+        Assert.False(play.Shown(form));
         play.Do("call ClubTableItem(Clone)[0] OnClickTable", "reply createctable [{\"ClubID\":\"101\",\"msg\":\"Table limit reached\"}]");
         play.Sent("WebRPC");
         play.Do("click " + form + "/BtnConfirm");
@@ -150,15 +151,16 @@ public class ClubTests
     {
         var play = InClub(Members);
         play.Do("click BtnMembers");
-        Assert.Equal("Total Member : 3", play.Text("DialogMembers/TotalMember"));
+        Assert.Equal("Total Member : 3", play.Text("AdminMemberContainer/TotalMember"));
         Assert.Equal(new[] { "Name : Seven", "Name : Carl", "Name : Bob" }, Rows(play, "MemberItemContainer", "Name"));
         Assert.Equal(new[] { "5", "20", "50" }, Rows(play, "MemberItemContainer", "FilterOn"));
-        play.Do("set DialogMembers/Winner true", "call DialogMembers OnSelectFilter 2");
-        Assert.Equal("Winning", play.Text("DialogMembers/FilterOutPut"));
+        Assert.False(play.Shown("FilterObjects"));
+        play.Do("call DialogMembers OnClickFilterButton", "set FilterObjects/Winner true", "call DialogMembers OnSelectFilter 2");
+        Assert.Equal("Winning", play.Text("AdminMemberContainer/FilterOutPut"));
         Assert.Equal(new[] { "+100", "0", "-20" }, Rows(play, "MemberItemContainer", "FilterOn"));
-        play.Do("set DialogMembers/Hands true", "call DialogMembers OnSelectFilter 3");
+        play.Do("call DialogMembers OnClickFilterButton", "set FilterObjects/Hands true", "call DialogMembers OnSelectFilter 3");
         Assert.Equal(new[] { "Name : Carl", "Name : Seven", "Name : Bob" }, Rows(play, "MemberItemContainer", "Name"));
-        Assert.False(play.Find("DialogMembers/Winner").GetComponent<Toggle>().isOn);
+        Assert.False(play.Find("FilterObjects/Winner").GetComponent<Toggle>().isOn);
 
         play.Do("type txtSearchMemberAdmin n8");
         Assert.Equal(new[] { "Name : Bob" }, Rows(play, "MemberItemContainer", "Name"));
@@ -192,25 +194,30 @@ public class ClubTests
     public void AMembersDetailsEditTheRemarkGrantOrRevokeARoleAndDeleteTheMember()
     {
         var play = InClub(Members);
-        play.Do("click BtnMembers", "call MemberItemContainer/MemberItem(Clone)[1] GetMemberDetails", "call MemberItemContainer/MemberItem(Clone)[2] GetMemberDetails",
+        play.Do("click BtnMembers");
+        Assert.False(play.Shown("MemberDetails"));
+        play.Do("call MemberItemContainer/MemberItem(Clone)[1] GetMemberDetails", "call MemberItemContainer/MemberItem(Clone)[2] GetMemberDetails",
             "click BtnAgentDownline");
         Assert.DoesNotContain(Sent(play), r => r.StartsWith("clubagentdownlineget")); // Bob, shown after the agent Carl, is no agent
         Assert.Equal("Bobby", play.Text("MemberDetails/Name"));
+        Assert.DoesNotContain(new[] { "MemberEdit", "GrantAuthPopUp", "DeleteMemeberPopUp", "goAgentDataDialog", "goAgentDownlineDialog" }, play.Shown);
         Assert.Equal("Name : Bob ID : N8", play.Text("MemberDetails/Name_ID"));
         Assert.Equal("100", play.Text("MemberDetails/Winning"));
         play.Sent("WebRPC");
-        play.Do("call MemberDetails EditMemberRemark", "type MemberDetails/Header Bobby B", "type MemberDetails/Body owes 50", "call MemberDetails UpdateMemberRemark");
+        play.Do("call MemberDetails EditMemberRemark", "type MemberEdit/Header Bobby B", "type MemberEdit/Body owes 50", "call MemberDetails UpdateMemberRemark");
         Assert.Equal("cbmemediting {\"clubid\":\"101\",\"UserID\":\"8\",\"remark\":\"Bobby B\",\"remarkDef\":\"owes 50\"}", Sent(play).Single());
         Assert.Equal("owes 50", play.Text("MemberDetails/Remark"));
 
-        play.Do("set MemberDetails/GrantAuthorityButton true");
+        play.Do("set AdminFunctionality/GrantAuthorityButton true");
         Assert.Equal("cbmemgrantauth {\"ClubID\":\"101\",\"UserID\":\"8\",\"MemberType\":\"3\"}", Sent(play).Single());
-        Assert.True(play.Shown("MemberDetails/BtnAgentData"));
-        play.Do("set MemberDetails/ManagerButton true", "call MemberDetails GrantAuthorityConfirm");
+        Assert.True(play.Shown("AdminFunctionality/BtnAgentData"));
+        play.Do("set AdminFunctionality/ManagerButton true");
+        Assert.True(play.Shown("GrantAuthPopUp"));
+        play.Do("call MemberDetails GrantAuthorityConfirm");
         Assert.Equal("cbmemgrantauth {\"ClubID\":\"101\",\"UserID\":\"8\",\"MemberType\":\"2\"}", Sent(play).Single());
-        play.Do("set MemberDetails/GrantAuthorityButton false");
+        play.Do("set AdminFunctionality/GrantAuthorityButton false");
         Assert.Equal("cbmemgrantauth {\"ClubID\":\"101\",\"UserID\":\"8\",\"MemberType\":\"4\"}", Sent(play).Single());
-        Assert.False(play.Find("MemberDetails/AgentButton").GetComponent<Toggle>().interactable);
+        Assert.False(play.Find("AdminFunctionality/AgentButton").GetComponent<Toggle>().interactable);
 
         play.Do("reply clubmemdel []", "call MemberDetails OnClickDeleteMember", "call MemberDetails OnClickConfirmDelete");
         Assert.Equal("clubmemdel {\"clubid\":\"101\",\"UserID\":\"8\",\"FromUserId\":\"7\"}", Sent(play).Single());
@@ -224,11 +231,11 @@ public class ClubTests
     {
         var play = InClub(Members);
         play.Do("click BtnMembers", "call MemberItemContainer/MemberItem(Clone)[2] GetMemberDetails",
-            "call MemberDetails EditMemberRemark", "type MemberDetails/Body owes 50", "call MemberDetails UpdateMemberRemark",
+            "call MemberDetails EditMemberRemark", "type MemberEdit/Body owes 50", "call MemberDetails UpdateMemberRemark",
             "call MemberItemContainer/MemberItem(Clone)[0] GetMemberDetails");
         Assert.Equal("Name : Seven ID : N7", play.Text("MemberDetails/Name_ID"));
         Assert.False(play.Shown("MemberDetails/AdminFunctionality"));
-        play.Do("call MemberItemContainer/MemberItem(Clone)[2] GetMemberDetails", "set MemberDetails/GrantAuthorityButton true",
+        play.Do("call MemberItemContainer/MemberItem(Clone)[2] GetMemberDetails", "set AdminFunctionality/GrantAuthorityButton true",
             "click DialogClubDetail/BtnClose", "click ClubItem(Clone)[0]");
         Assert.Equal(1, Preference.GetMemberType());
     }
@@ -240,6 +247,7 @@ public class ClubTests
             + "{\"ItemID\":\"E7\",\"ItemType\":\"Emoji\",\"days\":7,\"requireddiamond\":2,\"ItemIcon\":\"\"}]");
         play.Do("click BtnCounter", "call DialogCounter onClickSendOutButton");
         Assert.Equal("Please select member", play.Toast);
+        Assert.DoesNotContain(new[] { "ChipSendOutComponent", "SendVIPComponent", "TradeRecordComponent", "VIP_Item_Container", "AddChipsInClub" }, play.Shown);
         Assert.Equal("900", play.Text("ClubChips_Text"));
 
         play.Do("set TradeComponent/_ClubMember(Clone)[1]/SelectMember true", "set TradeComponent/_ClubMember(Clone)[2]/SelectMember true",
@@ -289,7 +297,9 @@ public class ClubTests
     public void HeartsBecomeClubChipsAndAClubLevelIsBoughtWithDiamonds()
     {
         var play = InClub(Members, "reply getprofile [{\"Diamond\":350,\"Chips\":1200,\"HeartRate\":50,\"IsCollect\":true,\"IsCollectedReferralBonus\":true}]");
-        play.Do("click BtnCounter", "call DialogCounter OnClickPlusButton", "type InputHearts 150", "call AddChipsInClub OnEndEditDiamond");
+        play.Do("click BtnCounter");
+        Assert.False(play.Shown("AddChipsInClub"));
+        play.Do("call DialogCounter OnClickPlusButton", "type InputHearts 150", "call AddChipsInClub OnEndEditDiamond");
         Assert.Equal("1 Heart = 50 Chips", play.Text("ConversionMsg"));
         Assert.Equal("350", play.Text("AvailableHearts"));
         Assert.Equal("7500", play.Text("ConvertedChips"));
@@ -334,6 +344,7 @@ public class ClubTests
         Assert.Equal(new[] { "12", "340", "560" }, new[] { "textGames", "textRake", "textHands" }.Select(play.Text));
         Assert.Equal(new[] { "Chaal : 4", "Chaal : 8" }, Rows(play, "GameData", "Chaal"));
         Assert.Equal("Unnamed Table", play.Text("GameData/PlayedTable(Clone)/TableName"));
+        Assert.False(play.Shown("DialogCalender") || play.Shown("ExportPopUp"));
 
         play.Do("click ButtonYesterday", "click ButtonPrevious", "click ButtonNext", "click ButtonLast7Days");
         Assert.Equal(new[] { Date(-1) + " " + Date(-1), Date(-2) + " " + Date(-2), Date(-1) + " " + Date(-1), Date(-7) + " " + Date(0) },

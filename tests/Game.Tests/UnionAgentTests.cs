@@ -234,6 +234,7 @@ public class UnionAgentTests
     public void TheAgentSummaryShowsTheAgentsRakeWinningsAndMembers()
     {
         var play = AtAgent();
+        Assert.False(play.Shown("goAgentDataDialog"));
         play.Do("reply getclubagentdata [{\"TotalRake\":400,\"LastWeekRake\":100,\"ThisWeekRake\":50,\"TotalWin\":-20,\"LastWeekWin\":5,\"ThisWeekWin\":-25,\"TotalMember\":3}]",
             "click BtnAgentData");
         Assert.Equal("{\"ClubId\":\"101\",\"UserId\":\"9\"}", Sent(play, "getclubagentdata"));
@@ -246,8 +247,9 @@ public class UnionAgentTests
     public void TheAgentsMembersAreListedByTheChosenFigureAndFoundByNameOrId()
     {
         var play = AtAgent();
-        play.Do("reply getclubagentdata [{\"TotalMember\":2}]", "click BtnAgentData",
-            "reply clubagentmembers [{\"PlayerName\":\"Bob\",\"PlayerPicURL\":\"http://pics.example/b.png\",\"Rack\":30,\"Winning\":15,\"Hands\":8,\"membertype\":4,\"NewUserId\":\"B11\"},"
+        play.Do("reply getclubagentdata [{\"TotalMember\":2}]", "click BtnAgentData");
+        Assert.False(play.Shown("DialogAgentMembers"));
+        play.Do("reply clubagentmembers [{\"PlayerName\":\"Bob\",\"PlayerPicURL\":\"http://pics.example/b.png\",\"Rack\":30,\"Winning\":15,\"Hands\":8,\"membertype\":4,\"NewUserId\":\"B11\"},"
             + "{\"PlayerName\":\"Carl\",\"PlayerPicURL\":\"http://pics.example/c.png\",\"Rack\":10,\"Winning\":-7,\"Hands\":3,\"membertype\":2,\"NewUserId\":\"C12\"}]",
             "click goAgentDataDialog/BtnMembers");
         Assert.Equal("{\"ClubId\":\"101\",\"UserId\":\"9\"}", Sent(play, "clubagentmembers"));
@@ -255,10 +257,11 @@ public class UnionAgentTests
         const string list = "DialogAgentMembers/goMemberItemParent";
         Assert.Equal(new[] { "Name :Bob", "Name :Carl" }, Rows(play, list, "txtName"));
         Assert.Equal(new[] { "30", "10" }, Rows(play, list, "txtValue"));
-        play.Do("click DialogAgentMembers/BtnWinning");
+        Assert.False(play.Shown("panelFilter"));
+        play.Do("click DialogAgentMembers/BtnFilter", "click panelFilter/BtnWinning");
         Assert.Equal("Winning", play.Text("txtFilterText"));
         Assert.Equal(new[] { "+15", "-7" }, Rows(play, list, "txtValue"));
-        play.Do("click DialogAgentMembers/BtnHand");
+        play.Do("click DialogAgentMembers/BtnFilter", "click panelFilter/BtnHand");
         Assert.Equal(new[] { "8", "3" }, Rows(play, list, "txtValue"));
 
         play.Do("type DialogAgentMembers/TxtSearchMember c1");
@@ -273,20 +276,23 @@ public class UnionAgentTests
     public void TheChosenDownlineIsSavedAndTheCurrentDownlineListsOnlyItByTheChosenFigure()
     {
         var play = AtAgent();
+        Assert.False(play.Shown("goAgentDownlineDialog"));
         play.Do("reply clubagentdownlineget " + Downline, "click BtnAgentDownline");
         Assert.Equal("{\"ClubId\":\"101\",\"UserId\":\"9\"}", Sent(play, "clubagentdownlineget"));
-        const string list = "goAgentDownlineDialog/goMemberItemParent";
+        const string list = "panelSelectMembers/goMemberItemParent";
         Assert.Equal(new[] { "Name :Bob", "Name :Carl" }, Rows(play, list, "txtName"));
         Assert.Equal(new[] { "ID :B11", "ID :C12" }, Rows(play, list, "txtUserId"));
         Assert.True(play.Find(list + "/goMemberItem(Clone)[0]/BtnSelect").GetComponent<Toggle>().isOn);
 
-        play.Do("click " + list + "/goMemberItem(Clone)[0]/BtnSelect", "click " + list + "/goMemberItem(Clone)[1]/BtnSelect", "click goAgentDownlineDialog/BtnConfirm");
+        play.Do("click " + list + "/goMemberItem(Clone)[0]/BtnSelect", "click " + list + "/goMemberItem(Clone)[1]/BtnSelect", "click panelSelectMembers/BtnConfirm");
         Assert.Equal("{\"ClubId\":\"101\",\"AgentId\":\"9\",\"ClubMember\":[{\"UserId\":\"12\",\"IsMember\":true}]}", Sent(play, "clubagentdownlineset"));
+        Assert.False(play.Shown("panelCurrentMembers"));
         play.Do("click BtnCurrentDownline");
         const string current = "goCurrentMemberItemParent";
         Assert.Equal(new[] { "Name :Carl" }, Rows(play, current, "txtName"));
         Assert.Equal(new[] { "10" }, Rows(play, current, "txtValue"));
-        play.Do("click goAgentDownlineDialog/BtnWinning");
+        Assert.False(play.Shown("goDialogFilter"));
+        play.Do("click panelCurrentMembers/BtnFilter", "click goDialogFilter/BtnWinning");
         Assert.Equal(new[] { "-7" }, Rows(play, current, "txtValue"));
         play.Do("type txtSearchCurrentMember b");
         Assert.Empty(Rows(play, current, "txtName"));
@@ -298,8 +304,9 @@ public class UnionAgentTests
     public void TheGrantCreditTabListsTheAgentsTradeRecords()
     {
         var play = AtAgent();
-        play.Do("reply clubagentdownlineget []", "click BtnAgentDownline",
-            "reply getclubagentgrantrecord [{\"UserName\":\"Agent Nine\",\"Amount\":200,\"Narration\":\"Send out\",\"dtDate\":\"01-02-2026\"}]", "click BtnGrantCredit");
+        play.Do("reply clubagentdownlineget []", "click BtnAgentDownline");
+        Assert.False(play.Shown("panelGrantCredit"));
+        play.Do("reply getclubagentgrantrecord [{\"UserName\":\"Agent Nine\",\"Amount\":200,\"Narration\":\"Send out\",\"dtDate\":\"01-02-2026\"}]", "click BtnGrantCredit");
         Assert.Equal("{\"ClubId\":\"101\",\"AgentId\":\"9\"}", Sent(play, "getclubagentgrantrecord"));
         Assert.Equal(new[] { "Agent Nine" }, Rows(play, "goTradeItemParent", "UserName"));
         Assert.Equal(new[] { "Send out" }, Rows(play, "goTradeItemParent", "Narration"));
@@ -311,7 +318,9 @@ public class UnionAgentTests
     public void ChipsAreSentOutToAndClaimedBackFromTheAgentWithinTheBalance()
     {
         var play = AtAgent();
-        play.Do("reply clubagentdownlineget []", "click BtnAgentDownline", "reply clubagentgrandcreditscore [{\"ClubBalance\":1000}]", "click BtnSendOut");
+        play.Do("reply clubagentdownlineget []", "click BtnAgentDownline", "click BtnGrantCredit");
+        Assert.False(play.Shown("goDialogTransaction"));
+        play.Do("reply clubagentgrandcreditscore [{\"ClubBalance\":1000}]", "click BtnSendOut");
         Assert.Equal("{\"ClubID\":\"101\",\"IsClaimBack\":false,\"UserId\":\"7\"}", Sent(play, "clubagentgrandcreditscore"));
         Assert.Equal(" Send Out", play.Text("txtDialogCaption"));
         Assert.Equal("Club :", play.Text("txtTagName"));
@@ -341,8 +350,8 @@ public class UnionAgentTests
     public void AnAmountIsRoundedAndRefusedWhenEmptyOrAboveTheBalanceWithItsCommission()
     {
         var play = AtAgent();
-        play.Do("reply clubagentdownlineget []", "click BtnAgentDownline", "reply clubagentgrandcreditscore [{\"ClubBalance\":1000}]", "click BtnSendOut",
-            "type txtTransChips 12.6");
+        play.Do("reply clubagentdownlineget []", "click BtnAgentDownline", "click BtnGrantCredit", "reply clubagentgrandcreditscore [{\"ClubBalance\":1000}]",
+            "click BtnSendOut", "type txtTransChips 12.6");
         Assert.Equal("13", play.Find("txtTransChips").GetComponent<InputField>().text);
         Assert.Equal("Total : 13", play.Text("TextTotalAmount"));
         play.Do("type txtTransChips 0", "click goDialogTransaction/BtnConfirm");
