@@ -15,6 +15,21 @@ public static class Scenes
             new[] { typeof(PhotonManager), typeof(DeviceManager) },
             new[] { typeof(GameDialogController), typeof(MessageToast) },
             typeof(ControllerSplash));
+        // The shared dialogs hold their parts (the controller closes them as it wakes); the toast starts closed,
+        // its first child the background image its animation fades, then the message.
+        Engine.SetInspectorValues<GameDialogController>(d =>
+        {
+            Hold(d, "LoadingDialog", "TxtLoading");
+            Hold(d, "ErrorDialog", "TxtError BtnErrorOk");
+            Hold(d, "ConfirmationDialog", "TxtConfirmationTitle TxtConfirmationMessage BtnConfirmationYes BtnConfirmationNo");
+            Hold(d, "VerificationDialog", "InputVerificationCode BtnVerificationOk BtnVerificationCancel");
+            Hold(d, "NotificationDialog", "TxtNotification BtnNotificationOk");
+        });
+        Engine.SetInspectorValues<MessageToast>(toast =>
+        {
+            Field(toast, "MessageToastComponet").transform.GetChild(0);
+            Hold(toast, "MessageToastComponet", "Message");
+        });
         Engine.RegisterScene(Constant.SCENE_LOGIN,
             typeof(ControllerLogin));
         // The login screen's popups and panels start closed, each holding the fields the controller lists under it.

@@ -142,8 +142,10 @@ public class LobbyTests
     public void AGuestCannotOpenTheJoinClubDialog()
     {
         var play = new Play().InLobby("reply createuserprofile " + Play.LoggedIn.Replace("\"IsLoggedIn\"", "\"IsGuest\":true,\"IsLoggedIn\""));
+        Assert.False(play.Shown("MessageToastComponet"));
         play.Do("click BtnOpenDialogJoinClub");
         Assert.False(play.Shown("DialogJoinClub"));
+        Assert.True(play.Shown("MessageToastComponet/Message"));
         Assert.Equal("You are guest player", play.Toast);
     }
 
@@ -156,6 +158,7 @@ public class LobbyTests
         Assert.Equal(new[] { "currentclub" }, Names(play));
         Assert.Equal("Your request accepted in club 12", play.Toast);
 
+        Assert.False(play.Shown("NotificationDialog"));
         play.Do("push {\"Logout\":true,\"Message\":\"Logged in elsewhere\"}");
         Assert.Equal("Logged in elsewhere", play.Text("TxtNotification"));
         play.Do("click BtnNotificationOk", "wait 1");

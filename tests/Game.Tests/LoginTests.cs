@@ -126,6 +126,7 @@ public class LoginTests
         Assert.Equal("*Wrong password", play.Text("ErrorLoginPassword"));
         play.Do("reply createuserprofile [{\"IsLoggedIn\":false,\"IsValidUserName\":false,\"LoginMessage\":\"No such user\"}]", "click BtnOnLogin");
         Assert.Equal("*No such user", play.Text("ErrorLoginName"));
+        Assert.False(play.Shown("ErrorDialog"));
         play.Do("reply createuserprofile [{\"IsLoggedIn\":false,\"IsValidUserName\":true,\"IsValidPassword\":true,\"LoginMessage\":\"Account blocked\"}]", "click BtnOnLogin");
         Assert.True(play.Shown("ErrorDialog"));
         Assert.Equal("Account blocked", play.Text("TxtError"));

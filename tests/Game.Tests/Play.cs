@@ -54,7 +54,7 @@ public class Play
     public string Text(string path) { return Commands.Plain(Find(path).GetComponent<Text>().text); }
     public bool Shown(string path) { return Find(path).activeInHierarchy; }
     /// <summary>The message toast's text.</summary>
-    public string Toast { get { return Text("GameDialogController/Message"); } }
+    public string Toast { get { return Text("MessageToastComponet/Message"); } }
 
     /// <summary>The WebRPCs (or other requests) of a kind the client sent since the last call.</summary>
     public List<GameServer.Request> Sent(string kind)

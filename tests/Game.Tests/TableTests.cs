@@ -95,6 +95,7 @@ public class TableTests
     {
         var play = AtClubTable(4, Nine, ",\"AuthorizationToBuyIn\":true,\"VerificationCode\":\"4321\"");
         Assert.True(play.Shown("MessageForStartTable"));
+        Assert.False(play.Shown("VerificationDialog"));
         play.Do("reply isauthorizeduser [{\"Status\":false}]", "click ControllerPlayer[1]/BtnTakeSeat");
         Assert.Equal("{\"UserId\":\"7\",\"TableId\":\"CT1\"}", play.Sent("WebRPC").Single().Data);
         Assert.True(play.Shown("VerificationDialog"));

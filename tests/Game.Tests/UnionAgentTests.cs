@@ -173,6 +173,7 @@ public class UnionAgentTests
     public void DisbandingOrQuittingAUnionIsConfirmedThenSentAndTheClubIsRefreshed()
     {
         var play = InClub(Club(Union), Club(Union + ",\"ClubId\":\"102\",\"UnionId\":\"U77\",\"UnionName\":\"Kings Union\",\"IsUnionFounder\":false"));
+        Assert.False(play.Shown("ConfirmationDialog"));
         play.Do("click BtnUnion", "click BtnDisbandTheUnion");
         Assert.Equal("Sure to disband union?", play.Text("TxtConfirmationMessage"));
         play.Do("reply disbandunion {\"Status\":true,\"Msg\":\"Union disbanded\"}", "reply getclubinfo [" + Aces + "]", "click BtnConfirmationYes");
