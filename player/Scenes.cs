@@ -66,9 +66,13 @@ public static class Scenes
             Field(shop, "SetFinancialTipDiamondItem").transform.SetParent(Field(shop, "Diamond_Object").transform, false);
             Field(shop, "SetFinancialTipVIPItem").transform.SetParent(Field(shop, "Item_Object").transform, false);
         });
+        Engine.SetInspectorValues<ProfileModification>(profile => Hold(profile, "SelectFrom", "BtnAlbum BtnCancel"));
+        // The career menu's categories each hold their toggle and open from the menu; the page opens on its Data tab.
         Engine.SetInspectorValues<CareerHandler>(career =>
         {
-            Hold(career, "MenuPanel");
+            Hold(career, "MenuPanel", "ClubRoyalFlush ClucbMuflish LobbyRoyalFlush LobbyMuflish");
+            foreach (var game in new[] { "ClubRoyalFlush", "ClucbMuflish", "LobbyRoyalFlush", "LobbyMuflish" }) Hold(career, game, "Toggel" + game);
+            Hold(career, "ReportComponent", "BtnDay BtnLastWeek BtnMonthly goReportItemParent txtMessage goButtonSeleted goSelectDateDialog");
             Hold(career, "goSelectDateDialog").AddComponent<DateFromToHandler>();
         });
         Engine.SetInspectorValues<CalendarController>(calendar =>
@@ -93,11 +97,14 @@ public static class Scenes
             selection.ScrollViewMuflis = lobby.ContentMuflis;
             // the bind, unbind and reward dialogs carry their scripts
             var bindUser = Hold(lobby, "BindUserPanel").AddComponent<BindUser>();
-            bindUser.DialogBindYourAccount.SetActive(false);
-            bindUser.DialogRegistrationSuccessful.SetActive(false);
+            Hold(bindUser, "DialogGuestLoginReminder", "ButtonBindNow ButtonCloseDialogGuestLoginReminder");
+            Hold(bindUser, "DialogBindYourAccount", "ButtonBindAccount ButtonCloseDialogBindYourAccount InputFieldUserName InputFieldPassword TextUserNameHint TextPasswordHint");
+            Hold(bindUser, "DialogRegistrationSuccessful", "ButtonCloseDialogRegistrationSuccessful");
             var bindEmail = Hold(lobby, "BindEmailPanel").AddComponent<BindEmail>();
-            bindEmail.DialogBindYourEmail.SetActive(false);
-            bindEmail.DialogRegistrationSuccessful.SetActive(false);
+            // the reminder starts open: a bound user's panel shows the address, Confirm and Unbind in it without opening it
+            Hold(bindEmail, "DialogBindYourReminder", "ButtonBindNow ButtonConfirm ButtonCloseDialogEmailReminder RegisteredEmail_text Title_text Notify_Text BoundBenifit_text UnBindButton", true);
+            Hold(bindEmail, "DialogBindYourEmail", "ButtonBindEmail ButtonGetVerificationCode ButtonCloseDialogBindYourEmail InputFieldEmail InputFieldOTP TextUserEmailHint TextOTPHint");
+            Hold(bindEmail, "DialogRegistrationSuccessful", "RegisteredEmail_Text ButtonCloseDialogRegistrationSuccessful");
             var unbind = Hold(bindEmail, "UnBindPopUp");
             unbind.transform.SetParent(lobby.transform, false); // beside the bind dialog, which closes as it opens
             unbind.AddComponent<UnbindEmail>();
@@ -105,7 +112,14 @@ public static class Scenes
             reward.ContentLoginRewards.GetChild(6); // the seven days
             Hold(reward, "DialogSuccessfullyCollectedReward").AddComponent<DialogSuccessfullyCollectedRewardScript>();
         });
-        Engine.SetInspectorValues<ViewLobby>(view => view.MenuPanel.SetActive(false));
+        // The menu holds the two career pages' buttons; a page holds its tabs, and the lobby opens on NLH's Data tab.
+        Engine.SetInspectorValues<ViewLobby>(view =>
+        {
+            Hold(view, "MenuPanel", "BtnNLH BtnSitAndGo");
+            Hold(view, "GoNLH", "BtnNLHData BtnNLHReport GoNLHData GoNLHReport", true);
+            Hold(view, "GoSitAndGo", "BtnSitAndGoData BtnSitAndGoReport GoSitAndGoData GoSitAndGoReport");
+            foreach (var report in new[] { "GoNLHReport", "GoSitAndGoReport" }) Hold(view, report);
+        });
         // The dialogs start closed and carry their scripts (the definition dialog closes itself, the mission's Go
         // opens the login reward, the privilege dialog's plan row stands in its list); the calendar shows and hides itself.
         Engine.SetInspectorValues<ViewDialog>(view =>
@@ -114,6 +128,8 @@ public static class Scenes
                 view.DialogEmail, view.DialogTipsDisc, view.DialogMission, view.DialogJoinClub, view.DialogDefination, view.DialogFinancialTips,
                 view.DialogConfirm, view.DialogBonusCollect, view.DialogClubTutorial })
                 dialog.SetActive(false);
+            foreach (var dialog in new[] { "NoticeDetails", "Clubs", "ClubDetail", "TipsDisc", "Mission", "JoinClub" }) Hold(view, "Dialog" + dialog, "BtnCloseDialog" + dialog);
+            Hold(view, "BtnCloseDialogCounter"); // no counter here: the club's own closes by its scene-wired OnClickCloseCounter
             ControllerLobby.instance.ClubItem = view.DialogClubDetail.transform;
             view.DialogDefination.AddComponent<Defination>();
             var mission = view.DialogMission.AddComponent<DialogMissionScript>();
@@ -123,6 +139,7 @@ public static class Scenes
             view.DialogFinancialTips.AddComponent<FinancialTips>();
             Nest(view.PrivilegeDialig.AddComponent<DialogPrivilegeScript>(), "PlanContent", "PlanItem");
         });
+        Engine.SetInspectorValues<MailHandler>(mail => Hold(mail, "MailDetail", "TxtMailTitle TxtMailMessage BtnDeleteMail BtnCloseMail"));
         Engine.SetInspectorValues<CalendarScript>(calendar => (calendar.self = calendar.gameObject).SetActive(false));
         // The table's seats, in the order the seat views stand around it; the pots carry PotPanelHandler and start closed; the call-time
         // button and watch start hidden; the popups and panels start closed holding their parts (the chat panel slides, open;

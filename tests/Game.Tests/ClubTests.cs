@@ -432,6 +432,7 @@ public class ClubTests
             "call ViewDialog OpenDialogEmail");
         Assert.Equal(new[] { "Welcome", "Bonus" }, Rows(play, "MailItemParent", "Title"));
         play.Sent("WebRPC");
+        Assert.False(play.Shown("MailDetail"));
         play.Do("click MailItem(Clone)[0]");
         Assert.Equal("Hi there", play.Text("TxtMailMessage"));
         play.Do("click BtnDeleteMail");

@@ -125,6 +125,7 @@ public class LobbyTests
         play.Do("click BtnCloseDialogMission", "click BtnCloseDialogClubs", "click BtnCloseDialogNoticeDetails");
         Assert.False(play.Shown("DialogMission") || play.Shown("DialogClubs") || play.Shown("DialogNoticeDetails"));
 
+        Assert.False(play.Shown("ViewLobby/MenuPanel") || play.Shown("GoSitAndGo") || play.Shown("GoNLHReport"));
         play.Do("click ButtonMenu");
         Assert.True(play.Shown("ViewLobby/MenuPanel"));
         play.Do("click BtnSitAndGo");
@@ -133,7 +134,7 @@ public class LobbyTests
         Assert.True(play.Shown("ViewLobby/MenuPanel"));
         play.Do("click BtnNLH", "click BtnNLHReport");
         Assert.True(play.Shown("GoNLH") && play.Shown("GoNLHReport") && !play.Shown("GoNLHData"));
-        play.Do("click BtnSitAndGoData");
+        play.Do("click ButtonMenu", "click BtnSitAndGo", "click BtnSitAndGoReport", "click BtnSitAndGoData");
         Assert.True(play.Shown("GoSitAndGoData") && !play.Shown("GoSitAndGoReport"));
         Assert.Empty(play.Errors);
     }

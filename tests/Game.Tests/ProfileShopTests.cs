@@ -92,7 +92,9 @@ public class ProfileShopTests
     {
         string picked = Image("picked"), answer = Image("answer");
         var play = Lobby("reply updateprofilepic {\"picUrl\":\"" + answer + "\"}");
-        play.Do("call ScrollSnapBase ShowPage User_Profile", "call ProfileHandler OnClickEditProfile", "call DialogsProfile/DialogProfile OnClickEditProfilePic");
+        play.Do("call ScrollSnapBase ShowPage User_Profile", "call ProfileHandler OnClickEditProfile");
+        Assert.False(play.Shown("SelectFrom"));
+        play.Do("call DialogsProfile/DialogProfile OnClickEditProfilePic");
         play.Sent("WebRPC");
         try
         {
@@ -136,7 +138,7 @@ public class ProfileShopTests
     {
         Preference.ShowSettingReminderAtLobby = true; // as the app's start sets it
         var play = Lobby("reply binduservalidate [{\"result\":0}]", "reply binduser [{\"Result\":1}]");
-        Assert.True(play.Shown("DialogGuestLoginReminder"));
+        Assert.True(play.Shown("DialogGuestLoginReminder") && !play.Shown("DialogBindYourAccount"));
         play.Do("click ButtonBindNow");
         Assert.True(play.Shown("DialogBindYourAccount"));
         play.Do("type InputFieldUserName taken7");
@@ -173,6 +175,7 @@ public class ProfileShopTests
             "reply confirmMailBind [{\"Result\":true,\"bindedEmail\":\"seven@example.com\",\"Msg\":\"Bound\"}]", "reply unbindmail [{\"Result\":true,\"Msg\":\"Mailbox unbound\"}]");
         play.Do("call BindEmailPanel SetActive True");
         Assert.Equal("Account Security Warning", play.Text("Title_text"));
+        Assert.False(play.Shown("DialogBindYourEmail"));
         play.Do("click ButtonBindNow", "type InputFieldEmail seven@", "click ButtonGetVerificationCode");
         Assert.Equal("Please enter valid Email", play.Text("TextUserEmailHint"));
         Assert.Null(Sent(play, "getVerificationCode"));
@@ -190,7 +193,7 @@ public class ProfileShopTests
         Assert.Equal("{\"userId\":\"7\",\"otp\":\"1234\"}", Sent(play, "confirmMailBind"));
         Assert.Equal("seven@example.com", play.Text("RegisteredEmail_Text"));
         Assert.True(play.Shown("BindEmailPanel/DialogRegistrationSuccessful"));
-        play.Do("click BindEmailPanel/ButtonCloseDialogRegistrationSuccessful", "call BindEmailPanel SetActive True");
+        play.Do("click BindEmailPanel/DialogRegistrationSuccessful/ButtonCloseDialogRegistrationSuccessful", "call BindEmailPanel SetActive True");
         Assert.Equal("Bind Your Mailbox", play.Text("Title_text"));
         Assert.Equal("seven@example.com", play.Text("RegisteredEmail_text"));
         play.Do("call BindEmailPanel OnClickUnbindMailBox");
@@ -232,13 +235,14 @@ public class ProfileShopTests
         play.Do("call ScrollSnapBase ShowPage User_Career");
         Assert.Equal(new[] { "40%", "20%", "12", "300", "10%", "5000" }, new[] { "txtWinRateTop", "txtFoldRateTop", "txtTotalGames", "txtTotalHands", "txtShowRate", "txtBiggestWin" }.Select(t => play.Text(t)));
         Assert.Equal(0.4f, play.Find("ProfileFiller").GetComponent<Image>().fillAmount, 3);
+        Assert.False(play.Shown("CareerHandler/MenuPanel") || play.Find("LobbyMuflish").activeSelf);
         play.Do("call CareerHandler OnClickMenuButton", "call CareerHandler OnClickMenuSelectionButton 3", "set ToggelLobbyMuflish true", "call CareerHandler OnClickMenuSelectionButton 5");
         Assert.Equal("Muflis", play.Text("CareerHandler/txtTitle"));
         Assert.Equal("55%", play.Text("txtWinRate"));
         Assert.False(play.Shown("CareerHandler/MenuPanel"));
         play.Do("reply cdata [{\"DataCatName\":\"Lobby\",\"DataTypeName\":\"Muflis\",\"BiggestWin\":900}]", "call ControllerLobby LoadMainData True True", "call ScrollSnapBase ShowPage User_Career");
         Assert.Equal("900", play.Text("txtBiggestWin"));
-        play.Do("set ToggelClucbMuflish true", "call CareerHandler OnClickMenuSelectionButton 2");
+        play.Do("call CareerHandler OnClickMenuButton", "call CareerHandler OnClickMenuSelectionButton 0", "set ToggelClucbMuflish true", "call CareerHandler OnClickMenuSelectionButton 2");
         Assert.Equal("0", play.Text("txtTotalGames"));
         Assert.Empty(play.Errors);
     }
@@ -255,6 +259,7 @@ public class ProfileShopTests
         var play = Lobby("reply getcareerreport [{\"DataCatName\":\"Club\",\"DataTypeName\":\"RoyalFlush\",\"GameDate\":\"05-03-2026\",\"GameTime\":\"20:15\",\"TimeLine\":\"7300.5\",\"TableConfig\":\"10/20\",\"Winning\":150},"
             + "{\"DataCatName\":\"Lobby\",\"DataTypeName\":\"RoyalFlush\",\"GameDate\":\"05-03-2026\",\"TableName\":\"Other\",\"TimeLine\":\"60\",\"Winning\":-20}]");
         play.Sent("WebRPC");
+        Assert.False(play.Shown("ReportComponent"));
         play.Do("call CareerHandler OnClickReport");
         string today = Date(DateTime.Now);
         Assert.Equal("{\"DateFrom\":\"" + today + "\",\"DateTo\":\"" + today + "\",\"IsMonthly\":false,\"UserId\":\"7\"}", Sent(play, "getcareerreport"));
@@ -269,7 +274,7 @@ public class ProfileShopTests
         Assert.Equal(Date(picked.AddDays(-7)), play.Find("txtDateFrom").GetComponent<InputField>().text);
         play.Do("reply getcareerreport []", "click BtnOk");
         Assert.Equal("{\"DateFrom\":\"" + Date(picked.AddDays(-7)) + "\",\"DateTo\":\"" + Date(picked) + "\",\"IsMonthly\":false,\"UserId\":\"7\"}", Sent(play, "getcareerreport"));
-        Assert.True(play.Shown("CareerHandler/txtMessage"));
+        Assert.True(play.Shown("ReportComponent/txtMessage"));
 
         play.Do("reply getcareerreport [{\"DataCatName\":\"Club\",\"DataTypeName\":\"RoyalFlush\",\"GameDate\":\"Nov 2026\",\"TotalGames\":14,\"TotalHands\":420,\"Winning\":-300,\"IsMonthly\":true}]",
             "click BtnMonthly", "call goSelectDateDialog ShowCalender True");
@@ -279,7 +284,7 @@ public class ProfileShopTests
         Assert.Equal("{\"DateFrom\":\"" + Date(picked.AddDays(1 - picked.Day)) + "\",\"DateTo\":\"" + Date(picked.AddDays(1 - picked.Day).AddMonths(1).AddDays(-1))
             + "\",\"IsMonthly\":true,\"UserId\":\"7\"}", Sent(play, "getcareerreport"));
         Assert.Equal(new[] { "Nov 2026", "14", "420", "-300" }, new[] { "txtMonth", "txtGames", "txtHands", "txtWining" }.Select(t => play.Text("goReportMonthItem(Clone)/" + t)));
-        Assert.False(play.Shown("CareerHandler/txtMessage"));
+        Assert.False(play.Shown("ReportComponent/txtMessage"));
         Assert.Empty(play.Errors);
     }
 
