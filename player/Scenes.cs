@@ -62,9 +62,9 @@ public static class Scenes
         // The shop dialog's rows stand in their own tab's list, which the shop empties and refills.
         Engine.SetInspectorValues<FinancialTips>(shop =>
         {
-            Field(shop, "SetFinancialTipChipItem").transform.SetParent(Field(shop, "Chips_Object").transform, false);
-            Field(shop, "SetFinancialTipDiamondItem").transform.SetParent(Field(shop, "Diamond_Object").transform, false);
-            Field(shop, "SetFinancialTipVIPItem").transform.SetParent(Field(shop, "Item_Object").transform, false);
+            Hold(shop, "Chips_Object", "SetFinancialTipChipItem", true);
+            Hold(shop, "Diamond_Object", "SetFinancialTipDiamondItem", true);
+            Hold(shop, "Item_Object", "SetFinancialTipVIPItem", true);
         });
         Engine.SetInspectorValues<ProfileModification>(profile => Hold(profile, "SelectFrom", "BtnAlbum BtnCancel"));
         // The career menu's categories each hold their toggle and open from the menu; the page opens on its Data tab.
@@ -124,8 +124,7 @@ public static class Scenes
         // opens the login reward, the privilege dialog's plan row stands in its list); the calendar shows and hides itself.
         Engine.SetInspectorValues<ViewDialog>(view =>
         {
-            foreach (var dialog in new[] { view.DialogNoticeDetails, view.PrivilegeDialig, view.DialogClubs, view.DialogClubDetail, view.DialogTutorial,
-                view.DialogEmail, view.DialogTipsDisc, view.DialogMission, view.DialogJoinClub, view.DialogDefination, view.DialogFinancialTips,
+            foreach (var dialog in new[] { view.PrivilegeDialig, view.DialogTutorial, view.DialogEmail, view.DialogDefination, view.DialogFinancialTips,
                 view.DialogConfirm, view.DialogBonusCollect, view.DialogClubTutorial })
                 dialog.SetActive(false);
             foreach (var dialog in new[] { "NoticeDetails", "Clubs", "ClubDetail", "TipsDisc", "Mission", "JoinClub" }) Hold(view, "Dialog" + dialog, "BtnCloseDialog" + dialog);
@@ -165,9 +164,7 @@ public static class Scenes
                 Hold(view, dialog);
             var host = Hold(view, "PopupHostPrivilege").AddComponent<HostPrivilege>();
             // the confirmation, which the host's answers open after the popup closed, stands beside it
-            foreach (var part in new Component[] { host.Message_Text, host.OkButton }) part.transform.SetParent(host.ConfirmationPopUp, false);
-            host.ConfirmationPopUp.SetParent(view.transform, false);
-            host.ConfirmationPopUp.gameObject.SetActive(false);
+            Hold(host, "ConfirmationPopUp", "Message_Text OkButton").transform.SetParent(view.transform, false);
         });
         // The real-time results' timer counts down on the results panel; the top-up's footers hold the manual and the buy-in's
         // buttons; the table's profile dialogs start closed.
