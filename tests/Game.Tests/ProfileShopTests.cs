@@ -176,7 +176,7 @@ public class ProfileShopTests
         play.Do("call BindEmailPanel SetActive True");
         Assert.Equal("Account Security Warning", play.Text("Title_text"));
         Assert.False(play.Shown("DialogBindYourEmail"));
-        play.Do("click ButtonBindNow", "type InputFieldEmail seven@", "click ButtonGetVerificationCode");
+        play.Do("click BindEmailPanel/DialogBindYourReminder/ButtonBindNow", "type InputFieldEmail seven@", "click ButtonGetVerificationCode");
         Assert.Equal("Please enter valid Email", play.Text("TextUserEmailHint"));
         Assert.Null(Sent(play, "getVerificationCode"));
         play.Do("type InputFieldEmail seven@example.com", "click ButtonGetVerificationCode");
@@ -196,6 +196,7 @@ public class ProfileShopTests
         play.Do("click BindEmailPanel/DialogRegistrationSuccessful/ButtonCloseDialogRegistrationSuccessful", "call BindEmailPanel SetActive True");
         Assert.Equal("Bind Your Mailbox", play.Text("Title_text"));
         Assert.Equal("seven@example.com", play.Text("RegisteredEmail_text"));
+        Assert.True(play.Shown("RegisteredEmail_text") && play.Shown("UnBindButton"));
         play.Do("call BindEmailPanel OnClickUnbindMailBox");
         Assert.Equal("seven@example.com", play.Text("UnBindPopUp/TxtEmail"));
         play.Do("type UnBindPopUp/InputFieldPassword secret77", "click UnBindPopUp/ButtonConfirm");
@@ -211,7 +212,7 @@ public class ProfileShopTests
     {
         var play = Lobby("reply getVerificationCode [{\"Result\":0,\"Msg\":\"Email already used\"}]", "reply confirmMailBind [{\"Result\":false,\"Msg\":\"Wrong code\"}]",
             "reply unbindmail [{\"Result\":false,\"Msg\":\"Wrong password\"}]");
-        play.Do("call BindEmailPanel SetActive True", "click ButtonBindNow", "type InputFieldEmail seven@example.com", "click ButtonGetVerificationCode");
+        play.Do("call BindEmailPanel SetActive True", "click BindEmailPanel/DialogBindYourReminder/ButtonBindNow", "type InputFieldEmail seven@example.com", "click ButtonGetVerificationCode");
         Assert.Equal("Email already used", play.Text("TextUserEmailHint"));
         play.Do("call BindEmailPanel bindAccount");
         Assert.Equal("*Mndatory", play.Text("TextOTPHint"));

@@ -94,6 +94,7 @@ public class BindEmail : MonoBehaviour
     {
         if (Preference.GetUserProfile().isEmailBinded)  //user binded
         {
+            DialogBindYourReminder.SetActive(true);
             RegisteredEmail_text.gameObject.SetActive(true);
             RegisteredEmail_text.text = Preference.GetUserProfile().Email;
             ButtonBindNow.gameObject.SetActive(false);
