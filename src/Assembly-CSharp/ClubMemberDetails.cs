@@ -255,6 +255,7 @@ public class ClubMemberDetails : MonoBehaviour
 				if (ManagerButton.isOn == true)
 				{
 					BtnAgentData.gameObject.SetActive(false);
+					IsAgent = false;
 					selectedPerm = playerstatus;
 					GrantAuthPopUp.gameObject.SetActive(true);
 					Debug.Log("_clubMemberList.clubid : "+ _clubMemberList.ClubID);
@@ -270,6 +271,7 @@ public class ClubMemberDetails : MonoBehaviour
 				if (AgentButton.isOn == true)
 				{
 					BtnAgentData.gameObject.SetActive(true);
+					IsAgent = true;
 					selectedPerm = playerstatus;
 					ManagerButton.isOn = false;
 					GrantAuthorityConfirm();
