@@ -138,6 +138,7 @@ public class AgentMemberHandler : MonoBehaviour
     public void SetData(Filter filterOn)
     {
         ClearData();
+        if (AgentMembers == null) return;
 
         TxtTotalMember.text = "Member : " + AgentMembers.Count;
 
@@ -149,6 +150,7 @@ public class AgentMemberHandler : MonoBehaviour
             AgentMembersList.Add(new Member() { _gameObject = go, _Name = item.PlayerName, _UserId = item.NewUserId });
             go.GetComponent<MemberItemHandler>().SetData(item, filterOn);
         }
+        SearchMember(TxtSearchMember.text, AgentMembersList);
     }
 
     #region SEARCH FILTER
