@@ -113,8 +113,8 @@ public class ClubMemberHandler : MonoBehaviour
             AgentMemberContainer.SetActive(true);
             AgentRake.GetComponent<Toggle>().isOn = true;
             _filtertype = filtertype.Rake;
-            FilterButton.GetComponent<Image>().sprite = OpenFilter;
-            FilterObjects.gameObject.SetActive(false);
+            AgentFilterButton.GetComponent<Image>().sprite = AgentOpenFilter;
+            AgentFilterObjects.gameObject.SetActive(false);
         }
     }
 
@@ -123,13 +123,13 @@ public class ClubMemberHandler : MonoBehaviour
         Debug.Log("ChangePlayerType  mberID : " + mberID + " , playerType : " + playerType);
         ModelGeneric.ClubMemberList cm = CML.Where(x => x.UserID == mberID).FirstOrDefault();
         cm.membertype = playerType;
-        HandleCLubMember(CML);
+        HandleCLubMember(CML, true);
     }
 
     private void RefreshListAfterMemberDeleted(int mberID)
     {
         CML.Remove(CML.Where(x => x.UserID == mberID).FirstOrDefault());
-        HandleCLubMember(CML);
+        HandleCLubMember(CML, true);
     }
 
     void OnDisable()
@@ -294,12 +294,12 @@ public class ClubMemberHandler : MonoBehaviour
         {
             if (AgentFilterObjects.gameObject.activeSelf)
             {
-                AgentFilterButton.GetComponent<Image>().sprite = OpenFilter;
+                AgentFilterButton.GetComponent<Image>().sprite = AgentOpenFilter;
                 AgentFilterObjects.gameObject.SetActive(false);
             }
             else
             {
-                AgentFilterButton.GetComponent<Image>().sprite = CloseFilter;
+                AgentFilterButton.GetComponent<Image>().sprite = AgentCloseFilter;
                 AgentFilterObjects.gameObject.SetActive(true);
             }
         }
