@@ -140,7 +140,7 @@ public class AgentTransactionHandler : MonoBehaviour
             txtTransChips.GetComponent<InputField>().text = "0";
         if(!string.IsNullOrEmpty(txtTransChips.text))
         {
-            txtTransChips.text =( long.Parse(System.Math.Round(double.Parse(txtTransChips.text)).ToString())).ToString();
+            txtTransChips.text =( long.Parse(System.Math.Round(double.TryParse(txtTransChips.text, out double typed) ? typed : 0).ToString())).ToString();
         }
         TradeChips = double.Parse(txtTransChips.GetComponent<InputField>().text);
         TotalCommission = TradeChips * _Commission / 100;
@@ -151,7 +151,7 @@ public class AgentTransactionHandler : MonoBehaviour
             return false;
         }
 
-        if (string.IsNullOrEmpty(txtTransChips.GetComponent<InputField>().text) || txtTransChips.GetComponent<InputField>().text == "0")
+        if (string.IsNullOrEmpty(txtTransChips.GetComponent<InputField>().text) || TradeChips <= 0)
         {
             MessageToast.instance.ShowMessage("please enter the amount");
             return false;
@@ -172,7 +172,7 @@ public class AgentTransactionHandler : MonoBehaviour
             txtTransChips.GetComponent<InputField>().text = "0";
         if (!string.IsNullOrEmpty(txtTransChips.text))
         {
-            txtTransChips.text = (long.Parse(System.Math.Round(double.Parse(txtTransChips.text)).ToString())).ToString();
+            txtTransChips.text = (long.Parse(System.Math.Round(double.TryParse(txtTransChips.text, out double typed) ? typed : 0).ToString())).ToString();
         }
         TradeChips = double.Parse(txtTransChips.GetComponent<InputField>().text);
        
@@ -187,7 +187,7 @@ public class AgentTransactionHandler : MonoBehaviour
             return false;
         }
 
-        if (string.IsNullOrEmpty(txtTransChips.GetComponent<InputField>().text) || txtTransChips.GetComponent<InputField>().text == "0")
+        if (string.IsNullOrEmpty(txtTransChips.GetComponent<InputField>().text) || TradeChips <= 0)
         {
             MessageToast.instance.ShowMessage("Please enter the amount");
             return false;
