@@ -985,15 +985,17 @@ public class ControllerLogin : MonoBehaviour, IPhotonCallbacks, IServerResponceC
     public void GameLoginFail(bool IsValidUserName, bool IsValidPassword, string Message)
     {
         Debug.Log(("Login Fail:::").Colored(Colors.red) + Message);
+        Text mErrorName = IsRegistrationDialog ? ErrorRegisterName : ErrorLoginName;
+        Text mErrorPassword = IsRegistrationDialog ? ErrorRegisterPassword : ErrorLoginPassword;
         if (!IsValidUserName)
         {
-            ErrorLoginName.gameObject.SetActive(true);
-            ErrorLoginName.text = ("*" + Message).Colored(ErrorColor.red);
+            mErrorName.gameObject.SetActive(true);
+            mErrorName.text = ("*" + Message).Colored(ErrorColor.red);
         }
         if (!IsValidPassword && IsValidUserName)
         {
-            ErrorLoginPassword.gameObject.SetActive(true);
-            ErrorLoginPassword.text = ("*" + Message).Colored(ErrorColor.red);
+            mErrorPassword.gameObject.SetActive(true);
+            mErrorPassword.text = ("*" + Message).Colored(ErrorColor.red);
         }
     }
 
@@ -1062,7 +1064,6 @@ public class ControllerLogin : MonoBehaviour, IPhotonCallbacks, IServerResponceC
                             ModelGeneric.LoginModel mLoggedIn = new ModelGeneric.LoginModel();
                             mLoggedIn.PicUrl = mUserModel[0].Pic;
                             mLoggedIn.UserName = mUserModel[0].UserName;
-                            mLoggedIn.Password = mUserModel[0].Password;
 
                             string mPreviousLoginListCheck = PlayerPrefs.GetString("LoginStoreList");
 
@@ -1094,6 +1095,7 @@ public class ControllerLogin : MonoBehaviour, IPhotonCallbacks, IServerResponceC
                         GameDialogController.instance.HideLoadingDialog();
                         if (PlayerPrefs.GetInt("RememberLogin") == 1)
                         {
+                            PlayerPrefs.SetInt("RememberLogin", 0);
                             GameDialogController.instance.ShowErrorDialog(mUserModel[0].LoginMessage);
                         }
                         else
@@ -1240,17 +1242,17 @@ public class ControllerLogin : MonoBehaviour, IPhotonCallbacks, IServerResponceC
                 GameDialogController.instance.HideLoadingDialog();
                 if (mAppUpdate.Count > 0)
                 {
-                    float AvailableVersion = float.Parse(mAppUpdate[0].AndroidVersion); ;
+                    System.Version AvailableVersion = new System.Version(mAppUpdate[0].AndroidVersion); ;
                     if (Application.platform.ToString() == "Android")
                     {
-                        AvailableVersion = float.Parse(mAppUpdate[0].AndroidVersion);
+                        AvailableVersion = new System.Version(mAppUpdate[0].AndroidVersion);
                     }
                     else if (Application.platform.ToString() == "IPhonePlayer")
                     {
-                        AvailableVersion = float.Parse(mAppUpdate[0].IosVersion);
+                        AvailableVersion = new System.Version(mAppUpdate[0].IosVersion);
                     }
 
-                    if (AvailableVersion > float.Parse(Application.version))
+                    if (AvailableVersion > new System.Version(Application.version))
                     {
 
                         UpdateDialog.InitDialog(mAppUpdate[0].Msg, mAppUpdate[0].IsForceFully, delegate ()

@@ -58,6 +58,9 @@ public class LoginTests
         Assert.Equal("New version", play.Text("UpdateDialog/TxtMessage"));
         play.Do("click BtnLater");
         Assert.False(play.Shown("UpdateDialog"));
+        play.Do("reply getappupdate " + Update("1.0.1", false), Recheck);
+        Assert.True(play.Shown("UpdateDialog"));
+        play.Do("click BtnLater");
         play.Sent("WebRPC");
         play.Do("reply getappupdate " + Update("1.2", true), Recheck);
         Assert.False(play.Shown("BtnLater"));
@@ -100,6 +103,8 @@ public class LoginTests
         // The name check's answer goes on with the registration the player asked for, once.
         play.Do("reply nameValidation [{\"Result\":\"0\"}]", "reply createuserprofile " + Refused, "type ReferralCode ", "type UserNameRegister fresh7");
         Assert.Contains("\"ReferralCode\":\"\"", ProfileRequest(play));
+        Assert.True(play.Shown("ErrorRegisterPassword"));
+        Assert.Equal("*Wrong password", play.Text("ErrorRegisterPassword"));
         play.Do("type UserNameRegister fresh7");
         Assert.DoesNotContain(play.Sent("WebRPC"), r => r.Name == "createuserprofile");
     }
@@ -221,6 +226,7 @@ public class LoginTests
         string prefs = TempPrefs();
         LogIn(prefs, LoggedInWithPassword);
         var play = new Play(prefs);
+        Assert.DoesNotContain("secret77", PlayerPrefs.GetString("LoginStoreList"));
         play.Do("click BtnRegisterLogin");
         Assert.False(play.Shown("PanelPreviousLogin"));
         play.Do("click ButtonPreviousLogin", "type UserNameLogin other", "click PrefabLoginItem(Clone)");
