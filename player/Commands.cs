@@ -34,7 +34,7 @@ public class Commands
                 case "push": GameServer.Push(rest); break;
                 case "drop": GameServer.Drop(); break;
                 case "event": GameServer.SendEvent(EventCode(words[1]), words.Length > 2 ? words[2] : null); break;
-                case "wait": Engine.Run(float.Parse(rest)); return;
+                case "wait": Engine.Run(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture)); return;
                 case "show": Show(rest.Length == 0 ? null : Find(rest)); return;
                 case "sent": foreach (var r in GameServer.TakeSent()) output.WriteLine(r); return;
                 default: output.WriteLine("unknown command: " + words[0]); return;
@@ -62,7 +62,7 @@ public class Commands
         foreach (var part in parts.Skip(1))
             found = found.SelectMany(g => g.transform.Cast<Transform>().Select(t => t.gameObject)).Where(g => Matches(g, part));
         var list = found.Distinct().ToList();
-        if (list.Count > 1) list = list.Where(g => g.activeInHierarchy).ToList();
+        if (list.Count > 1 && list.Any(g => g.activeInHierarchy)) list = list.Where(g => g.activeInHierarchy).ToList();
         if (list.Count == 0) throw new CommandException("no object at " + path);
         if (list.Count > 1) throw new CommandException(list.Count + " objects at " + path + ": " + string.Join(", ", list.Select(PathOf)));
         return list[0];
@@ -125,7 +125,7 @@ public class Commands
         var dropdown = g.GetComponents<Dropdown>().FirstOrDefault();
         Usable(g, (Selectable)toggle ?? (Selectable)slider ?? dropdown);
         if (toggle != null) toggle.isOn = bool.Parse(value);
-        else if (slider != null) slider.value = float.Parse(value);
+        else if (slider != null) slider.value = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
         else if (dropdown != null)
         {
             int index = dropdown.options.FindIndex(o => o.text == value);
