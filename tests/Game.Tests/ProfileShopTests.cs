@@ -214,6 +214,7 @@ public class ProfileShopTests
             "reply unbindmail [{\"Result\":false,\"Msg\":\"Wrong password\"}]");
         play.Do("call BindEmailPanel SetActive True", "click BindEmailPanel/DialogBindYourReminder/ButtonBindNow", "type InputFieldEmail seven@example.com", "click ButtonGetVerificationCode");
         Assert.Equal("Email already used", play.Text("TextUserEmailHint"));
+        Assert.True(Interactable(play, "ButtonGetVerificationCode"));
         play.Do("call BindEmailPanel bindAccount");
         Assert.Equal("*Mndatory", play.Text("TextOTPHint"));
         play.Do("type InputFieldOTP 9999", "call BindEmailPanel bindAccount");

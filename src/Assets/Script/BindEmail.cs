@@ -141,6 +141,7 @@ public class BindEmail : MonoBehaviour
         else
         {
             TextUserEmailHint.text = Message.Colored(ErrorColor.red);
+            ButtonGetVerificationCode.interactable = true;
         }
     }
 
