@@ -297,6 +297,9 @@ public class ProfileShopTests
         play.Do("call CareerHandler OnClickReport", "click BtnDay", "call goSelectDateDialog ShowCalender True");
         string nextDay = (DateTime.Now.Day + 1).ToString();
         if (DateTime.Now.AddDays(1).Month == DateTime.Now.Month) Assert.False(Interactable(play, CalendarCell(play, nextDay)));
+        play.Do("call Calender YearPrev");
+        if (DateTime.Now.Day < DateTime.DaysInMonth(DateTime.Now.Year - 1, DateTime.Now.Month)) Assert.True(Interactable(play, CalendarCell(play, nextDay)));
+        play.Do("call Calender YearNext");
         play.Do("call Calender MonthPrev");
         play.Do("call " + CalendarCell(play, "10") + " OnDateItemClick", "click Calender/ButtonConfirm");
         var month = DateTime.Now.AddMonths(-1);

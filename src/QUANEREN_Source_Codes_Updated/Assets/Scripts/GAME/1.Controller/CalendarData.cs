@@ -89,10 +89,10 @@ public class CalendarController : MonoBehaviour {
         for (var i = 0; i < _totalDateNum; i++) {
             var _itemText = _dateItems[i].GetComponentInChildren<Text>();
 
+            _dateItems[i].GetComponentInChildren<Text>().text = string.Empty;
+
             if (_dateItems[i].GetComponentInChildren<Text>().text == string.Empty)
                 _dateItems[i].SetActive(false);
-
-            _dateItems[i].GetComponentInChildren<Text>().text = string.Empty;
 
             if (i >= ThisMonthFirstDayI) {
                 var thatDay = _firstDayInThisMonth.AddDays(dd);
@@ -101,7 +101,7 @@ public class CalendarController : MonoBehaviour {
                     _dateItems[i].SetActive(true);
                     _itemText.text = (dd + 1).ToString();
                     dd++;
-                    if (DateTime.Now.Date.Month == thatDay.Month)
+                    if (DateTime.Now.Date.Month == thatDay.Month && DateTime.Now.Date.Year == thatDay.Year)
                         if (dd > DateTime.Now.Date.Day) {
                             _dateItems[i].GetComponent<Button>().interactable = false;
                             continue;
