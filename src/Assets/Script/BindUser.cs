@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -17,6 +18,7 @@ public class BindUser : MonoBehaviour
     public Text TextPasswordHint;
     public GameObject DialogRegistrationSuccessful;
     public Button ButtonCloseDialogRegistrationSuccessful;
+    private bool IsUserNameTaken;
 
     void OnEnable()
     {
@@ -80,6 +82,7 @@ public class BindUser : MonoBehaviour
 
     void BindUserValidateResponse(bool success)
     {
+        IsUserNameTaken = !success;
         if (!success)
         {
             OnValidateUserName(false,"Username already exists!");
@@ -141,20 +144,21 @@ public class BindUser : MonoBehaviour
             TextUserNameHint.gameObject.SetActive(true);
             TextUserNameHint.text = "User name requires 4 to 30 English letter or number characters.".Colored(Colors.green);
         }
-        else if (string.IsNullOrEmpty(InputFieldUserName.text))
+        else if (string.IsNullOrEmpty(InputFieldUserName.text) || InputFieldUserName.text.Length < 4 || InputFieldUserName.text.Length > 30)
         {
             TextUserNameHint.gameObject.SetActive(true);
             TextUserNameHint.text = "*User name requires 4 to 30 English letter or number characters.".Colored(Colors.red);
         }
         else if (!IsOnEnter)
         {
+            IsUserNameTaken = false;
             ControllerLobby.instance.bindUserValidate(InputFieldUserName.text);
             TextUserNameHint.gameObject.SetActive(false);
             IsValidUserName = true;
         }
         else
         {
-            IsValidUserName = true;
+            IsValidUserName = !IsUserNameTaken;
         }
         return IsValidUserName;
     }
@@ -168,7 +172,8 @@ public class BindUser : MonoBehaviour
             TextPasswordHint.gameObject.SetActive(true);
             TextPasswordHint.text = "The password must contain both digits and letters with 6-16 characters.".Colored(Colors.green);
         }
-        else if (string.IsNullOrEmpty(InputFieldPassword.text))
+        else if (string.IsNullOrEmpty(InputFieldPassword.text) || InputFieldPassword.text.Length < 6 || InputFieldPassword.text.Length > 16
+            || !InputFieldPassword.text.Any(char.IsLetter) || !InputFieldPassword.text.Any(char.IsDigit))
         {
             TextPasswordHint.gameObject.SetActive(true);
             TextPasswordHint.text = "*The password must contain both digits and letters with 6-16 characters.".Colored(Colors.red);
