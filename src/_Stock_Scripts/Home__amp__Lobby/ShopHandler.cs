@@ -146,7 +146,7 @@ public class ShopHandler : MonoBehaviour
             GameObject item2 = Instantiate(ItemItem);
             item2.SetActive(true);
             item2.transform.SetParent((ItemItem.transform.parent), false);
-            item2.GetComponent<Item>().UpdateItem(item, GetItemImage(item.ItemType));
+            item2.GetComponent<Item>().UpdateItem(item, GetItemImage(item.ItemType.Contains("VIP Card") ? item.CardName : item.ItemType));
         }
     }
 

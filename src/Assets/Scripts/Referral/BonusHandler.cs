@@ -38,7 +38,7 @@ public class BonusHandler : MonoBehaviour
     {
         while (true)
         {
-            yield return new WaitForSeconds(0.5f);
+            yield return new WaitForSeconds(1.0f);
             goImageIcon.transform.DOShakePosition(1.0f, 1.0f, 7, 90f, false, false);
             foreach (GameObject go in goIcons)
             {

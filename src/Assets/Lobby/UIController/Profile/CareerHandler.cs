@@ -180,7 +180,7 @@ public class CareerHandler : MonoBehaviour
         Debug.Log($"filterLobby::::{filterLobby}::::filterGameType:::{filterGameType}");
 
         
-        if (dataList.Where(x => x.DataCatName == filterLobby && x.DataTypeName == filterGameType).ToList().Count > 0 && dataList[0].DataCatName != null && dataList[0].DataTypeName != null)
+        if (dataList != null && dataList.Where(x => x.DataCatName == filterLobby && x.DataTypeName == filterGameType).ToList().Count > 0 && dataList[0].DataCatName != null && dataList[0].DataTypeName != null)
         {
             foreach (var item in dataList.Where(x => x.DataCatName == filterLobby && x.DataTypeName == filterGameType).ToList())
             {
