@@ -32,7 +32,9 @@ namespace UnityEngine
             enabledByUser = enabled;
             position = new LocationInfo { latitude = latitude, longitude = longitude, altitude = altitude };
         }
-        public void Start() { status = enabledByUser ? LocationServiceStatus.Running : LocationServiceStatus.Failed; }
+        /// <summary>The device setting: the phone gets no fix (LOCATION_NOFIX set), so a started service stays initializing.</summary>
+        public bool NoFix = System.Environment.GetEnvironmentVariable("LOCATION_NOFIX") != null;
+        public void Start() { status = !enabledByUser ? LocationServiceStatus.Failed : NoFix ? LocationServiceStatus.Initializing : LocationServiceStatus.Running; }
         public void Start(float desiredAccuracyInMeters, float updateDistanceInMeters) { Start(); }
         public void Stop() { status = LocationServiceStatus.Stopped; }
     }

@@ -50,5 +50,6 @@ namespace UnityEngine
         public byte[] bytes { get { return task.IsCompletedSuccessfully ? task.Result : new byte[0]; } }
         public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
         public Texture2D texture { get { return task.IsCompletedSuccessfully ? new Texture2D { name = url, data = bytes } : null; } }
+        public void Dispose() { }
     }
 }

@@ -127,10 +127,15 @@ public class TableTests
         try
         {
             Input.location.Configure(true, 12.5f, 77.5f, 900f);
+            Input.location.NoFix = true;
+            play.Do("click ControllerPlayer[1]/BtnTakeSeat", "wait 25");
+            Assert.Equal("Unable to determine your location.\nPlease check your location setting and restart this App", play.Text("TxtError"));
+            Assert.Empty(play.Sent("Event"));
+            Input.location.NoFix = false;
             play.Do("click ControllerPlayer[1]/BtnTakeSeat", "wait 2");
             Assert.Contains("\"Latitude\":12.5,\"Longitude\":77.5,\"Altitude\":900.0", Event(play, PhotonEventCodes.REQUEST_SIT_PLAYER));
         }
-        finally { Input.location.Configure(false, 0, 0, 0); }
+        finally { Input.location.Configure(false, 0, 0, 0); Input.location.NoFix = false; }
     }
 
     [Fact]

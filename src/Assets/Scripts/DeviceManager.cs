@@ -143,7 +143,7 @@ public class DeviceManager : MonoBehaviour
 
         if (Input.location.isEnabledByUser)
           {
-            if (GetLongitude() > 0.0f)
+            if (GetLongitude() != 0.0f)
             {
               OnGetLocation.Invoke(new GPS()
               {
@@ -216,8 +216,8 @@ public class DeviceManager : MonoBehaviour
             yield return new WaitForSeconds(1.5f);
         }
         
-        // Connection has failed
-        if( Input.location.status == LocationServiceStatus.Failed)
+        // Connection has failed, or did not initialize in time
+        if( Input.location.status != LocationServiceStatus.Running)
         {
             Debug.Log( "Unable to determine your location.nPlease check your location setting and restart this App".Colored( Colors.red ) );
             
@@ -323,6 +323,7 @@ public class DeviceManager : MonoBehaviour
             ipAddress = m_Identity.connectionToClient?.address;
              Debug.Log("On Failure"+www.error);
         }
+        www.Dispose();
     }
     #endregion
 }
