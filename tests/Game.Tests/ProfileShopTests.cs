@@ -383,8 +383,11 @@ public class ProfileShopTests
     [Fact]
     public void TheDailyRewardShowsTheSevenDaysAndCollectsTodays()
     {
-        var play = Lobby("reply loginreward " + Rewards("1"), "reply collectdailybonus [{\"Result\":\"1\"}]");
+        var play = Lobby("reply loginreward " + Rewards("1").Replace("\"0\",\"IsEligible\":\"1\"", "\"1\",\"IsEligible\":\"1\""), "reply collectdailybonus [{\"Result\":\"1\"}]");
         play.Do(Profile.Replace("\"IsCollect\":true", "\"IsCollect\":false"), "call ControllerLobby GetUserProfile");
+        Assert.False(play.Shown("DialogConsecutiveLoginReward"));
+        Assert.False(play.Shown("LoadingDialog"));
+        play.Do("reply loginreward " + Rewards("1"), "call ControllerLobby GetUserProfile");
         Assert.True(play.Shown("DialogConsecutiveLoginReward"));
         Assert.Equal("Day 7", play.Text("ContentLoginRewards/Child6/Child0"));
         Assert.Equal("700", play.Text("ContentLoginRewards/Child6/Child3"));

@@ -1897,7 +1897,7 @@ public class ControllerLobby : MonoBehaviour, IPhotonCallbacks, IServerResponceC
             {
                 Debug.Log((GetType().Name + String.Format(" Responce WebRpc::WebRpc.GET_SPECIFIC_CLUB:::[{0}]:::data\n", "joinclubdetail")).Colored(Colors.green) + (String.IsNullOrEmpty(data) ? "Server Responce as Null Data!".Colored(Colors.red) : data));
                 List<ModelGeneric.SpecificClub> info = JsonReader.Deserialize<List<ModelGeneric.SpecificClub>>(data);
-                if (SpecificClubInfoEvent != null)
+                if (SpecificClubInfoEvent != null && info.Count > 0)
                 {
                     SpecificClubInfoEvent(info[0]);
                 }
@@ -2288,6 +2288,7 @@ public class ControllerLobby : MonoBehaviour, IPhotonCallbacks, IServerResponceC
             {
                 Debug.Log((GetType().Name + String.Format(" Responce WebRpc::WebRpc.GET_LOGIN_REWARDS:::[{0}]:::data\n", "loginreward")).Colored(Colors.green) + (String.IsNullOrEmpty(data) ? "Server Responce as Null Data!".Colored(Colors.red) : data));
                 getingRewad = false;
+                GameDialogController.instance.HideLoadingDialog();
                 DialogConsecutiveLoginReward.SetActive(false);
                 List<ModelGeneric.LoginReward> eventDataList = JsonReader.Deserialize<List<ModelGeneric.LoginReward>>(data);
 
