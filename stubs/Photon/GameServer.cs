@@ -151,10 +151,11 @@ public static class GameServer
         Callback(b => b.OnJoinedRoom());
     }
 
-    internal static bool JoinRandomRoom(Hashtable expected)
+    /// <summary>Recorded with the properties asked for and the lobby searched (none: the default lobby).</summary>
+    internal static bool JoinRandomRoom(Hashtable expected, TypedLobby lobby)
     {
         if (!Ready("JoinRandomRoom()")) return false;
-        Record("JoinRandomRoom", expected == null ? "" : string.Join(",", expected.Select(kv => kv.Key + "=" + kv.Value)), null);
+        Record("JoinRandomRoom", expected == null ? "" : string.Join(",", expected.Select(kv => kv.Key + "=" + kv.Value)), lobby == null ? null : "lobby " + lobby.Name + " (" + lobby.Type + ")");
         Later(1, () =>
         {
             var match = rooms.Values.FirstOrDefault(r => expected == null || expected.All(kv => Equals(r.CustomProperties[kv.Key], kv.Value)));

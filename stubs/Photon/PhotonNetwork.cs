@@ -12,6 +12,7 @@ public enum PhotonTargets { All, Others }
 public enum DisconnectCause { ExceptionOnConnect, DisconnectByServerTimeout }
 public enum ReceiverGroup : byte { Others = 0, All = 1, MasterClient = 2 }
 public enum LobbyType : byte { Default = 0, SqlLobby = 2 }
+public enum MatchmakingMode : byte { FillRoom = 0, SerialMatching = 1, RandomMatching = 2 }
 
 public class RaiseEventOptions
 {
@@ -86,7 +87,7 @@ public static class PhotonNetwork
     public static bool ConnectUsingSettings(string version) { gameVersion = version; return GameServer.Connect(); }
     public static bool ReconnectAndRejoin() { return GameServer.Rejoin(); }
     public static bool JoinOrCreateRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby) { return GameServer.JoinRoom(roomName, roomOptions, true); }
-    public static bool JoinRandomRoom(Hashtable expectedCustomRoomProperties, byte expectedMaxPlayers) { return GameServer.JoinRandomRoom(expectedCustomRoomProperties); }
+    public static bool JoinRandomRoom(Hashtable expectedCustomRoomProperties, byte expectedMaxPlayers, MatchmakingMode matchingType, TypedLobby typedLobby, string sqlLobbyFilter, string[] expectedUsers = null) { return GameServer.JoinRandomRoom(expectedCustomRoomProperties, typedLobby); }
     public static bool LeaveRoom(bool becomeInactive) { return GameServer.LeaveRoom(); }
     public static bool WebRpc(string name, object parameters) { return GameServer.WebRpc(name, parameters); }
     public static bool RaiseEvent(byte eventCode, object eventContent, bool sendReliable, RaiseEventOptions options)

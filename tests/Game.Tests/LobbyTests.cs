@@ -88,7 +88,9 @@ public class LobbyTests
         Assert.False(play.Shown("ContentRoyalFlush"));
         Assert.Equal("3/4", play.Text("ContentMuflis/PrefabItemRoyalFlush(Clone)/Child1/Child0"));
         play.Do("click ContentMuflis/PrefabItemRoyalFlush(Clone)", "wait 1");
-        Assert.Equal("LobbyName=Lobby_Muflis", play.Sent("JoinRandomRoom").Single().Name);
+        var join = play.Sent("JoinRandomRoom").Single();
+        Assert.Equal("LobbyName=Lobby_Muflis", join.Name);
+        Assert.Equal("lobby Lobby_Muflis (SqlLobby)", join.Data);
         Assert.Equal("Game", play.Scene);
         Assert.Equal("M1", PhotonNetwork.room.Name);
         Assert.Empty(play.Errors);

@@ -101,7 +101,7 @@ public class PhotonManager : Photon.PunBehaviour
         Hashtable lobbyProperties = new Hashtable { { "LobbyName", tableInfo.LobbyName } };
         if (isRandom)
         {
-            PhotonNetwork.JoinRandomRoom(lobbyProperties, (byte)tableInfo.MaxPlayer);
+            PhotonNetwork.JoinRandomRoom(lobbyProperties, (byte)tableInfo.MaxPlayer, MatchmakingMode.FillRoom, new TypedLobby(tableInfo.LobbyName, LobbyType.SqlLobby), null);
             return;
         }
         RoomOptions options = new RoomOptions
