@@ -40,9 +40,10 @@ public class DownloadImage
                 Debug.Log("SUCCESS CACHE LOAD OF " + www.url);
             }
 
-            if (www.texture != null)
+            Texture2D _Texture = www.texture;
+            if (_Texture != null)
             {
-                Sprite _Sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
+                Sprite _Sprite = Sprite.Create(_Texture, new Rect(0, 0, _Texture.width, _Texture.height), new Vector2(0, 0));
                 if (_Sprite != null)
                 {
                     image.sprite = _Sprite;
