@@ -370,6 +370,14 @@ public class ClubTests
         Assert.Equal("exportdataclub {\"clubid\":\"101\",\"UnionId\":null,\"userID\":\"7\",\"EmailID\":\"bob@example.com\",\"FromDate\":\"" + from + "\",\"ToDate\":\"" + to
             + "\",\"TradeaRecordAmt\":\"0\",\"DiamondStatementAmt\":\"3\",\"EstimateRecordAmt\":\"2\"}", Sent(play).Single());
         Assert.Equal("Report sent", play.Toast);
+
+        play.Do("click ButtonSelect", "call calenderInstance SetCalendarData [{\"year\":2025,\"monthList\":[{\"month\":12,\"days\":31,\"monthWeekDayIndex\":2}]},"
+            + "{\"year\":2026,\"monthList\":[{\"month\":1,\"days\":31,\"monthWeekDayIndex\":5}]}]");
+        ClickDay(play, new DateTime(2025, 12, 30));
+        ClickDay(play, new DateTime(2026, 1, 2));
+        Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<Day>().Count(d => d.IsSelected && (d._Month == 12 && d._day == 31 || d._Month == 1 && d._day == 1)));
+        play.Do("click BtnConfim");
+        Assert.Contains("\"FromDate\":\"30-12-2025\",\"ToDate\":\"02-01-2026\"", play.Sent("WebRPC").Single().Data);
         Assert.Empty(play.Errors);
     }
 

@@ -136,8 +136,8 @@ public class CalendarHandler : MonoBehaviour
     {
 
         List<Month> SelectedMonths = (from x in monthItemList
-                                      where x._Month >= _from.Month && x._Month <= _to.Month
-                                      orderby x._Month
+                                      where new DateTime(x._Year, x._Month, 1) >= _from.AddDays(1 - _from.Day) && new DateTime(x._Year, x._Month, 1) <= _to
+                                      orderby x._Year, x._Month
                                       select x).ToList();
 
         if (SelectedMonths.Count == 1)

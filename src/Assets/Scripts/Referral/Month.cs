@@ -10,6 +10,8 @@ public class Month : MonoBehaviour {
     public Text TxtMonthYear;
     [HideInInspector]
     public int _Month;
+    [HideInInspector]
+    public int _Year;
     public List<Day> dayItemList = new List<Day>();
 
     public void ClearList()
@@ -22,6 +24,7 @@ public class Month : MonoBehaviour {
         ClearList();
         TxtMonthYear.text = monthData.month.ToString("00") + "/" + year;
         _Month = monthData.month;
+        _Year = year;
         int i = 1;
         for(int j = 1; j <= monthData.days; )
         {
