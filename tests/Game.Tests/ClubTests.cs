@@ -257,6 +257,8 @@ public class ClubTests
         play.Do("call DialogCounter onClickSendOutConfirmButton");
         Assert.Equal("Insufficient club balance", play.Toast);
         play.Sent("WebRPC");
+        play.Do("type EnterMoneyToSend -100", "call DialogCounter onClickSendOutConfirmButton");
+        Assert.Equal("please enter the amount", play.Toast);
         play.Do("type EnterMoneyToSend 100", "reply clubtraderequest [{\"msg\":\"Success\",\"transType\":\"0\",\"clubchips\":\"690\"}]",
             "call DialogCounter onClickSendOutConfirmButton");
         Assert.Equal("clubtraderequest {\"FromUserID\":\"7\",\"ClubID\":\"101\",\"UserID\":[\"8\",\"9\"],\"amount\":\"100\",\"commission\":\"10\",\"transType\":\"0\",\"IsClaimBack\":false,\"UnionId\":null}",
@@ -268,6 +270,8 @@ public class ClubTests
             "call DialogCounter onClickClaimBackButton", "type EnterMoneyToSend 50", "call DialogCounter onClickSendOutConfirmButton");
         Assert.Equal("Max claim-back per player: 40", play.Text("TxtMinClaimBackStatus"));
         Assert.Equal("Insufficient member balance", play.Toast);
+        play.Do("type EnterMoneyToSend -30", "call DialogCounter onClickSendOutConfirmButton");
+        Assert.Equal("please enter the amount", play.Toast);
         play.Do("type EnterMoneyToSend 30", "reply clubtraderequest [{\"msg\":\"Success\",\"transType\":\"1\",\"clubchips\":\"960\"}]",
             "call DialogCounter onClickSendOutConfirmButton");
         Assert.Contains("\"amount\":\"30\",\"commission\":\"0\",\"transType\":\"1\",\"IsClaimBack\":true", Sent(play)[0]);

@@ -319,7 +319,7 @@ public class ClubCounter : MonoBehaviour
         {
             return false;
         }
-        if (string.IsNullOrEmpty(EnterMoneyToSend.GetComponent<InputField>().text) || EnterMoneyToSend.GetComponent<InputField>().text == "0")
+        if (string.IsNullOrEmpty(EnterMoneyToSend.GetComponent<InputField>().text) || TradeChips <= 0)
         {
             MessageToast.instance.ShowMessage("please enter the amount");
             return false;
@@ -361,7 +361,7 @@ public class ClubCounter : MonoBehaviour
             MessageToast.instance.ShowMessage("Insufficient member balance");
             return false;
         }
-        if (string.IsNullOrEmpty(EnterMoneyToSend.GetComponent<InputField>().text) || EnterMoneyToSend.GetComponent<InputField>().text == "0")
+        if (string.IsNullOrEmpty(EnterMoneyToSend.GetComponent<InputField>().text) || TradeChips <= 0)
         {
             MessageToast.instance.ShowMessage("please enter the amount");
             return false;
