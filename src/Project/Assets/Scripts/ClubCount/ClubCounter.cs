@@ -282,7 +282,7 @@ public class ClubCounter : MonoBehaviour
         if (ChipSendOutComponent_Header.GetComponent<Text>().text == "Send Out")
         {
             if (!string.IsNullOrEmpty(EnterMoneyToSend.GetComponent<InputField>().text))
-                if (double.Parse(EnterMoneyToSend.GetComponent<InputField>().text) <= ClubChips)
+                if (!double.TryParse(EnterMoneyToSend.GetComponent<InputField>().text, out double amount) || amount <= ClubChips)
                 {
                 }
                 else
@@ -308,7 +308,7 @@ public class ClubCounter : MonoBehaviour
         }
         else
         {
-            TradeChips = System.Double.Parse(EnterMoneyToSend.GetComponent<InputField>().text);
+            System.Double.TryParse(EnterMoneyToSend.GetComponent<InputField>().text, out TradeChips);
         }
         TotalTradeChips = SelectedClubMemberList.Count * TradeChips;
         EnterMoneyToSend.GetComponent<InputField>().text = TradeChips.ToString();
@@ -345,7 +345,7 @@ public class ClubCounter : MonoBehaviour
         }
         else
         {
-            TradeChips = System.Double.Parse(EnterMoneyToSend.GetComponent<InputField>().text);
+            System.Double.TryParse(EnterMoneyToSend.GetComponent<InputField>().text, out TradeChips);
         }
         if (TradeChips > 0)
         {
