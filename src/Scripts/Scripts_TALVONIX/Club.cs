@@ -259,7 +259,10 @@ public class Club : MonoBehaviour
 
     void HandleClubTableNotification(string clubid)
     {
-        ControllerLobby.instance.GetTablesInClub(clubid);
+        if (clubid == _BCL.ClubId)
+        {
+            ControllerLobby.instance.GetTablesInClub(clubid);
+        }
     }
 
     void HandleUnionCreated(bool status)
