@@ -319,6 +319,7 @@ public class ClubTests
         Assert.Equal("Chips Added successfully", play.Toast);
         Assert.Equal("5900", play.Text("ClubChips_Text"));
         Assert.False(play.Shown("AddChipsInClub"));
+        Assert.Equal(5900, Club.instance._BCL.chips);
 
         play.Do("reply clubrating [{\"RatingLevel\":\"2\",\"LevelName\":\"Silver\",\"LevelVelidityDay\":30,\"Manager\":3,\"Member\":100,\"Diamond\":500},"
             + "{\"RatingLevel\":\"3\",\"LevelName\":\"Gold\",\"LevelVelidityDay\":60,\"Manager\":5,\"Member\":300,\"Diamond\":200}]",

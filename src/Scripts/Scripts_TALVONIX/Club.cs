@@ -277,6 +277,7 @@ public class Club : MonoBehaviour
 
     void HandleChipsAddedInClub(ModelGeneric.ChipsAddInClub chipsAddInClub)
     {
+        _BCL.chips = chipsAddInClub.chips;
         DialogCounter.GetComponent<ClubCounter>().UpdateClubChips(chipsAddInClub.chips);
     }
 
