@@ -40,8 +40,8 @@ public class JoinCreateUnionDialogController : MonoBehaviour
             {
                 CreateUnionConfirmationDialog.SetActive(true);
                 CreateUnionConfirmationDialog.GetComponent<CreateUnionConfirmationDialogController>().InitDialog(InputFieldUnionID.text);
+                gameObject.SetActive(false);
             }
-            gameObject.SetActive(false);
         });
     }
 
