@@ -80,7 +80,8 @@ public class ClubExchange : MonoBehaviour
 
     public void OnEndEditDiamond()
     {
-        ConvertedChips.text = (int.Parse(InputHearts.text) * HeartsChipsConvertRatio).ToString();
+        int.TryParse(InputHearts.text, out int hearts);
+        ConvertedChips.text = (hearts * HeartsChipsConvertRatio).ToString();
     }
 
     public void OnClickConfirm()
