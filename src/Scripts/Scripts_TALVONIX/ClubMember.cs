@@ -64,6 +64,11 @@ public class ClubMember : MonoBehaviour
         }
     }
 
+    private void OnDisable()
+    {
+        ClubMemberDetails.UpdateMemberEvent -= ClubMemberDetails_UpdateMemberEvent;
+    }
+
     private void ClubMemberDetails_UpdateMemberEvent(ClubMemberList cml)
     {
         if (cml.UserID == _clubMemberList.UserID)
