@@ -55,6 +55,9 @@ public class TableRoundTests
     {
         var play = InGame();
         Assert.False(play.Shown("TurnComponents"));
+        play.Do(Turn(7, 10, "\"CanBlind\":true"));
+        Assert.False(play.Shown("TurnComponents"));
+        Assert.Empty(play.Errors);
         play.Do(Turn(1, 10, "\"CanBlind\":true"));
         Assert.True(play.Shown("TurnComponents"));
         Assert.True(play.Shown("ControllerPlayer[1]/Components/imgTimerLayer"));
@@ -119,6 +122,9 @@ public class TableRoundTests
         Assert.False(play.Shown("TurnSideShow"));
         play.Do(ask, "click BtnReject");
         Assert.EndsWith("\"Action\":false}", TableTests.Event(play, PhotonEventCodes.RESPONCE_SIDESHOW));
+        play.Do(ask, "wait 11");
+        Assert.EndsWith("\"Action\":false}", TableTests.Event(play, PhotonEventCodes.RESPONCE_SIDESHOW));
+        Assert.False(play.Shown("TurnSideShow"));
 
         play.Do("event RESPONSE_SIDESHOW {\"Msg\":\"Nine won the side show\"}");
         Assert.Equal("Nine won the side show", play.Text("PopupForNextRound"));

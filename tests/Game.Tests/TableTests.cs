@@ -259,6 +259,9 @@ public class TableTests
         play.Do("event SEND_EMOJI_REQUEST {\"Result\":true,\"SenderId\":\"7\",\"ReceiverId\":\"9\",\"EmojiNumber\":2}", "click ControllerPlayer[3]/Components/BtnProfileClick");
         Assert.True(play.Shown("TableUIHandler/emojiAnimationPrefabs(Clone)"));
         Assert.Empty(play.Sent("WebRPC"));
+        play.Do("wait 3", "event SEND_EMOJI_REQUEST {\"Result\":true,\"SenderId\":\"11\",\"ReceiverId\":\"9\",\"EmojiNumber\":2}");
+        Assert.True(play.Shown("TableUIHandler/emojiAnimationPrefabs(Clone)"));
+        Assert.Empty(play.Errors);
         play.Do("wait 3", "event SEND_EMOJI_REQUEST {\"Result\":false,\"Msg\":\"Not enough emoji\"}");
         Assert.StartsWith("no object", play.Do("show TableUIHandler/emojiAnimationPrefabs(Clone)"));
         Assert.Equal("Not enough emoji", play.Toast);
@@ -342,7 +345,11 @@ public class TableTests
         Assert.Equal("Sharing operation is working in the background", play.Toast);
 
         Assert.False(play.Shown("ConfirmationPopUp"));
+        int answers = 0;
+        Application.logMessageReceived += (message, stack, type) => { if (message == "HostPrivilegeResponse : TableDisband") answers++; };
+        play.Do("click CloseHostPrivilege", "click ButtonMenu", "click ButtonHostPrivilege");
         play.Do("reply disbandtable []", "click ToggleDisbandTable", "click ButtonConfirmDisbandTable");
+        Assert.Equal(1, answers);
         Assert.Equal("{\"ClubID\":\"55\",\"TableID\":\"CT1\"}", play.Sent("WebRPC").Single(r => r.Name == WebRpc.DISBAND_TABLE).Data);
         Assert.False(play.Shown("PopupHostPrivilege"));
         Assert.Contains("\"Your table will be disband when all player will leave table.\"", play.Do("show ConfirmationPopUp"));

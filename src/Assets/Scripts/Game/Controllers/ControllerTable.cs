@@ -1163,7 +1163,8 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
         {
             GameObject temp = Instantiate(emojiAnimationPrefabs[emojiID - 1], TableUIHandler.Instance.transform, false);
             temp.GetComponent<Animator>().enabled = false;
-            temp.transform.position = EmoSenderPlayer.PlayerProfilePic.transform.position;
+            if (EmoSenderPlayer != null)
+                temp.transform.position = EmoSenderPlayer.PlayerProfilePic.transform.position;
             temp.SetActive(true);
             OpponentPlayer.InstantiatedEmoji = temp;
             temp.transform.DOMove(OpponentPlayer.PlayerProfilePic.gameObject.transform.position, 0.7f);
@@ -1319,9 +1320,9 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
         viewTable.TurnSideShow.SetActive(false);
 
         var player = GetPlayerController_GlobalPostion(playerTurn.FromPos);
-        HidePrevChaalStatus(player);
         if (player != null)
         {
+            HidePrevChaalStatus(player);
             var nextPlayer = GetPlayerController_GlobalPostion(playerTurn.ToPos);
             nextPlayer.HideTimer();
             if (player.UserId == UserProfile.UserId)

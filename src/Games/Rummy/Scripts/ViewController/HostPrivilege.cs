@@ -93,6 +93,7 @@ public class HostPrivilege : MonoBehaviour
         {
             OnClickOkButton();
         });
+        ControllerTable.Instance.HostPrivilegeResponseEvent -= HostPrivilegeResponse;
         ControllerTable.Instance.HostPrivilegeResponseEvent += HostPrivilegeResponse;
     }
     #endregion

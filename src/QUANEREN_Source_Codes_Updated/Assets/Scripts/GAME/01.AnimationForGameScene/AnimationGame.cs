@@ -117,7 +117,10 @@ public class AnimationGame : MonoBehaviour {
             if (TimeDuration >= checkWith75percent)
                 image.color = new Color(255, 0, 0, 0.75f);
             var checkWith99percent = TimeDurationTemp * 99 / 100;
-            if (TimeDuration >= checkWith99percent) ControllerTable.IsTimerStart = false;
+            if (TimeDuration >= checkWith99percent) {
+                ControllerTable.IsTimerStart = false;
+                OnSideShowTimeOut();
+            }
             yield return null;
         }
     }
