@@ -35,9 +35,9 @@ public class SceneComponentTests
             new[] { "TextTotalHandsCount", "TextTableDetails", "TextPlayerName", "TextPlayerPoints" }.Select(t => play.Text("ViewMainHandDetail/" + t)));
         Assert.Equal("rnbcards/QD", Card(play, "ViewMainHandDetail/ImgCards[2]"));
 
-        // Hidden cards stay as they were; a hand without a table name shows the default ID.
+        // Hidden cards stay as they were; a hand without a table name shows an unknown ID.
         play.Do("call ViewMainHandDetail SetGameHandDetail {\"GameRound\":13,\"IsVisible\":false,\"Cards\":\"2C,3C,4C\",\"Name\":\"Seven\",\"Score\":-40}");
-        Assert.Equal("(ID: TP00120180519 )", play.Text("ViewMainHandDetail/TextTableDetails"));
+        Assert.Equal("(ID: Unknown)", play.Text("ViewMainHandDetail/TextTableDetails"));
         Assert.Equal("-40", play.Text("ViewMainHandDetail/TextPlayerPoints"));
         Assert.Equal("rnbcards/QD", Card(play, "ViewMainHandDetail/ImgCards[2]"));
     }

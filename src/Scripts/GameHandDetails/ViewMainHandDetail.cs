@@ -28,7 +28,7 @@ public class ViewMainHandDetail : MonoBehaviour
         }
         else
         {
-            TextTableDetails.text = "(ID: TP00120180519 )";
+            TextTableDetails.text = "(ID: Unknown)";
         }
         if (gameHand.IsVisible == true)
         {

@@ -119,6 +119,7 @@ public class FinancialTips : MonoBehaviour
         {
             Destroy(item);
         }
+        itemList.Clear();
         _object.gameObject.SetActive(false);
         foreach (var item in financialTip)
         {

@@ -348,13 +348,16 @@ public class ControllerPlayer : MonoBehaviour
     public GameObject MyMessagePrefab, OtherMessagePrefab;
     public GameObject DialogInner;
     public Text TextChatMessage;
+    private int ChatCount;
     public IEnumerator ShowPlayerChatDialog(string msg)
     {
         Debug.Log("Chat::::" + msg);
         DialogInner.SetActive(true);
         TextChatMessage.text = msg;
+        int count = ++ChatCount;
         yield return new WaitForSeconds(2);
-        DialogInner.SetActive(false);
+        if (count == ChatCount)
+            DialogInner.SetActive(false);
     }
 
 }

@@ -859,6 +859,7 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
     {
         if (!IsCanTakeSit)
             return;
+        IsCanTakeSit = false;
 
         data.Latitude = DeviceManager.Instance.GetLatitude();
         data.Longitude = DeviceManager.Instance.GetLongitude();
@@ -2020,7 +2021,7 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
     public void ShareOTPAuthorizedToBuyInTable()
     {
         string subject = "Share Authorized to buy in table info ";
-        string body = "Authorized to buy in table info " + "\n" + string.Format($"Table Name : {tableInfo.TableName}, \nBoot : {tableInfo.BootAmount}, \nMax Blind : {tableInfo.MaxBlind}, \nMax Chaal : {tableInfo.MaxChaal}, \nMax Pot : {tableInfo.MaxPot}, \nVerification Code Is : {tableInfo.VerificationCode} \n {"https://play.google.com/store/apps/details?id=com.example.cardtable&hl=en"}");
+        string body = "Authorized to buy in table info " + "\n" + $"Table Name : {tableInfo.TableName}, \nBoot : {tableInfo.BootAmount}, \nMax Blind : {tableInfo.MaxBlind}, \nMax Chaal : {tableInfo.MaxChaal}, \nMax Pot : {tableInfo.MaxPot}, \nVerification Code Is : {tableInfo.VerificationCode} \n {"https://play.google.com/store/apps/details?id=com.example.cardtable&hl=en"}";
 
         viewTable.BtnShareOTP.GetComponent<NativeShare>().Share((bool status) =>
         {

@@ -89,6 +89,7 @@ public class HostPrivilege : MonoBehaviour
             OnClickCloseHosePrivilege();
             ControllerTable.Instance.DisbandTable();
         });
+        OkButton.onClick.RemoveAllListeners();
         OkButton.onClick.AddListener(() =>
         {
             OnClickOkButton();
@@ -137,6 +138,7 @@ public class HostPrivilege : MonoBehaviour
     void OnDisable()
     {
         ToggleAuthorizeToBuyIn.onValueChanged.RemoveAllListeners();
+        CloseHostPrivilege.onClick.RemoveAllListeners();
         ToggleExtendTable.onClick.RemoveAllListeners();
         ToggleDisbandTable.onClick.RemoveAllListeners();
         ButtonCloseExtendTable.onClick.RemoveAllListeners();

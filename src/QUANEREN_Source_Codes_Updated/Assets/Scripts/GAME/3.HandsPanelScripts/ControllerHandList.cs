@@ -76,6 +76,7 @@ public class ControllerHandList : MonoBehaviour
         BtnNext.onClick.RemoveAllListeners();
         BtnPrevious.onClick.RemoveAllListeners();
         BtnOpenSlider.onValueChanged.RemoveAllListeners();
+        slider.onValueChanged.RemoveAllListeners();
     }
 
     public void GetHandDetail()
@@ -98,6 +99,10 @@ public class ControllerHandList : MonoBehaviour
         }
         else
         {
+            TotalHand = CurrentHand = 0;
+            SetSliderValue(0, 0);
+            foreach (var hand in HandItemList) Destroy(hand);
+            HandItemList.Clear();
             HandDetailHeader.SetActive(true);
             NoRecordFoundPanel.SetActive(true);
 
