@@ -91,8 +91,7 @@ public class CalendarController : MonoBehaviour {
 
             _dateItems[i].GetComponentInChildren<Text>().text = string.Empty;
 
-            if (_dateItems[i].GetComponentInChildren<Text>().text == string.Empty)
-                _dateItems[i].SetActive(false);
+            _dateItems[i].SetActive(false);
 
             if (i >= ThisMonthFirstDayI) {
                 var thatDay = _firstDayInThisMonth.AddDays(dd);
