@@ -2,6 +2,3 @@
 // anything from. A namespace only exists in a referenced assembly through a type, so each holds
 // one internal marker class that the game cannot see.
 namespace Requests { static class ImportedOnly { } }
-namespace com.TalviRix.BetNPlay { static class ImportedOnly { } }
-namespace com.BrimeRio.Poker.Core { static class ImportedOnly { } }
-namespace OBTAREX.POKER.HOLDEM.PACKAGE1 { static class ImportedOnly { } }

@@ -5,13 +5,10 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Photon;
-using com.TalviRix.BetNPlay;
 using UnityEngine.SceneManagement;
 using Facebook.Unity;
 using Pathfinding.Serialization.JsonFx;
 using UnityEngine.Networking;
-using com.BrimeRio.Poker.Core;
-using OBTAREX.POKER.HOLDEM.PACKAGE1;
 
 public class ControllerLobby : MonoBehaviour, IPhotonCallbacks, IServerResponceCallBacks {
 
