@@ -78,7 +78,7 @@ public class ControllerLogin : MonoBehaviour, IPhotonCallbacks, IServerResponceC
 
     /*======Data=======*/
     private List<ModelGeneric.LoginModel> PreviousLoginList = new List<ModelGeneric.LoginModel>();
-    bool flagLogin = true;
+    bool isPreviousLoginListHidden = true;
     bool IsValidateName = true;
     Coroutine coroutineValidateTimer;
 
@@ -337,9 +337,9 @@ public class ControllerLogin : MonoBehaviour, IPhotonCallbacks, IServerResponceC
 
     public void OnValidateApk()
     {
-        int mValidateApk = PlayerPrefs.GetInt("RememberLogin");
+        int rememberLogin = PlayerPrefs.GetInt("RememberLogin");
         IsLoginWithFacebook = false;
-        if (mValidateApk == 1)
+        if (rememberLogin == 1)
         {
             //Auto Login 
             GameDialogController.instance.ShowLoadingDialog(null);
@@ -522,16 +522,16 @@ public class ControllerLogin : MonoBehaviour, IPhotonCallbacks, IServerResponceC
 
     public void HandleLoginPanel()
     {
-        if (flagLogin)
+        if (isPreviousLoginListHidden)
         {
             ShowPreviousLoginList();
-            flagLogin = false;
+            isPreviousLoginListHidden = false;
         }
         else
         {
             ButtonPreviousLogin.GetComponent<Image>().sprite = Resources.Load<Sprite>("arrow_down");
             PanelPreviousLogin.SetActive(false);
-            flagLogin = true;
+            isPreviousLoginListHidden = true;
         }
     }
 
@@ -597,7 +597,7 @@ public class ControllerLogin : MonoBehaviour, IPhotonCallbacks, IServerResponceC
     {
         LoginPopup.SetActive(false);
         PanelPreviousLogin.SetActive(false);
-        flagLogin = true;
+        isPreviousLoginListHidden = true;
         RegisterPopup.SetActive(false);
 
         PasswordLogin.contentType = InputField.ContentType.Password;
@@ -697,23 +697,23 @@ public class ControllerLogin : MonoBehaviour, IPhotonCallbacks, IServerResponceC
         OnValidateInputBox(PasswordRegister, ErrorRegisterPassword, true, "The password must contain both digits and letters with 6-16 characters.", ErrorColor.green, false, true);
     }
 
-    public void OnEndTextUserNameInputField(InputField _UserNameLogin, Text _ErrorLoginName, bool IsRegistration = false)
+    public void OnEndTextUserNameInputField(InputField userNameInput, Text errorText, bool IsRegistration = false)
     {
-        if (OnValidateInputBox(_UserNameLogin, _ErrorLoginName, false, "User name requires 4 to 30 English letter or number characters.", ErrorColor.red, false, true))
+        if (OnValidateInputBox(userNameInput, errorText, false, "User name requires 4 to 30 English letter or number characters.", ErrorColor.red, false, true))
         {
             if (IsRegistration)
             {
                 ModelGeneric.UserValidation mUserValidation = new ModelGeneric.UserValidation();
-                mUserValidation.UserName = _UserNameLogin.text;
+                mUserValidation.UserName = userNameInput.text;
                 Debug.Log(string.Format("Request RPC:::NAME_VALIDATION:[{0}]::data", "nameValidation").Colored(Colors.darkblue) + "\n" + JsonWriter.Serialize(mUserValidation));
                 PhotonManager.Instance.WebRPC("nameValidation", mUserValidation);
             }
         }
     }
 
-    public void OnEndTextPasswordInputField(InputField _PasswordLogin, Text _ErrorLoginPassword)
+    public void OnEndTextPasswordInputField(InputField passwordInput, Text errorText)
     {
-        OnValidateInputBox(_PasswordLogin, _ErrorLoginPassword, false, "The password must contain both digits and letters with 6-16 characters.", ErrorColor.red, false, false);
+        OnValidateInputBox(passwordInput, errorText, false, "The password must contain both digits and letters with 6-16 characters.", ErrorColor.red, false, false);
     }
 
     public void OnValidateReferral(string ReferralCode)
@@ -863,7 +863,7 @@ public class ControllerLogin : MonoBehaviour, IPhotonCallbacks, IServerResponceC
                 mItem.GetComponent<Button>().onClick.AddListener(delegate
                 {
                     PanelPreviousLogin.SetActive(false);
-                    flagLogin = true;
+                    isPreviousLoginListHidden = true;
                     UserNameLogin.text = loginModel.UserName;
                     ButtonPreviousLogin.GetComponent<Image>().sprite = Resources.Load<Sprite>("arrow_down");
                 });
