@@ -1068,8 +1068,8 @@ public class ControllerLobby : MonoBehaviour, IPhotonCallbacks, IServerResponceC
 
     }
 
-    public delegate void mydelegate(ModelGeneric.CountryList[] CL);
-    public event mydelegate CountryList;
+    public delegate void CountryListDelegate(ModelGeneric.CountryList[] CL);
+    public event CountryListDelegate CountryList;
 
     public event NewClubDelegate NewClubEvent;
 
@@ -2019,10 +2019,10 @@ public class ControllerLobby : MonoBehaviour, IPhotonCallbacks, IServerResponceC
             else if (data.Contains("getclubGamedetail"))
             {
                 Debug.Log((GetType().Name + String.Format(" Responce WebRpc::WebRpc.CLUB_TABLE_DETAILS:::[{0}]:::data\n", "getclubGamedetail")).Colored(Colors.green) + (String.IsNullOrEmpty(data) ? "Server Responce as Null Data!".Colored(Colors.red) : data));
-                List<ModelGeneric.ClubDataGameDetails> eventDataList = JsonReader.Deserialize<List<ModelGeneric.ClubDataGameDetails>>(data);
+                List<ModelGeneric.ClubDataGameDetails> gameDetails = JsonReader.Deserialize<List<ModelGeneric.ClubDataGameDetails>>(data);
                 if (EventClubDataGameDetails != null)
                 {
-                    EventClubDataGameDetails(eventDataList);
+                    EventClubDataGameDetails(gameDetails);
                 }
                 Debug.Log("got response of CLUB_TABLE_DETAILS:  " + data);
             }
@@ -2143,14 +2143,14 @@ public class ControllerLobby : MonoBehaviour, IPhotonCallbacks, IServerResponceC
                 {
                     if (item.GameType == "RoyalFlush")
                     {
-                        GameObject _butt = Instantiate(PrefabItemRoyalFlush);
-                        _butt.transform.GetChild(0).GetChild(1).GetComponent<Text>().text = item.TableName;
-                        _butt.transform.GetChild(1).GetChild(0).GetComponent<Text>().text = item.CurrentPlayers + "/" + item.MaxPlayer;
-                        _butt.transform.GetChild(2).GetChild(0).GetComponent<Text>().text = item.BootAmount.ToString();
-                        _butt.transform.GetChild(3).GetComponentInChildren<Text>().text = item.MinBuyIn.ToString();
-                        _butt.transform.SetParent(ContentRoyalFlush.transform, false);
+                        GameObject tableItem = Instantiate(PrefabItemRoyalFlush);
+                        tableItem.transform.GetChild(0).GetChild(1).GetComponent<Text>().text = item.TableName;
+                        tableItem.transform.GetChild(1).GetChild(0).GetComponent<Text>().text = item.CurrentPlayers + "/" + item.MaxPlayer;
+                        tableItem.transform.GetChild(2).GetChild(0).GetComponent<Text>().text = item.BootAmount.ToString();
+                        tableItem.transform.GetChild(3).GetComponentInChildren<Text>().text = item.MinBuyIn.ToString();
+                        tableItem.transform.SetParent(ContentRoyalFlush.transform, false);
                        
-                        _butt.GetComponent<Button>().onClick.AddListener(() =>
+                        tableItem.GetComponent<Button>().onClick.AddListener(() =>
                         {
                             Debug.Log(JsonUtility.ToJson(item));
                             ModelGeneric.TableInfoModel _tableinfo = JsonUtility.FromJson<ModelGeneric.TableInfoModel>(JsonUtility.ToJson(item));
@@ -2175,15 +2175,15 @@ public class ControllerLobby : MonoBehaviour, IPhotonCallbacks, IServerResponceC
                     }
                     else if (item.GameType == "Muflis")
                     {
-                        GameObject _butt = Instantiate(PrefabItemRoyalFlush);
-                        _butt.transform.GetChild(0).GetChild(1).GetComponent<Text>().text = item.TableName;
-                        _butt.transform.GetChild(1).GetChild(0).GetComponent<Text>().text = item.CurrentPlayers + "/" + item.MaxPlayer;
+                        GameObject tableItem = Instantiate(PrefabItemRoyalFlush);
+                        tableItem.transform.GetChild(0).GetChild(1).GetComponent<Text>().text = item.TableName;
+                        tableItem.transform.GetChild(1).GetChild(0).GetComponent<Text>().text = item.CurrentPlayers + "/" + item.MaxPlayer;
 
-                        _butt.transform.GetChild(2).GetChild(0).GetComponent<Text>().text = item.BootAmount.ToString();
-                        _butt.transform.GetChild(3).GetComponentInChildren<Text>().text = item.MinBuyIn.ToString();
-                        _butt.transform.SetParent(ContentMuflis.transform, false);
+                        tableItem.transform.GetChild(2).GetChild(0).GetComponent<Text>().text = item.BootAmount.ToString();
+                        tableItem.transform.GetChild(3).GetComponentInChildren<Text>().text = item.MinBuyIn.ToString();
+                        tableItem.transform.SetParent(ContentMuflis.transform, false);
                        
-                        _butt.GetComponent<Button>().onClick.AddListener(() =>
+                        tableItem.GetComponent<Button>().onClick.AddListener(() =>
                         {
                             Debug.Log(JsonUtility.ToJson(item));
                             ModelGeneric.TableInfoModel _tableinfo = JsonUtility.FromJson<ModelGeneric.TableInfoModel>(JsonUtility.ToJson(item));
@@ -2287,13 +2287,13 @@ public class ControllerLobby : MonoBehaviour, IPhotonCallbacks, IServerResponceC
                 getingRewad = false;
                 GameDialogController.instance.HideLoadingDialog();
                 DialogConsecutiveLoginReward.SetActive(false);
-                List<ModelGeneric.LoginReward> eventDataList = JsonReader.Deserialize<List<ModelGeneric.LoginReward>>(data);
+                List<ModelGeneric.LoginReward> loginRewards = JsonReader.Deserialize<List<ModelGeneric.LoginReward>>(data);
 
                 if (!IsCheckMannually)
                 {
-                    for (int i = 0; i < eventDataList.Count; i++)
+                    for (int i = 0; i < loginRewards.Count; i++)
                     {
-                        if (eventDataList[i].IsCollected == "0" && eventDataList[i].IsEligible == "1")
+                        if (loginRewards[i].IsCollected == "0" && loginRewards[i].IsEligible == "1")
                         {
                             DialogConsecutiveLoginReward.SetActive(true);
                             break;
@@ -2303,7 +2303,7 @@ public class ControllerLobby : MonoBehaviour, IPhotonCallbacks, IServerResponceC
 
                 if (DelegateLoginRewardsReceivedEvent != null)
                 {
-                    DelegateLoginRewardsReceivedEvent(eventDataList);
+                    DelegateLoginRewardsReceivedEvent(loginRewards);
                 }
             }
 
@@ -2786,12 +2786,12 @@ public class ControllerLobby : MonoBehaviour, IPhotonCallbacks, IServerResponceC
     }
     private Action<List<ModelGeneric.ExportRecordModel>> OnGetExportRecords;
 
-    void MemberDeletednotification(string __clubid, string memberid)
+    void MemberDeletednotification(string clubId, string memberid)
     {
         if (Preference.GetUserProfile().UserId.ToString() == memberid)
         {
             Debug.Log("you are removed");
-            MessageToast.instance.ShowMessage("Admin/Manager remove you from club " + __clubid);
+            MessageToast.instance.ShowMessage("Admin/Manager remove you from club " + clubId);
         }
     }
 
