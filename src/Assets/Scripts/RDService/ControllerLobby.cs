@@ -1149,7 +1149,7 @@ public class ControllerLobby : MonoBehaviour, IPhotonCallbacks, IServerResponceC
 
     public delegate void VipPrivilegeDelegate(List<ModelGeneric.VIPPrivilege> VP);
 
-    public event VipPrivilegeDelegate EventLobbyList;
+    public event DelegateLobbyList EventLobbyList;
 
     public event DelegateEditClubDetails EditClubDetailsEvent;
 
