@@ -30,12 +30,12 @@ public class MessageToast : MonoBehaviour
         float time = 0;
         bool move = false;
         Image image = MessageToastComponet.GetChild(0).GetComponent<Image>();
-        Color cT = Message.color;
-        cT.a = 1;
-        Message.color = cT;
-        Color c = image.color;
-        c.a = 1;
-        image.color = c;
+        Color textColor = Message.color;
+        textColor.a = 1;
+        Message.color = textColor;
+        Color imageColor = image.color;
+        imageColor.a = 1;
+        image.color = imageColor;
         move = true;
         while (move)
         {
