@@ -682,21 +682,21 @@ public class ControllerLobby : MonoBehaviour, IPhotonCallbacks, IServerResponceC
 
 
     public event ChangePermInClubdlg ChangePermInClubEvent;
-    public delegate void ChangePermInClubdlg(string clbid, string mbertype);
-    public void ChangePermInClub(string clubID, string memberid, string mbrtype)
+    public delegate void ChangePermInClubdlg(string clubID, string memberType);
+    public void ChangePermInClub(string clubID, string memberid, string memberType)
     {
         Dictionary<string, string> req = new Dictionary<string, string>();
 
         req.Add("ClubID", (clubID));
         req.Add("UserID", (memberid));
-        req.Add("MemberType", mbrtype);
+        req.Add("MemberType", memberType);
 
         Debug.Log(String.Format("Request RPC:::CHANGE_PLAYER_PERMISSION_IN_CLUB:[{0}]::data", "cbmemgrantauth").Colored(Colors.darkblue) + "\n" + JsonWriter.Serialize(req));
         PhotonManager.Instance.WebRPC("cbmemgrantauth", req);
 
         if (ChangePermInClubEvent != null && memberid == Preference.GetUserId().ToString())
         {
-            ChangePermInClubEvent(clubID,mbrtype);
+            ChangePermInClubEvent(clubID,memberType);
         }
     }
 
