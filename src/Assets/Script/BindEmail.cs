@@ -172,9 +172,9 @@ public class BindEmail : MonoBehaviour
             ModelGeneric.UserProfileModel userProfileData = JsonUtility.FromJson<ModelGeneric.UserProfileModel>(customProfileText);
             userProfileData.Email = bindedEmail;
             userProfileData.isEmailBinded = true;
-            string res = JsonUtility.ToJson(userProfileData);
+            string profileJson = JsonUtility.ToJson(userProfileData);
             ExitGames.Client.Photon.Hashtable cp = new ExitGames.Client.Photon.Hashtable();
-            cp.Add("profile", res);
+            cp.Add("profile", profileJson);
             PhotonNetwork.player.SetCustomProperties(cp);
             Preference.SetUserProfile(userProfileData);
             DialogBindYourEmail.SetActive(false);

@@ -94,9 +94,9 @@ public class BindUser : MonoBehaviour
         string customProfileText = (string)PhotonNetwork.player.CustomProperties["profile"];
         ModelGeneric.UserProfileModel userData = JsonUtility.FromJson<ModelGeneric.UserProfileModel>(customProfileText);
         userData.isUserBinded = true;
-        string res = JsonUtility.ToJson(userData);
+        string profileJson = JsonUtility.ToJson(userData);
         ExitGames.Client.Photon.Hashtable cp = new ExitGames.Client.Photon.Hashtable();
-        cp.Add("profile", res);
+        cp.Add("profile", profileJson);
         PhotonNetwork.player.SetCustomProperties(cp);
 
         Preference.SetUserProfile(userData);
@@ -115,8 +115,8 @@ public class BindUser : MonoBehaviour
         if (OnValidateUserName(true) && OnValidatePassword(false))
         {
             string userName = InputFieldUserName.text;
-            string ps = InputFieldPassword.text;
-            ControllerLobby.instance.bindUserAccount(userName, ps);
+            string password = InputFieldPassword.text;
+            ControllerLobby.instance.bindUserAccount(userName, password);
         }
     }
 

@@ -42,8 +42,8 @@ public class DailyReportItemHandler : MonoBehaviour
         txtDate.text = data.GameDate;
         txtTime.text = data.GameTime;
         txtName.text = (data.TableName==null) ? "Unnamed Table" : data.TableName ;
-        string _str = TimeSpan.FromSeconds(double.Parse(data.TimeLine.Split('.')[0])).TotalHours.ToString(System.Globalization.CultureInfo.InvariantCulture);
-        txtTimeLine.text = _str.Split('.')[0] + "h";
+        string hours = TimeSpan.FromSeconds(double.Parse(data.TimeLine.Split('.')[0])).TotalHours.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        txtTimeLine.text = hours.Split('.')[0] + "h";
         txtConfig.text = data.TableConfig;
         txtWining.text = (data.Winning > 0) ? ("+" + data.Winning).Colored(Colors.yellow) : data.Winning.ToString().Colored(Colors.red);
     }

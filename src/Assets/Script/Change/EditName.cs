@@ -57,8 +57,8 @@ public class EditName : MonoBehaviour
 						ModelGeneric.UserProfileModel profileData = JsonUtility.FromJson<ModelGeneric.UserProfileModel>(json);
 						profileData.NickName = NickName.text;
 						string profileJson = JsonUtility.ToJson(profileData);
-						ExitGames.Client.Photon.Hashtable hasTable = new ExitGames.Client.Photon.Hashtable { { "profile", profileJson } };
-						PhotonNetwork.player.SetCustomProperties(hasTable, null, false);
+						ExitGames.Client.Photon.Hashtable playerProfile = new ExitGames.Client.Photon.Hashtable { { "profile", profileJson } };
+						PhotonNetwork.player.SetCustomProperties(playerProfile, null, false);
 						Preference.SetUserProfile(profileData);
 						if (NickNameEditedEvent != null)
 						{

@@ -97,8 +97,8 @@ public class ProfileModification : MonoBehaviour
         ModelGeneric.UserProfileModel profileData = JsonUtility.FromJson<ModelGeneric.UserProfileModel>(json);
         profileData.Pic = UpdatedPicURL;
         string profileJson = JsonUtility.ToJson(profileData);
-        ExitGames.Client.Photon.Hashtable hasTable = new ExitGames.Client.Photon.Hashtable { { "profile", profileJson } };
-        PhotonNetwork.player.SetCustomProperties(hasTable, null, false);
+        ExitGames.Client.Photon.Hashtable playerProfile = new ExitGames.Client.Photon.Hashtable { { "profile", profileJson } };
+        PhotonNetwork.player.SetCustomProperties(playerProfile, null, false);
         Preference.SetUserProfile(profileData);
         StartCoroutine(Utility.GetImageFromURL(UpdatedPicURL, ProfilePic));
         SelectFrom.SetActive(false);
