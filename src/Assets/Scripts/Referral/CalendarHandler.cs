@@ -72,9 +72,9 @@ public class CalendarHandler : MonoBehaviour
 
     public void ClearList()
     {
-        foreach (Month go in monthItemList)
+        foreach (Month month in monthItemList)
         {
-            Destroy(go.gameObject);
+            Destroy(month.gameObject);
         }
         monthItemList.Clear();
     }
@@ -85,12 +85,12 @@ public class CalendarHandler : MonoBehaviour
         ClearList();
         foreach (var data in CalendarDataList)
         {
-            foreach (var obj in data.monthList)
+            foreach (var monthData in data.monthList)
             {
 
                 GameObject _Month = Instantiate(MonthItem, MonthItemParent, false);
                 _Month.SetActive(true);
-                _Month.GetComponent<Month>().SetMonthData(obj, data.year);
+                _Month.GetComponent<Month>().SetMonthData(monthData, data.year);
                 monthItemList.Add(_Month.GetComponent<Month>());
             }
         }
@@ -172,9 +172,9 @@ public class CalendarHandler : MonoBehaviour
 
     public void DiselectDateRange()
     {
-        foreach (Month go in monthItemList)
+        foreach (Month month in monthItemList)
         {
-            List<Day> SelectedDays = (from x in go.dayItemList
+            List<Day> SelectedDays = (from x in month.dayItemList
                                       where x.IsSelected
                                       select x).ToList();
             foreach (var _Day in SelectedDays)
@@ -208,8 +208,8 @@ public class CalendarHandler : MonoBehaviour
         {
             for (int j = 1; j <= DateTime.Now.Month; j++)
             {
-                DateTime date1 = new DateTime(year, j, 1);
-                int weekDay = GetDayOfWeek(date1.DayOfWeek);
+                DateTime firstDay = new DateTime(year, j, 1);
+                int weekDay = GetDayOfWeek(firstDay.DayOfWeek);
                 monthList.Add(new MonthProperties() { month = j, days = DateTime.DaysInMonth(year, j), monthWeekDayIndex = weekDay });
             }
         }
@@ -217,8 +217,8 @@ public class CalendarHandler : MonoBehaviour
         {
             for (int j = 1; j <= 12; j++)
             {
-                DateTime date1 = new DateTime(year, j, 1);
-                int weekDay = GetDayOfWeek(date1.DayOfWeek);
+                DateTime firstDay = new DateTime(year, j, 1);
+                int weekDay = GetDayOfWeek(firstDay.DayOfWeek);
                 monthList.Add(new MonthProperties() { month = j, days = DateTime.DaysInMonth(year, j), monthWeekDayIndex = weekDay });
             }
         }
@@ -248,8 +248,8 @@ public class CalendarHandler : MonoBehaviour
     {
         List<MonthProperties> monthList = new List<MonthProperties>();
         {
-            DateTime date1 = new DateTime(year, month, 1);
-            int weekDay = GetDayOfWeek(date1.DayOfWeek);
+            DateTime firstDay = new DateTime(year, month, 1);
+            int weekDay = GetDayOfWeek(firstDay.DayOfWeek);
             monthList.Add(new MonthProperties() { month = month, days = DateTime.DaysInMonth(year, month), monthWeekDayIndex = weekDay });
         }
         return monthList;

@@ -17,10 +17,10 @@ public class GridHeightController : MonoBehaviour
         if (!IsCalculated)
         {
             RectTransform rt = this.gameObject.GetComponent<RectTransform>();
-            double childCCount = transform.childCount;
+            double childCount = transform.childCount;
             double constraintCount = gridLayoutGroup.constraintCount;
-            int rowCount = (int)(childCCount / constraintCount);
-            if ((childCCount / constraintCount) - (int)(childCCount / constraintCount) > 0)
+            int rowCount = (int)(childCount / constraintCount);
+            if ((childCount / constraintCount) - (int)(childCount / constraintCount) > 0)
                 rowCount += 1;
             if (rt.rect.height != gridLayoutGroup.cellSize.y * rowCount)
             {

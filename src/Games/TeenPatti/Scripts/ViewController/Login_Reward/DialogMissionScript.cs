@@ -8,7 +8,7 @@ public class DialogMissionScript : MonoBehaviour
     public Button ButtonGo;
     [SerializeField] private Text OfferAmtToGo_Text;
     [SerializeField] private GameObject RewardObject;
-    private List<LoginReward> LoginReward;
+    private List<LoginReward> LoginRewards;
 
 
     #region Methods - Unity_OnCallBack
@@ -28,14 +28,14 @@ public class DialogMissionScript : MonoBehaviour
         ButtonGo.onClick.AddListener(() =>
             {
                 RewardObject.SetActive(true);
-                RewardObject.transform.GetComponent<DialogConsecutiveLoginRewardScript>().Instance_DelegateLoginRewardsReceivedEvent(LoginReward);
+                RewardObject.transform.GetComponent<DialogConsecutiveLoginRewardScript>().Instance_DelegateLoginRewardsReceivedEvent(LoginRewards);
                 transform.gameObject.SetActive(false);
             });
     }
     #endregion
     void Instance_DelegateLoginRewardsReceivedEvent(List<LoginReward> loginReward)
     {
-        LoginReward = loginReward;
+        LoginRewards = loginReward;
         GameDialogController.instance.HideLoadingDialog();
         for (int i = 0; i < loginReward.Count; i++)
         {
