@@ -113,33 +113,33 @@ public class FinancialTips : MonoBehaviour
 
     }
 
-    private void Chips_Item(Transform _object, List<ModelGeneric.ShopItemList> financialTip)
+    private void Chips_Item(Transform template, List<ModelGeneric.ShopItemList> financialTip)
     {
         foreach (GameObject item in itemList)
         {
             Destroy(item);
         }
         itemList.Clear();
-        _object.gameObject.SetActive(false);
+        template.gameObject.SetActive(false);
         foreach (var item in financialTip)
         {
-            GameObject item2 = Instantiate(_object.gameObject, (_object.parent), false);
-            itemList.Add(item2);
-            item2.SetActive(true);
-            item2.GetComponent<FinancialTipsItem>().Chips_Item(item);
+            GameObject row = Instantiate(template.gameObject, (template.parent), false);
+            itemList.Add(row);
+            row.SetActive(true);
+            row.GetComponent<FinancialTipsItem>().Chips_Item(item);
         }
     }
 
-    private void Hearts(Transform _object, List<ModelGeneric.PlanList> financialTip)
+    private void Hearts(Transform template, List<ModelGeneric.PlanList> financialTip)
     {
-        Transform parentItem = _object.parent;
+        Transform parentItem = template.parent;
         if (financialTip.Count > 0)
         {
-            _object.gameObject.SetActive(true);
-            _object.GetComponent<FinancialTipsItem>().UpdateDiamondItem(financialTip[0]);
+            template.gameObject.SetActive(true);
+            template.GetComponent<FinancialTipsItem>().UpdateDiamondItem(financialTip[0]);
         }
         else {
-            _object.gameObject.SetActive(false);
+            template.gameObject.SetActive(false);
         }
         
         for (int i = 1; i < parentItem.childCount; i++)
@@ -149,9 +149,9 @@ public class FinancialTips : MonoBehaviour
 
         for (int i = 1; i < financialTip.Count; i++)
         {
-            GameObject item2 = Instantiate(_object.gameObject);
-            item2.transform.SetParent(parentItem, false);
-            item2.GetComponent<FinancialTipsItem>().UpdateDiamondItem(financialTip[i]);
+            GameObject row = Instantiate(template.gameObject);
+            row.transform.SetParent(parentItem, false);
+            row.GetComponent<FinancialTipsItem>().UpdateDiamondItem(financialTip[i]);
         }
     }
 

@@ -22,14 +22,14 @@ public class FinancialTipsItem : MonoBehaviour
     private Text ItemName;
 
 
-    private Coroutine cr;
+    private Coroutine itemIconCoroutine;
 
 
     private ModelGeneric.ShopItemList ItemProperty;
 
 
 
-    private Coroutine cr1;
+    private Coroutine planIconCoroutine;
 
     private ModelGeneric.PlanList _PlanList;
 
@@ -58,7 +58,7 @@ public class FinancialTipsItem : MonoBehaviour
             Validity.text = "(Valid for " + item.days.ToString() + " Days)";
         }
         ItemValue.text = item.requireddiamond.ToString();
-        cr = StartCoroutine(Utility.GetImageFromURL(item.ItemIcon, Itempic));
+        itemIconCoroutine = StartCoroutine(Utility.GetImageFromURL(item.ItemIcon, Itempic));
     }
 
     public void UpdateDiamondItem(ModelGeneric.PlanList item)
@@ -69,7 +69,7 @@ public class FinancialTipsItem : MonoBehaviour
         ItemNumber.text = _PlanList.Diamond.ToString();
 
         ItemValue.text = "$ " + _PlanList.PlanPrice.ToString();
-        cr1 = StartCoroutine(Utility.GetImageFromURL(_PlanList.IconImageURL, Itempic));
+        planIconCoroutine = StartCoroutine(Utility.GetImageFromURL(_PlanList.IconImageURL, Itempic));
     }
     #endregion
 

@@ -143,10 +143,10 @@ public class ShopHandler : MonoBehaviour
         {
             shopItemList.Add(item);
 
-            GameObject item2 = Instantiate(ItemItem);
-            item2.SetActive(true);
-            item2.transform.SetParent((ItemItem.transform.parent), false);
-            item2.GetComponent<Item>().UpdateItem(item, GetItemImage(item.ItemType.Contains("VIP Card") ? item.CardName : item.ItemType));
+            GameObject itemRow = Instantiate(ItemItem);
+            itemRow.SetActive(true);
+            itemRow.transform.SetParent((ItemItem.transform.parent), false);
+            itemRow.GetComponent<Item>().UpdateItem(item, GetItemImage(item.ItemType.Contains("VIP Card") ? item.CardName : item.ItemType));
         }
     }
 
