@@ -84,7 +84,7 @@ public class CalendarController : MonoBehaviour {
     private void CreateCalendar() {
         var _firstDayInThisMonth = _dateTime.AddDays(-(_dateTime.Day - 1));
         var ThisMonthFirstDayI = GetDays(_firstDayInThisMonth.DayOfWeek);
-        var dd = 0;
+        var daysShown = 0;
 
         for (var i = 0; i < _totalDateNum; i++) {
             var _itemText = _dateItems[i].GetComponentInChildren<Text>();
@@ -94,14 +94,14 @@ public class CalendarController : MonoBehaviour {
             _dateItems[i].SetActive(false);
 
             if (i >= ThisMonthFirstDayI) {
-                var thatDay = _firstDayInThisMonth.AddDays(dd);
+                var thatDay = _firstDayInThisMonth.AddDays(daysShown);
 
                 if (thatDay.Month == _firstDayInThisMonth.Month) {
                     _dateItems[i].SetActive(true);
-                    _itemText.text = (dd + 1).ToString();
-                    dd++;
+                    _itemText.text = (daysShown + 1).ToString();
+                    daysShown++;
                     if (DateTime.Now.Date.Month == thatDay.Month && DateTime.Now.Date.Year == thatDay.Year)
-                        if (dd > DateTime.Now.Date.Day) {
+                        if (daysShown > DateTime.Now.Date.Day) {
                             _dateItems[i].GetComponent<Button>().interactable = false;
                             continue;
                         }
