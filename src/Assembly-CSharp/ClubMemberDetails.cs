@@ -127,7 +127,7 @@ public class ClubMemberDetails : MonoBehaviour
 					ManagerButton.GetComponent<Toggle>().interactable = false;
 					switch (clubMemberList.membertype)
 					{
-						case 1:
+						case (int)MemberType.OWNER:
 							AgentButton.GetComponent<Toggle>().isOn = false;
 							ManagerButton.GetComponent<Toggle>().isOn = true;
 							GrantAuthorityButton.GetComponent<Toggle>().isOn = true;
@@ -136,7 +136,7 @@ public class ClubMemberDetails : MonoBehaviour
 							AgentButton.GetComponent<Toggle>().interactable = false;
 							ManagerButton.GetComponent<Toggle>().interactable = false;
 							break;
-						case 2:
+						case (int)MemberType.MANAGER:
 							AgentButton.GetComponent<Toggle>().isOn = false;
 							ManagerButton.GetComponent<Toggle>().isOn = true;
 							GrantAuthorityButton.GetComponent<Toggle>().isOn = true;
@@ -144,7 +144,7 @@ public class ClubMemberDetails : MonoBehaviour
 							AgentButton.GetComponent<Toggle>().interactable = true;
 							ManagerButton.GetComponent<Toggle>().interactable = true;
 							break;
-						case 3:
+						case (int)MemberType.CAPTAIN:
 							IsAgent=true;
 							ManagerButton.GetComponent<Toggle>().isOn = false;
 							AgentButton.GetComponent<Toggle>().isOn = true;
@@ -155,7 +155,7 @@ public class ClubMemberDetails : MonoBehaviour
 							AgentButton.GetComponent<Toggle>().interactable = true;
 							ManagerButton.GetComponent<Toggle>().interactable = true;
 							break;
-						case 4:
+						case (int)MemberType.MEMBER:
 							ManagerButton.GetComponent<Toggle>().isOn = false;
 							AgentButton.GetComponent<Toggle>().isOn = false;
 							GrantAuthorityButton.GetComponent<Toggle>().isOn = false;
@@ -170,8 +170,8 @@ public class ClubMemberDetails : MonoBehaviour
 					}
 				}
 				GrantAuthorityButton.GetComponent<Toggle>().onValueChanged.AddListener(a => OnClickGrantAuthorityButton());
-				ManagerButton.onValueChanged.AddListener(a => OnClickPlayerPermission(2));
-				AgentButton.onValueChanged.AddListener(a => OnClickPlayerPermission(3));
+				ManagerButton.onValueChanged.AddListener(a => OnClickPlayerPermission((int)MemberType.MANAGER));
+				AgentButton.onValueChanged.AddListener(a => OnClickPlayerPermission((int)MemberType.CAPTAIN));
 	}
 
 	public void OnClickGrantAuthorityButton()
@@ -189,7 +189,7 @@ public class ClubMemberDetails : MonoBehaviour
 		else
 		{
 			GrantAuthorityButton.GetComponent<Image>().sprite = OffSprite;
-			OnClickPlayerPermission(4);
+			OnClickPlayerPermission((int)MemberType.MEMBER);
 			IsAgent = false;
 			BtnAgentData.gameObject.SetActive(false);
 		}
@@ -251,7 +251,7 @@ public class ClubMemberDetails : MonoBehaviour
 		Debug.Log("OnClickPlayerPermission : " + playerstatus);
 		switch (playerstatus)
 		{
-			case 2:
+			case (int)MemberType.MANAGER:
 				if (ManagerButton.isOn == true)
 				{
 					BtnAgentData.gameObject.SetActive(false);
@@ -266,7 +266,7 @@ public class ClubMemberDetails : MonoBehaviour
 					}
 				}
 				break;
-			case 3:
+			case (int)MemberType.CAPTAIN:
 				Debug.Log("AgentButton.isOnAgentButton.isOn : " + AgentButton.isOn);
 				if (AgentButton.isOn == true)
 				{
@@ -282,7 +282,7 @@ public class ClubMemberDetails : MonoBehaviour
 				}
 				break;
 
-			case 4://deny
+			case (int)MemberType.MEMBER://deny
 				BtnAgentData.gameObject.SetActive(false);
 				selectedPerm = playerstatus;
 				AgentButton.interactable = false;

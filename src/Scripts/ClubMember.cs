@@ -105,19 +105,19 @@ public class ClubMember : MonoBehaviour
         }
         switch (clubMemberList.membertype)
         {
-            case 1:
+            case (int)MemberType.OWNER:
                 MemberTypeIcon.gameObject.SetActive(true);
                 MemberTypeIcon.sprite = MemberTypeIconSprite[clubMemberList.membertype - 1];
                 break;
-            case 2:
+            case (int)MemberType.MANAGER:
                 MemberTypeIcon.gameObject.SetActive(true);
                 MemberTypeIcon.sprite = MemberTypeIconSprite[clubMemberList.membertype - 1];
                 break;
-            case 3:
+            case (int)MemberType.CAPTAIN:
                 MemberTypeIcon.gameObject.SetActive(true);
                 MemberTypeIcon.sprite = MemberTypeIconSprite[clubMemberList.membertype - 1];
                 break;
-            case 4:
+            case (int)MemberType.MEMBER:
                 MemberTypeIcon.gameObject.SetActive(false);
                 break;
         }

@@ -48,7 +48,7 @@ public class BriefClub : MonoBehaviour
     {
         BCL = bcl;
         StartCoroutine(Utility.GetImageFromURL(bcl.imgUrl, ClubImage));
-        if (bcl.MemberType != 4)
+        if (bcl.MemberType != (int)MemberType.MEMBER)
         {
             MemberTypeIcon.sprite = Utility.GetClubMemberType(bcl.MemberType);
         }

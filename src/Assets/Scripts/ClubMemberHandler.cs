@@ -64,7 +64,7 @@ public class ClubMemberHandler : MonoBehaviour
         ClubMemberDetails.ClubMemberDeletedevent += RefreshListAfterMemberDeleted;
         ClubMemberDetails.ClubMemberChangeAuthEvent += ChangePlayerType;
 
-        if (Club.instance._BCL.MemberType == 1 || Club.instance._BCL.MemberType == 2)
+        if (Club.instance._BCL.MemberType == (int)MemberType.OWNER || Club.instance._BCL.MemberType == (int)MemberType.MANAGER)
         {
             AdminMemberContainer.SetActive(true);
             AgentMemberContainer.SetActive(false);
@@ -100,7 +100,7 @@ public class ClubMemberHandler : MonoBehaviour
             FilterObjects.gameObject.SetActive(false);
         }
 
-        if (ControllerLobby.SelectedClubMemberType == 1 || ControllerLobby.SelectedClubMemberType == 2)
+        if (ControllerLobby.SelectedClubMemberType == (int)MemberType.OWNER || ControllerLobby.SelectedClubMemberType == (int)MemberType.MANAGER)
         {
             AdminMemberContainer.SetActive(true);
             AgentMemberContainer.SetActive(false);
@@ -157,7 +157,7 @@ public class ClubMemberHandler : MonoBehaviour
         CML = cML.OrderBy(x => x.membertype).ToList();
         ClearInstantiatedMember();
 
-        if (Club.instance._BCL.MemberType == 1 || Club.instance._BCL.MemberType == 2)
+        if (Club.instance._BCL.MemberType == (int)MemberType.OWNER || Club.instance._BCL.MemberType == (int)MemberType.MANAGER)
         {
             TotalMember.text = "Total Member : " + CML.Count;
             // for Admin
@@ -189,7 +189,7 @@ public class ClubMemberHandler : MonoBehaviour
         CML = cML;
         ClearInstantiatedMember();
 
-        if (Club.instance._BCL.MemberType == 1 || Club.instance._BCL.MemberType == 2)
+        if (Club.instance._BCL.MemberType == (int)MemberType.OWNER || Club.instance._BCL.MemberType == (int)MemberType.MANAGER)
         {
             TotalMember.text = "Total Member : " + CML.Count;
             // for Admin
@@ -277,7 +277,7 @@ public class ClubMemberHandler : MonoBehaviour
 
     public void OnClickFilterButton()
     {
-        if (Club.instance._BCL.MemberType == 1 || Club.instance._BCL.MemberType == 2)
+        if (Club.instance._BCL.MemberType == (int)MemberType.OWNER || Club.instance._BCL.MemberType == (int)MemberType.MANAGER)
         {
             if (FilterObjects.gameObject.activeSelf)
             {
@@ -308,7 +308,7 @@ public class ClubMemberHandler : MonoBehaviour
     public void OnSelectFilter(int filter)
     {
         Debug.Log("OnSelectFilter : " + filter);
-        if (Club.instance._BCL.MemberType == 1 || Club.instance._BCL.MemberType == 2)
+        if (Club.instance._BCL.MemberType == (int)MemberType.OWNER || Club.instance._BCL.MemberType == (int)MemberType.MANAGER)
         {
             switch (filter)
             {
@@ -416,7 +416,7 @@ public class ClubMemberHandler : MonoBehaviour
     public void OnClickMember()
     {
         ControllerLobby.instance.GetMembersInClub(ControllerLobby.SelectedClubId, false);
-        if (Club.instance._BCL.MemberType == 1 || Club.instance._BCL.MemberType == 2)
+        if (Club.instance._BCL.MemberType == (int)MemberType.OWNER || Club.instance._BCL.MemberType == (int)MemberType.MANAGER)
         {
             MemberItemContainer.gameObject.SetActive(true);
             NewMemberItemContainer.gameObject.SetActive(false);

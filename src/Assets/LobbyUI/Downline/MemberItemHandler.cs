@@ -47,7 +47,7 @@ public class MemberItemHandler : MonoBehaviour
         }
         txtValue.text = sFinal;
         StartCoroutine(Utility.GetImageFromURL(data.PlayerPicURL, ImgProfile));
-        if (data.membertype != 4)
+        if (data.membertype != (int)MemberType.MEMBER)
         {
             ImgMemberType.gameObject.SetActive(true);
             ImgMemberType.sprite = Utility.GetMemberType(data.membertype);

@@ -27,7 +27,7 @@ public class AgentMemberItemHandler : MonoBehaviour {
       txtName.text = "Name :" + data.PlayerName;
       txtUserId.text ="ID :" +  data.NewUserId;
       StartCoroutine(Utility.GetImageFromURL(data.PlayerPicURL, ImgProfile));
-      if(data.MemberType != 4){
+      if(data.MemberType != (int)MemberType.MEMBER){
         ImgMemberType.gameObject.SetActive(true);
       ImgMemberType.sprite = Utility.GetMemberType(data.MemberType);
       }

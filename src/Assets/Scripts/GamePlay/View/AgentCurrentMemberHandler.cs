@@ -55,7 +55,7 @@ public class AgentCurrentMemberHandler : MonoBehaviour
         }
         txtValue.text = sFinal;
         StartCoroutine(Utility.GetImageFromURL(data.PlayerPicURL, ImgProfile));
-        if (data.MemberType != 4)
+        if (data.MemberType != (int)MemberType.MEMBER)
         {
             ImgMemberType.gameObject.SetActive(true);
             ImgMemberType.sprite = Utility.GetMemberType(data.MemberType);
