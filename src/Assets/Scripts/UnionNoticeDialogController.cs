@@ -63,11 +63,11 @@ public class UnionNoticeDialogController : MonoBehaviour
 
     void IsElligibleForUnion()
     {
-        Dictionary<string, string> IsElligibleForUnion = new Dictionary<string, string>();
-        IsElligibleForUnion.Add("UserId", Preference.GetUserId().ToString());
-        IsElligibleForUnion.Add("ClubId", ControllerLobby.SelectedClubId);
+        Dictionary<string, string> data = new Dictionary<string, string>();
+        data.Add("UserId", Preference.GetUserId().ToString());
+        data.Add("ClubId", ControllerLobby.SelectedClubId);
 
-        ControllerLobby.instance.IsElligibleForUnion(IsElligibleForUnion, OnResponseIsElligibleForUnion);
+        ControllerLobby.instance.IsElligibleForUnion(data, OnResponseIsElligibleForUnion);
     }
 
     void OnResponseIsElligibleForUnion(bool status)

@@ -172,23 +172,23 @@ public class UnionDialogController : MonoBehaviour
 
     public void DisbandUnion()
     {
-        Dictionary<string, string> DisbandUnion = new Dictionary<string, string>();
-        DisbandUnion.Add("UserId", Preference.GetUserId().ToString());
-        DisbandUnion.Add("UnionId", ControllerLobby.SelectedUnionId);
+        Dictionary<string, string> data = new Dictionary<string, string>();
+        data.Add("UserId", Preference.GetUserId().ToString());
+        data.Add("UnionId", ControllerLobby.SelectedUnionId);
 
-        ControllerLobby.instance.DisbandUnion(DisbandUnion);
+        ControllerLobby.instance.DisbandUnion(data);
         this.gameObject.SetActive(false);
     }
 
     public void QuitUnion()
     {
-        Dictionary<string, string> QuitUnion = new Dictionary<string, string>();
-        QuitUnion.Add("UserId", Preference.GetUserId().ToString());
-        QuitUnion.Add("ClubId", ControllerLobby.SelectedClubId);
-        QuitUnion.Add("UnionId", ControllerLobby.SelectedUnionId);
-        QuitUnion.Add("JoinerType", "Club");
+        Dictionary<string, string> data = new Dictionary<string, string>();
+        data.Add("UserId", Preference.GetUserId().ToString());
+        data.Add("ClubId", ControllerLobby.SelectedClubId);
+        data.Add("UnionId", ControllerLobby.SelectedUnionId);
+        data.Add("JoinerType", "Club");
 
-        ControllerLobby.instance.QuitUnion(QuitUnion);
+        ControllerLobby.instance.QuitUnion(data);
         this.gameObject.SetActive(false);
     }
 

@@ -80,10 +80,10 @@ public class AuthorityToCreateTableInUnionController : MonoBehaviour
         Dictionary<string, string> jsonData = new Dictionary<string, string>();
         jsonData.Add("UnionId", ControllerLobby.SelectedUnionId);
         jsonData.Add("IsEveryoneCreateTable", IsAuthorizedToAll.ToString());
-        ControllerLobby.instance.AuthorizeToCreateTableInUnion(jsonData, OnResponseRemoveMemberFromUnion);
+        ControllerLobby.instance.AuthorizeToCreateTableInUnion(jsonData, OnResponseAuthorizeToCreateTableInUnion);
         gameObject.SetActive(false);
     }
-    void OnResponseRemoveMemberFromUnion(bool status)
+    void OnResponseAuthorizeToCreateTableInUnion(bool status)
     {
         if (status)
             Club.instance._BCL.IsEveryoneCreateTable = IsAuthorizedToAll;

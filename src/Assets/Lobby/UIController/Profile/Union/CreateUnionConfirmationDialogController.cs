@@ -46,8 +46,8 @@ public class CreateUnionConfirmationDialogController : MonoBehaviour
         UnionDialog.GetComponent<UnionDialogController>().InitDialogOnCreate( union);
     }
 
-    public void InitDialog(string InputFieldUnionID)
+    public void InitDialog(string UnionName)
     {
-        unionName = InputFieldUnionID;
+        unionName = UnionName;
     }
 }
