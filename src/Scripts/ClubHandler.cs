@@ -56,9 +56,9 @@ public class ClubHandler : MonoBehaviour
 
     private void SetMemberTypeInClub(string clubID, string mbrType)
     {
-        for (int item = 0; item < ClubItem.transform.parent.childCount; item++)
+        for (int i = 0; i < ClubItem.transform.parent.childCount; i++)
         {
-            BriefClub briefClub = ClubItem.transform.parent.GetChild(item).GetComponent<BriefClub>();
+            BriefClub briefClub = ClubItem.transform.parent.GetChild(i).GetComponent<BriefClub>();
             if (briefClub != null && briefClub.BCL.ClubId == clubID)
                 briefClub.BCL.MemberType = int.Parse(mbrType);
         }

@@ -126,9 +126,9 @@ public class DialogClubDataScript : MonoBehaviour
 			PlayedTable.GetComponent<PlayedTable>().SetPlayedTable(model.TableList[0]);
 			for (int i = 1; i < model.TableList.Count; i++)
 			{
-				GameObject gameData1 = Instantiate(PlayedTable.gameObject);
-				gameData1.transform.SetParent(gameData, false);
-				gameData1.GetComponent<PlayedTable>().SetPlayedTable(model.TableList[i]);
+				GameObject playedTable = Instantiate(PlayedTable.gameObject);
+				playedTable.transform.SetParent(gameData, false);
+				playedTable.GetComponent<PlayedTable>().SetPlayedTable(model.TableList[i]);
 			}
 		}
 		else
@@ -205,10 +205,10 @@ public class DialogClubDataScript : MonoBehaviour
 		FromDate = DateTime.ParseExact(GetDateToString(FromDate.AddDays(-1)), "dd-MM-yyyy", null);
 		ToDate = DateTime.ParseExact(GetDateToString(ToDate.AddDays(-1)), "dd-MM-yyyy", null);
 
-		DateTime MyDateTime = DateTime.ParseExact(GetDateToString(DateTime.Now.Date), "dd-MM-yyyy", null);
+		DateTime today = DateTime.ParseExact(GetDateToString(DateTime.Now.Date), "dd-MM-yyyy", null);
 
 
-		if (ToDate < MyDateTime)
+		if (ToDate < today)
 			ButtonNext.interactable = true;
 
 		TextPrevDate.text = GetDateToString(FromDate);
@@ -220,14 +220,14 @@ public class DialogClubDataScript : MonoBehaviour
 	{
 		DateTime tempFromDate = DateTime.ParseExact(GetDateToString(ToDate.AddDays(1)), "dd-MM-yyyy", null);
 
-		DateTime MyDateTime = DateTime.ParseExact(GetDateToString(DateTime.Now.Date), "dd-MM-yyyy", null);
+		DateTime today = DateTime.ParseExact(GetDateToString(DateTime.Now.Date), "dd-MM-yyyy", null);
 
-		if (tempFromDate <= MyDateTime)
+		if (tempFromDate <= today)
 		{
 			FromDate = tempFromDate;
 			ToDate = FromDate;
 
-			if (ToDate.Equals(MyDateTime))
+			if (ToDate.Equals(today))
 				ButtonNext.interactable = false;
 
 			TextPrevDate.text = GetDateToString(FromDate);

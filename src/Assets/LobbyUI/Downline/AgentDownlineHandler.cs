@@ -218,12 +218,12 @@ public class AgentDownlineHandler : MonoBehaviour
         {
             foreach (ClubAgentMember item in MemberData)
             {
-                GameObject gameObject = Instantiate(goMemberItem, goMemberItemParent, false);
-                gameObject.SetActive(true);
-                gameObject.GetComponent<AgentMemberItemHandler>().SetData(item);
+                GameObject memberItem = Instantiate(goMemberItem, goMemberItemParent, false);
+                memberItem.SetActive(true);
+                memberItem.GetComponent<AgentMemberItemHandler>().SetData(item);
                 MemberItemList.Add(new Member
                 {
-                    _gameObject = gameObject,
+                    _gameObject = memberItem,
                     _Name = item.PlayerName
                 });
             }
@@ -276,10 +276,10 @@ public class AgentDownlineHandler : MonoBehaviour
 
         foreach (ClubAgentMember item in MemberList)
         {
-            GameObject gameObject = Instantiate(goCurrentMemberItem, goCurrentMemberItemParent, false);
-            gameObject.SetActive(true);
-            gameObject.GetComponent<AgentCurrentMemberHandler>().SetData(item, filterOn);
-            CurrentMemberItemList.Add(new Member { _gameObject = gameObject, _Name = item.PlayerName });
+            GameObject memberItem = Instantiate(goCurrentMemberItem, goCurrentMemberItemParent, false);
+            memberItem.SetActive(true);
+            memberItem.GetComponent<AgentCurrentMemberHandler>().SetData(item, filterOn);
+            CurrentMemberItemList.Add(new Member { _gameObject = memberItem, _Name = item.PlayerName });
         }
     }
 

@@ -416,12 +416,12 @@ public class CreateTableHandler : MonoBehaviour
         dRakeList.options.Clear();
         RakeList.rake.Sort();
 
-        foreach (int stake in RakeList.rake.OrderBy(x => x).ToList())
+        foreach (int rake in RakeList.rake.OrderBy(x => x).ToList())
         {
-            if (stake == 0)
+            if (rake == 0)
                 dRakeList.options.Add(new Dropdown.OptionData() { text = "NoRake" });
             else
-                dRakeList.options.Add(new Dropdown.OptionData() { text = stake.ToString() });
+                dRakeList.options.Add(new Dropdown.OptionData() { text = rake.ToString() });
         }
     }
 
