@@ -86,9 +86,7 @@ public class ClubTable : MonoBehaviour
 			else
 			{
 				TimeSpan time = TimeSpan.FromSeconds(double.Parse(clubTableList.RunningTime));
-				string TimeText;
-				TimeText = string.Format("{0:D2}:{1:D2}:{2:D2}", time.Hours, time.Minutes, time.Seconds);
-				StartingTime.text = TimeText;
+				StartingTime.text = string.Format("{0:D2}:{1:D2}:{2:D2}", time.Hours, time.Minutes, time.Seconds);
 			}
 
             this.CallTime.gameObject.SetActive(true);
