@@ -64,7 +64,7 @@ public class JoinCreateUnionDialogController : MonoBehaviour
         Dictionary<string, string> param = new Dictionary<string, string>();
         param.Add("UserId", Preference.GetUserId().ToString());
         param.Add("UnionId", InputFieldUnionID.text);
-        param.Add("Message", InputFieldUnionID.text.ToString());
+        param.Add("Message", InputFieldUnionID.text);
 
         ControllerLobby.instance.GetUnionJoinDetail(param, OnResponseUnionJoinDetail);
     }
