@@ -1,6 +1,5 @@
 /// <summary>
 /// The codes of the events the table exchanges with the game server (RaiseEvent and OnEvent).
-/// 22 is the real-time results request, which ViewTable sends as a bare number.
 /// </summary>
 public static class PhotonEventCodes
 {

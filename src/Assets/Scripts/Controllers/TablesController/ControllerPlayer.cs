@@ -266,7 +266,7 @@ public class ControllerPlayer : MonoBehaviour
         ContainerShowMyCard.SetActive(false);
         ContainerShowOtherCard.SetActive(false);
         SetIsCardSeen = false;
-        SetState = "inactive";
+        SetState = Constant.PLAYERSTATE_INACTIVE;
         SetType = "N";
         PackObject.SetActive(false);
 

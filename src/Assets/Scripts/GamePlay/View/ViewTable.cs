@@ -303,10 +303,10 @@ public class ViewTable : MonoBehaviour
             }
 
             Dictionary<string, string> data = new Dictionary<string, string>();
-            data.Add("UserId", Preference.GetUserId().ToString());
+            data.Add(PhotonFields.UserId, Preference.GetUserId().ToString());
             Debug.Log("Raise Event:::REQUEST_REALTIME_STATICS:[22]::data".Colored(Colors.darkblue) + "\n"
                 + JsonWriter.Serialize(data));
-            PhotonManager.Instance.RaiseEvent("RealTimeStatics", 22, data);
+            PhotonManager.Instance.RaiseEvent("RealTimeStatics", PhotonEventCodes.REQUEST_REALTIME_STATICS, data);
 
         });
 
@@ -475,7 +475,7 @@ public class ViewTable : MonoBehaviour
             ToolTipImageMenu.SetActive(false);
             PlayerPrefs.SetInt("ToolTipImageMenu", 1);
 
-            if (Preference.GetMemberType() == 1 || Preference.GetMemberType() == 2)
+            if (Preference.GetMemberType() == (int)Constant.MemberType.ADMIN || Preference.GetMemberType() == (int)Constant.MemberType.CO_ADMIN)
             {
                 ButtonHostPrivilege.gameObject.SetActive(true);
                 ButtonCounter.gameObject.SetActive(true);
