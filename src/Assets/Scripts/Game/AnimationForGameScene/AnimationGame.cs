@@ -106,17 +106,15 @@ public class AnimationGame : MonoBehaviour {
         OnSideShowTimeOut = _OnSideShowTimeOut;
         image.color = new Color(0, 255, 0, 0.75f);
         var TimeDuration = 0f;
-        var TimeDurationTemp = runtime;
 
         while (ControllerTable.IsTimerStart) {
             TimeDuration += Time.deltaTime;
             Debug.Log(("Time.deltaTime::::" + Time.deltaTime).Colored(Colors.red));
-            var fillAmountValue = TimeDuration / TimeDurationTemp;
-            image.fillAmount = fillAmountValue;
-            var checkWith75percent = TimeDurationTemp * 75 / 100;
+            image.fillAmount = TimeDuration / runtime;
+            var checkWith75percent = runtime * 75 / 100;
             if (TimeDuration >= checkWith75percent)
                 image.color = new Color(255, 0, 0, 0.75f);
-            var checkWith99percent = TimeDurationTemp * 99 / 100;
+            var checkWith99percent = runtime * 99 / 100;
             if (TimeDuration >= checkWith99percent) {
                 ControllerTable.IsTimerStart = false;
                 OnSideShowTimeOut();
@@ -128,16 +126,14 @@ public class AnimationGame : MonoBehaviour {
     public IEnumerator SideShowTimerForOther(Image image, float runtime) {
         image.color = new Color(0, 255, 0, 0.75f);
         var TimeDuration = 0f;
-        var TimeDurationTemp = runtime;
 
         while (ControllerTable.IsTimerStart) {
             TimeDuration += Time.deltaTime;
-            var fillAmountValue = TimeDuration / TimeDurationTemp;
-            image.fillAmount = fillAmountValue;
-            var checkWith75percent = TimeDurationTemp * 75 / 100;
+            image.fillAmount = TimeDuration / runtime;
+            var checkWith75percent = runtime * 75 / 100;
             if (TimeDuration >= checkWith75percent)
                 image.color = new Color(255, 0, 0, 0.75f);
-            var checkWith99percent = TimeDurationTemp * 99 / 100;
+            var checkWith99percent = runtime * 99 / 100;
             if (TimeDuration >= checkWith99percent) {
                 ControllerTable.IsTimerStart = false;
                 ViewTable.Instance.TurnSideShowForOther.SetActive(false);

@@ -153,7 +153,7 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
         planid = planID;
         ModelTeenPattiTable.PurchasesItemModel data = new ModelTeenPattiTable.PurchasesItemModel();
         data.userID = Preference.GetUserProfile().UserId.ToString();
-        data.ItemID = ((object)planID).ToString();
+        data.ItemID = planID.ToString();
         Debug.Log(string.Format("Request RPC:::PURCHASE_ITEM:[{0}]::data", WebRpc.PURCHASE_ITEM).Colored(Colors.darkblue) + "\n" + JsonWriter.Serialize(data));
         PhotonManager.Instance.WebRPC(WebRpc.PURCHASE_ITEM, data);
     }
@@ -408,8 +408,7 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
 
     public ControllerPlayer GetMePlayerController()
     {
-        bool b = true;
-        return GetGamePlayerList().Where(x => x.UserId == UserProfile.UserId && x.IsPlayer == b)
+        return GetGamePlayerList().Where(x => x.UserId == UserProfile.UserId && x.IsPlayer)
                                 .Select(x => x).FirstOrDefault();
     }
     public ControllerPlayer GetPlayerController_LocalPostion(int LocationPosition)
@@ -2072,12 +2071,12 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
         Dictionary<string, string> data = new Dictionary<string, string>();
         data.Add(PhotonFields.ClubID, tableInfo.ClubId);
         data.Add(PhotonFields.TABLEID, tableInfo.TableId);
-        data.Add(PhotonFields.TimeLine, ((float)minutes).ToString());
+        data.Add(PhotonFields.TimeLine, minutes.ToString());
         Debug.Log(string.Format("Request RPC:::EXTEND_TABLE_DURATION:[{0}]::data", WebRpc.EXTEND_TABLE_DURATION).Colored(Colors.darkblue) + "\n" + JsonWriter.Serialize(data));
         PhotonManager.Instance.WebRPC(WebRpc.EXTEND_TABLE_DURATION, data);
 
         Dictionary<string, string> data1 = new Dictionary<string, string>();
-        data1.Add(PhotonFields.Minute, ((float)minutes).ToString());
+        data1.Add(PhotonFields.Minute, minutes.ToString());
         Debug.Log(string.Format("Raise Event:::HandleCallTime:[{0}]::data", PhotonEventCodes.EXTEND_TABLE_DURATION).Colored(Colors.darkblue) + "\n" + JsonWriter.Serialize(data1));
         PhotonManager.Instance.RaiseEvent(PhotonEvent.EXTEND_TABLE_DURATION, PhotonEventCodes.EXTEND_TABLE_DURATION, data1);
     }
