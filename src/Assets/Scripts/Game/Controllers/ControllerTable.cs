@@ -284,11 +284,11 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
         var result = SetGamePlayerList(GamePlayerCount);
         SetDefaultPosition(0);
         playerInitialPositon = new List<Vector3>();
-        foreach (ControllerPlayer obj in result)
+        foreach (ControllerPlayer player in result)
         {
-            playerInitialPositon.Add(obj.transform.position);
-            obj.SetActive = true;
-            obj.EnableTakeSeat();
+            playerInitialPositon.Add(player.transform.position);
+            player.SetActive = true;
+            player.EnableTakeSeat();
         }
         ChaalAmount = tableInfo.InitialBet;
 
@@ -411,9 +411,9 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
         return GetGamePlayerList().Where(x => x.UserId == UserProfile.UserId && x.IsPlayer)
                                 .Select(x => x).FirstOrDefault();
     }
-    public ControllerPlayer GetPlayerController_LocalPostion(int LocationPosition)
+    public ControllerPlayer GetPlayerController_LocalPostion(int localPosition)
     {
-        return GetGamePlayerList().Where(x => x.LocalPosition == LocationPosition)
+        return GetGamePlayerList().Where(x => x.LocalPosition == localPosition)
                                 .Select(x => x).FirstOrDefault();
     }
     public ControllerPlayer GetPlayerController_UserId(long UserId)
@@ -550,12 +550,12 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
     /// <summary>
     /// Initial position for player left position setup global position setup
     /// </summary>
-    /// <param name="obj"></param>
-    void InitialPositionSettingUP(List<ModelTeenPattiTable.PlayerPositionModel> obj)
+    /// <param name="positions"></param>
+    void InitialPositionSettingUP(List<ModelTeenPattiTable.PlayerPositionModel> positions)
     {
         var result = GetGamePlayerList();
         int i = 0;
-        foreach (ModelTeenPattiTable.PlayerPositionModel playerPos in obj)
+        foreach (ModelTeenPattiTable.PlayerPositionModel playerPos in positions)
         {
             if (result[i].LocalPosition == playerPos.Pos)
             {
@@ -708,10 +708,10 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
     /// <param name="MePlayerPosition"></param>
     public void PositionAccrodingToMePlayer(int MePlayerPosition)
     {
-        var result = GetGamePlayerList().Where(r => r.Position >= MePlayerPosition).OrderBy(r => r.Position).ToList();
-        var result1 = GetGamePlayerList().Where(r => r.Position < MePlayerPosition).OrderBy(r => r.Position).ToList();
-        result.AddRange(result1);
-        StartCoroutine(AnimationGame.Instance.ChangePosition(result, 0.4f));
+        var playersFromMe = GetGamePlayerList().Where(r => r.Position >= MePlayerPosition).OrderBy(r => r.Position).ToList();
+        var playersBeforeMe = GetGamePlayerList().Where(r => r.Position < MePlayerPosition).OrderBy(r => r.Position).ToList();
+        playersFromMe.AddRange(playersBeforeMe);
+        StartCoroutine(AnimationGame.Instance.ChangePosition(playersFromMe, 0.4f));
     }
 
     /// <summary>
@@ -720,10 +720,10 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
     /// <param name="MePlayerPosition"></param>
     public void SetDefaultPosition(int MePlayerPosition)
     {
-        var result = GetGamePlayerList().Where(r => r.Position >= MePlayerPosition).OrderBy(r => r.Position).ToList();
-        var result1 = GetGamePlayerList().Where(r => r.Position < MePlayerPosition).OrderBy(r => r.Position).ToList();
-        result.AddRange(result1);
-        StartCoroutine(AnimationGame.Instance.ChangePosition(result, 0.01f));
+        var playersFromMe = GetGamePlayerList().Where(r => r.Position >= MePlayerPosition).OrderBy(r => r.Position).ToList();
+        var playersBeforeMe = GetGamePlayerList().Where(r => r.Position < MePlayerPosition).OrderBy(r => r.Position).ToList();
+        playersFromMe.AddRange(playersBeforeMe);
+        StartCoroutine(AnimationGame.Instance.ChangePosition(playersFromMe, 0.01f));
     }
 
     private void DisableChaalComponents(ControllerPlayer player)
@@ -1132,12 +1132,12 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
     public void SendEmojiRequest(int emojiID)
     {
         this.emojiID = emojiID;
-        Dictionary<string, string> ProfileRequestPacket = new Dictionary<string, string>();
-        ProfileRequestPacket.Add(PhotonFields.SenderId, Preference.GetUserProfile().UserId.ToString());//Me
-        ProfileRequestPacket.Add(PhotonFields.ReceiverId, SelectedPlayerProfile.UserId.ToString());//Other
-        ProfileRequestPacket.Add(PhotonFields.EmojiNumber, emojiID.ToString());
-        Debug.Log(string.Format("Raise Event:::SEND_EMOJI_REQUEST:[{0}]::data", PhotonEventCodes.SEND_EMOJI_REQUEST).Colored(Colors.darkblue) + "\n" + JsonWriter.Serialize(ProfileRequestPacket));
-        PhotonManager.Instance.RaiseEmojiEvent(PhotonEvent.SEND_EMOJI_REQUEST, PhotonEventCodes.SEND_EMOJI_REQUEST, ProfileRequestPacket);
+        Dictionary<string, string> EmojiRequestPacket = new Dictionary<string, string>();
+        EmojiRequestPacket.Add(PhotonFields.SenderId, Preference.GetUserProfile().UserId.ToString());//Me
+        EmojiRequestPacket.Add(PhotonFields.ReceiverId, SelectedPlayerProfile.UserId.ToString());//Other
+        EmojiRequestPacket.Add(PhotonFields.EmojiNumber, emojiID.ToString());
+        Debug.Log(string.Format("Raise Event:::SEND_EMOJI_REQUEST:[{0}]::data", PhotonEventCodes.SEND_EMOJI_REQUEST).Colored(Colors.darkblue) + "\n" + JsonWriter.Serialize(EmojiRequestPacket));
+        PhotonManager.Instance.RaiseEmojiEvent(PhotonEvent.SEND_EMOJI_REQUEST, PhotonEventCodes.SEND_EMOJI_REQUEST, EmojiRequestPacket);
         if (SelectedPlayerProfile.UserId == Preference.GetUserId())
         {
             PlayerProfileMePlayer.SetActive(false);
@@ -1161,16 +1161,16 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
         var EmoSenderPlayer = GetPlayerController_UserId(Convert.ToInt64(SenderId));
         if (OpponentPlayer != null)
         {
-            GameObject temp = Instantiate(emojiAnimationPrefabs[emojiID - 1], TableUIHandler.Instance.transform, false);
-            temp.GetComponent<Animator>().enabled = false;
+            GameObject emoji = Instantiate(emojiAnimationPrefabs[emojiID - 1], TableUIHandler.Instance.transform, false);
+            emoji.GetComponent<Animator>().enabled = false;
             if (EmoSenderPlayer != null)
-                temp.transform.position = EmoSenderPlayer.PlayerProfilePic.transform.position;
-            temp.SetActive(true);
-            OpponentPlayer.InstantiatedEmoji = temp;
-            temp.transform.DOMove(OpponentPlayer.PlayerProfilePic.gameObject.transform.position, 0.7f);
-            temp.AddComponent<Button>().onClick.AddListener(() => { });
-            StartCoroutine(StartEmojiAnimation(temp));
-            Destroy(temp, 3f);
+                emoji.transform.position = EmoSenderPlayer.PlayerProfilePic.transform.position;
+            emoji.SetActive(true);
+            OpponentPlayer.InstantiatedEmoji = emoji;
+            emoji.transform.DOMove(OpponentPlayer.PlayerProfilePic.gameObject.transform.position, 0.7f);
+            emoji.AddComponent<Button>().onClick.AddListener(() => { });
+            StartCoroutine(StartEmojiAnimation(emoji));
+            Destroy(emoji, 3f);
         }
     }
 
@@ -1255,31 +1255,31 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
             chatData = JsonReader.Deserialize<List<ChatMessageModel>>(chatDataPhoton.ToString());
         }
         chatData.Add(data);
-        ExitGames.Client.Photon.Hashtable ChatData = new ExitGames.Client.Photon.Hashtable();
-        ChatData.Add("ChatMessage", JsonWriter.Serialize(chatData));
-        PhotonNetwork.room.SetCustomProperties(ChatData);
+        ExitGames.Client.Photon.Hashtable roomProperties = new ExitGames.Client.Photon.Hashtable();
+        roomProperties.Add("ChatMessage", JsonWriter.Serialize(chatData));
+        PhotonNetwork.room.SetCustomProperties(roomProperties);
     }
 
     [PunRPC]
     public void ChatMyTurn(string chatData)
     {
-        var me = JsonReader.Deserialize<ChatMessageModel>(chatData);
-        var player = GetPlayerController_UserId(me.UserId);
+        var message = JsonReader.Deserialize<ChatMessageModel>(chatData);
+        var player = GetPlayerController_UserId(message.UserId);
         if (player != null)
         {
             if (player.IsPlayer)
             {
-                StartCoroutine(player.ShowPlayerChatDialog(me.Message));
+                StartCoroutine(player.ShowPlayerChatDialog(message.Message));
             }
             var otherMessage = Instantiate(viewTable.OtherMessagePrefab, viewTable.ChatContentHolder.transform, false);
-            otherMessage.GetComponent<ChatItemHandler>().SetData(me);
+            otherMessage.GetComponent<ChatItemHandler>().SetData(message);
 
         }
         else
         {
             var otherMessage = Instantiate(viewTable.OtherMessagePrefab, viewTable.ChatContentHolder.transform, false);
-            otherMessage.GetComponent<ChatItemHandler>().SetData(me);
-            StartCoroutine(ShowTableChatDialog(me.UserName, me.Message));
+            otherMessage.GetComponent<ChatItemHandler>().SetData(message);
+            StartCoroutine(ShowTableChatDialog(message.UserName, message.Message));
         }
         viewTable.CloseChatPanel();
     }
@@ -1502,16 +1502,16 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
         playerChalRequest.Latitude = DeviceManager.Instance.GetLatitude();
         playerChalRequest.IpAddress = DeviceManager.Instance.GetIpAddress;
 
-        string countValue = string.Empty;
+        string status = string.Empty;
         if (txtChaalType.ToLower() == Constant.PLAYERSTATE_PACK)
         {
-            countValue = txtChaalType;
+            status = txtChaalType;
         }
         else
         {
-            countValue = txtChaalType + " (" + playerChalRequest.Amt + ")";
+            status = txtChaalType + " (" + playerChalRequest.Amt + ")";
         }
-        StatusEnabled(player.Position, countValue, txtChaalType, playerChalRequest.Amt.ToString(), IsDelay: false);
+        StatusEnabled(player.Position, status, txtChaalType, playerChalRequest.Amt.ToString(), IsDelay: false);
 
 
         if (txtChaalType.ToLower() != Constant.PLAYERSTATE_PACK)
@@ -1643,12 +1643,12 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
     public void GetTopUpDetails()
     {
         Debug.Log("Preference.GetUserProfile().Chips  : " + Preference.GetUserProfile().Chips);
-        ModelTeenPattiTable.TopUpParamsReqest params1 = new ModelTeenPattiTable.TopUpParamsReqest();
-        params1.UserId = Preference.GetUserProfile().UserId.ToString();
-        params1.ClubId = tableInfo.ClubId;
-        params1.TableId = tableInfo.TableId;
-        Debug.Log(string.Format("Raise Event:::GetTopUpDetails:[{0}]::data", PhotonEventCodes.TOP_UP).Colored(Colors.darkblue) + "\n" + JsonWriter.Serialize(params1));
-        PhotonManager.Instance.RaiseEvent(PhotonEvent.TOP_UP, PhotonEventCodes.TOP_UP, params1);
+        ModelTeenPattiTable.TopUpParamsReqest topUpRequest = new ModelTeenPattiTable.TopUpParamsReqest();
+        topUpRequest.UserId = Preference.GetUserProfile().UserId.ToString();
+        topUpRequest.ClubId = tableInfo.ClubId;
+        topUpRequest.TableId = tableInfo.TableId;
+        Debug.Log(string.Format("Raise Event:::GetTopUpDetails:[{0}]::data", PhotonEventCodes.TOP_UP).Colored(Colors.darkblue) + "\n" + JsonWriter.Serialize(topUpRequest));
+        PhotonManager.Instance.RaiseEvent(PhotonEvent.TOP_UP, PhotonEventCodes.TOP_UP, topUpRequest);
     }
 
     /// <summary>
@@ -1690,12 +1690,12 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
             player.HideTimer();
         }
         //Handle Player Chal Request
-        string countValue = string.Empty;
+        string status = string.Empty;
         switch (playerChal.ChalType.ToLower())
         {
             case Constant.PLAYERSTATE_PACK:
-                countValue = playerChal.ChalType;
-                StatusEnabled(playerChal.FromPos, countValue, playerChal.ChalType, "0");
+                status = playerChal.ChalType;
+                StatusEnabled(playerChal.FromPos, status, playerChal.ChalType, "0");
                 if (!viewTable.goPotPanelList[0].activeSelf)
                 {
                     viewTable.goPotPanelList[0].SetActive(true);
@@ -1717,8 +1717,8 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
                 break;
 
             case Constant.PLAYERSTATE_SHOW:
-                countValue = playerChal.ChalType + " (" + playerChal.Amt + ")";
-                StatusEnabled(playerChal.FromPos, countValue, playerChal.ChalType, playerChal.Amt.ToString());
+                status = playerChal.ChalType + " (" + playerChal.Amt + ")";
+                StatusEnabled(playerChal.FromPos, status, playerChal.ChalType, playerChal.Amt.ToString());
                 if (!viewTable.goPotPanelList[0].activeSelf)
                 {
                     viewTable.goPotPanelList[0].SetActive(true);
@@ -1744,7 +1744,7 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
                 break;
 
             case Constant.PLAYERSTATE_SIDESHOWACCEPT:
-                countValue = string.Empty;
+                status = string.Empty;
                 if (!viewTable.goPotPanelList[0].activeSelf)
                 {
                     viewTable.goPotPanelList[0].SetActive(true);
@@ -1765,7 +1765,7 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
                 break;
 
             case Constant.PLAYERSTATE_SIDESHOWDECLINED:
-                countValue = string.Empty;
+                status = string.Empty;
                 if (!viewTable.goPotPanelList[0].activeSelf)
                 {
                     viewTable.goPotPanelList[0].SetActive(true);
@@ -1775,8 +1775,8 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
                 break;
 
             default: //chal and blind
-                countValue = playerChal.ChalType + " (" + playerChal.Amt + ")";
-                StatusEnabled(playerChal.FromPos, countValue, playerChal.ChalType, playerChal.Amt.ToString());
+                status = playerChal.ChalType + " (" + playerChal.Amt + ")";
+                StatusEnabled(playerChal.FromPos, status, playerChal.ChalType, playerChal.Amt.ToString());
                 if (!viewTable.goPotPanelList[0].activeSelf)
                 {
                     viewTable.goPotPanelList[0].SetActive(true);
@@ -1803,8 +1803,8 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
         {
             foreach (ModelTeenPattiTable.RealTimePlayer item in playerList)
             {
-                var j = Instantiate(viewTable.PrefabRealTimePlayer, viewTable.RealTimePlayerHolder.transform, false);
-                j.GetComponent<ViewRealTimePlayer>().SetRealTimePlayer(item);
+                var playerRow = Instantiate(viewTable.PrefabRealTimePlayer, viewTable.RealTimePlayerHolder.transform, false);
+                playerRow.GetComponent<ViewRealTimePlayer>().SetRealTimePlayer(item);
             }
         }
         if (visitorList == null)
@@ -1818,8 +1818,8 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
             {
                 foreach (ModelTeenPattiTable.Visitor item in visitorList)
                 {
-                    GameObject gameObject = Instantiate(viewTable.PrefabVisitor, viewTable.VisitorPlayerHolder.transform, false);
-                    gameObject.GetComponent<ViewVisitor>().SetVisitorPlayer(item);
+                    GameObject visitorRow = Instantiate(viewTable.PrefabVisitor, viewTable.VisitorPlayerHolder.transform, false);
+                    visitorRow.GetComponent<ViewVisitor>().SetVisitorPlayer(item);
                 }
             }
         }
@@ -2075,10 +2075,10 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
         Debug.Log(string.Format("Request RPC:::EXTEND_TABLE_DURATION:[{0}]::data", WebRpc.EXTEND_TABLE_DURATION).Colored(Colors.darkblue) + "\n" + JsonWriter.Serialize(data));
         PhotonManager.Instance.WebRPC(WebRpc.EXTEND_TABLE_DURATION, data);
 
-        Dictionary<string, string> data1 = new Dictionary<string, string>();
-        data1.Add(PhotonFields.Minute, minutes.ToString());
-        Debug.Log(string.Format("Raise Event:::HandleCallTime:[{0}]::data", PhotonEventCodes.EXTEND_TABLE_DURATION).Colored(Colors.darkblue) + "\n" + JsonWriter.Serialize(data1));
-        PhotonManager.Instance.RaiseEvent(PhotonEvent.EXTEND_TABLE_DURATION, PhotonEventCodes.EXTEND_TABLE_DURATION, data1);
+        Dictionary<string, string> eventData = new Dictionary<string, string>();
+        eventData.Add(PhotonFields.Minute, minutes.ToString());
+        Debug.Log(string.Format("Raise Event:::HandleCallTime:[{0}]::data", PhotonEventCodes.EXTEND_TABLE_DURATION).Colored(Colors.darkblue) + "\n" + JsonWriter.Serialize(eventData));
+        PhotonManager.Instance.RaiseEvent(PhotonEvent.EXTEND_TABLE_DURATION, PhotonEventCodes.EXTEND_TABLE_DURATION, eventData);
     }
 
     IEnumerator NextGameWaitTime(float NextGameStartTime)
@@ -2300,10 +2300,10 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
             //POST TOPUP MONEY 
             case PhotonEventCodes.TOP_UP:
                 Debug.Log($"{this.GetType().Name}".Colored(Colors.green) + string.Format(" Responce ::PhotonEvent.TOP_UP:::[{0}]:::data\n", PhotonEventCodes.TOP_UP).Colored(Colors.green) + ((string.IsNullOrEmpty((string)content)) ? "Server Responce as Null Data!".Colored(Colors.red) : (string)content));
-                ModelTeenPattiTable.TopUpParams topupParams__ = JsonReader.Deserialize<ModelTeenPattiTable.TopUpParams>((string)content);
-                if (topupParams__.result)
+                ModelTeenPattiTable.TopUpParams topUpDetails = JsonReader.Deserialize<ModelTeenPattiTable.TopUpParams>((string)content);
+                if (topUpDetails.result)
                 {
-                    ViewTable.Instance.TopUpPopUP.GetComponent<TopUp>().Init((int)tableInfo.MinBuyIn, (int)tableInfo.MaxBuyIn, topupParams__.AvaibleBal, topupParams__.Score,false, 0, "Top Up");
+                    ViewTable.Instance.TopUpPopUP.GetComponent<TopUp>().Init((int)tableInfo.MinBuyIn, (int)tableInfo.MaxBuyIn, topUpDetails.AvaibleBal, topUpDetails.Score,false, 0, "Top Up");
                 }
                 break;
             case PhotonEventCodes.TOP_UP_RESPONCE:
@@ -2321,11 +2321,11 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
                 break;
             case PhotonEventCodes.RESPONSE_LEAVE_PLAYER:
                 Debug.Log($"{this.GetType().Name}".Colored(Colors.green) + string.Format(" Responce ::PhotonEvent.RESPONSE_LEAVE_PLAYER:::[{0}]:::data\n", PhotonEventCodes.RESPONSE_LEAVE_PLAYER).Colored(Colors.green) + ((string.IsNullOrEmpty((string)content)) ? "Server Responce as Null Data!".Colored(Colors.red) : (string)content));
-                var leavePlayer = JsonReader.Deserialize<ModelTeenPattiTable.PlayerStandUpInfoModel>((string)content);
-                ControllerPlayer Leaveplayer = GetPlayerController_UserId(leavePlayer.UserId);
+                var leaveInfo = JsonReader.Deserialize<ModelTeenPattiTable.PlayerStandUpInfoModel>((string)content);
+                ControllerPlayer Leaveplayer = GetPlayerController_UserId(leaveInfo.UserId);
                 if (Leaveplayer != null)
                 {
-                    if (UserProfile.UserId == leavePlayer.UserId)
+                    if (UserProfile.UserId == leaveInfo.UserId)
                     {
                         FlagExit = true;
                         HideWaitingOption();
@@ -2345,7 +2345,7 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
                 }
                 else
                 {
-                    if (UserProfile.UserId == leavePlayer.UserId)
+                    if (UserProfile.UserId == leaveInfo.UserId)
                     {
                         FlagExit = true;
                         PhotonNetwork.LeaveRoom(true);
@@ -2381,8 +2381,8 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
 
             case PhotonEventCodes.RESPONSE_REALTIME_STATICS:
                 Debug.Log($"{this.GetType().Name}".Colored(Colors.green) + string.Format(" Responce ::PhotonEvent.RESPONSE_REALTIME_STATICS:::[{0}]:::data\n", PhotonEventCodes.RESPONSE_REALTIME_STATICS).Colored(Colors.green) + ((string.IsNullOrEmpty((string)content)) ? "Server Responce as Null Data!".Colored(Colors.red) : (string)content));
-                var handGetData = JsonReader.Deserialize<ModelTeenPattiTable.RealTimeModel>((string)content);
-                HandleRealTimePlayer(handGetData);
+                var realTimeData = JsonReader.Deserialize<ModelTeenPattiTable.RealTimeModel>((string)content);
+                HandleRealTimePlayer(realTimeData);
                 break;
 
             case PhotonEventCodes.RETURN_CHIPS:
@@ -2432,24 +2432,24 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
                 players = JsonReader.Deserialize<List<ModelTeenPattiTable.FinishModel>>((string)content);
                 foreach (ModelTeenPattiTable.FinishModel playerState in players)
                 {
-                    var player__ = GetPlayerController_GlobalPostion(playerState.Pos);
-                    player__.SetState = playerState.PState;
+                    var player = GetPlayerController_GlobalPostion(playerState.Pos);
+                    player.SetState = playerState.PState;
                 }
                 break;
             case PhotonEventCodes.SEND_EMOJI_REQUEST:
                 Debug.Log($"{this.GetType().Name}".Colored(Colors.green) + string.Format(" Responce ::PhotonEvent.SEND_EMOJI_REQUEST:::[{0}]:::data\n", PhotonEventCodes.SEND_EMOJI_REQUEST).Colored(Colors.green) + ((string.IsNullOrEmpty((string)content)) ? "Server Responce as Null Data!".Colored(Colors.red) : (string)content));
-                var emoojieceiveResponce = JsonReader.Deserialize<ModelGeneric.EmojiDataResponse>((string)content);
-                if (emoojieceiveResponce != null)
+                var emojiResponse = JsonReader.Deserialize<ModelGeneric.EmojiDataResponse>((string)content);
+                if (emojiResponse != null)
                 {
-                    if (emoojieceiveResponce.Result)
+                    if (emojiResponse.Result)
                     {
-                        RpcShowEmoji(emoojieceiveResponce.SenderId, emoojieceiveResponce.ReceiverId, emoojieceiveResponce.EmojiNumber);
+                        RpcShowEmoji(emojiResponse.SenderId, emojiResponse.ReceiverId, emojiResponse.EmojiNumber);
                     }
                     else
                     {
-                        if (!string.IsNullOrEmpty(emoojieceiveResponce.Msg))
+                        if (!string.IsNullOrEmpty(emojiResponse.Msg))
                         {
-                            MessageToast.instance.ShowMessage(emoojieceiveResponce.Msg);
+                            MessageToast.instance.ShowMessage(emojiResponse.Msg);
                         }
                     }
                 }
@@ -2585,12 +2585,12 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
 
             case PhotonEventCodes.RESPONSE_SIDESHOW:
                 Debug.Log($"{this.GetType().Name}".Colored(Colors.green) + string.Format(" Responce ::PhotonEvent.RESPONSE_SIDE_SHOW:::[{0}]:::data\n", PhotonEventCodes.RESPONCE_SIDESHOW).Colored(Colors.green) + ((string.IsNullOrEmpty((string)content)) ? "Server Responce as Null Data!".Colored(Colors.red) : (string)content));
-                var respomsesidshow = JsonReader.Deserialize<ModelTeenPattiTable.MsgModel>((string)content);
-                if (respomsesidshow != null)
+                var sideShowResult = JsonReader.Deserialize<ModelTeenPattiTable.MsgModel>((string)content);
+                if (sideShowResult != null)
                 {
                     if(sideshowresponse != null)
                     StopCoroutine(sideshowresponse);
-                    sideshowresponse = StartCoroutine(SideShowResponse(respomsesidshow.Msg));
+                    sideshowresponse = StartCoroutine(SideShowResponse(sideShowResult.Msg));
                 }
                 break;
             case PhotonEventCodes.SHOW_WAITING_LIST_STATUS:
@@ -3016,11 +3016,11 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
                     if (IsPlayerUpdateRequare)
                     {
                         //Photon raise event update vip type
-                        Dictionary<string, string> ProfileRequestPacket = new Dictionary<string, string>();
-                        ProfileRequestPacket.Add(PhotonFields.UserId, Preference.GetUserId().ToString());
-                        ProfileRequestPacket.Add(PhotonFields.VipType, item.VipType);
-                        Debug.Log(string.Format("Raise Event:::UPDATE_VIP_TYPE:[{0}]::data", PhotonEventCodes.UPDATE_VIP_TYPE).Colored(Colors.darkblue) + "\n" + JsonWriter.Serialize(ProfileRequestPacket));
-                        PhotonManager.Instance.RaiseEvent(PhotonEvent.GAME_INIT, PhotonEventCodes.UPDATE_VIP_TYPE, ProfileRequestPacket);
+                        Dictionary<string, string> VipTypePacket = new Dictionary<string, string>();
+                        VipTypePacket.Add(PhotonFields.UserId, Preference.GetUserId().ToString());
+                        VipTypePacket.Add(PhotonFields.VipType, item.VipType);
+                        Debug.Log(string.Format("Raise Event:::UPDATE_VIP_TYPE:[{0}]::data", PhotonEventCodes.UPDATE_VIP_TYPE).Colored(Colors.darkblue) + "\n" + JsonWriter.Serialize(VipTypePacket));
+                        PhotonManager.Instance.RaiseEvent(PhotonEvent.GAME_INIT, PhotonEventCodes.UPDATE_VIP_TYPE, VipTypePacket);
                     }
                 }
 
