@@ -210,19 +210,19 @@ public class AnimationGame : MonoBehaviour {
     public IEnumerator ChangePosition(List<ControllerPlayer> players, float AnimateSpeed = 0.4f) {
         var i = 0;
 
-        foreach (var a in players) {
-            a.transform.DOMove(ControllerTable.Instance.PositionOnFixVector[i].vectorPlayerPosition, AnimateSpeed);
+        foreach (var player in players) {
+            player.transform.DOMove(ControllerTable.Instance.PositionOnFixVector[i].vectorPlayerPosition, AnimateSpeed);
 
-            a.LocalPosition = ViewTable.Instance.StaticLocalPosition[i];
+            player.LocalPosition = ViewTable.Instance.StaticLocalPosition[i];
 
             if (i == 0)
-                a.transform.DOScale(new Vector3(1.25f, 1.25f, 1.25f), AnimateSpeed);
+                player.transform.DOScale(new Vector3(1.25f, 1.25f, 1.25f), AnimateSpeed);
             else
-                a.transform.DOScale(new Vector3(1, 1, 1), AnimateSpeed);
+                player.transform.DOScale(new Vector3(1, 1, 1), AnimateSpeed);
 
-            a.goPlayerChaalPot.GetComponent<RectTransform>().anchoredPosition =
+            player.goPlayerChaalPot.GetComponent<RectTransform>().anchoredPosition =
                 ControllerTable.Instance.PositionOnFixVector[i].vectoreChaalPotPosition;
-            a.goImageDealer.GetComponent<RectTransform>().anchoredPosition =
+            player.goImageDealer.GetComponent<RectTransform>().anchoredPosition =
                 ControllerTable.Instance.PositionOnFixVector[i].vectoreDealerIconPosition;
 
             ++i;
@@ -235,8 +235,8 @@ public class AnimationGame : MonoBehaviour {
     public IEnumerator ChangePositionChaalPot(List<ControllerPlayer> players) {
         var i = 0;
 
-        foreach (var a in players) {
-            a.goPlayerChaalPot.GetComponent<RectTransform>().anchoredPosition =
+        foreach (var player in players) {
+            player.goPlayerChaalPot.GetComponent<RectTransform>().anchoredPosition =
                 ControllerTable.Instance.PositionOnFixVector[i].vectoreChaalPotPosition;
 
             ++i;
@@ -248,8 +248,8 @@ public class AnimationGame : MonoBehaviour {
     public IEnumerator ChangePositionDealerIcon(List<ControllerPlayer> players) {
         var i = 0;
 
-        foreach (var a in players) {
-            a.goImageDealer.GetComponent<RectTransform>().anchoredPosition =
+        foreach (var player in players) {
+            player.goImageDealer.GetComponent<RectTransform>().anchoredPosition =
                 ControllerTable.Instance.PositionOnFixVector[i].vectoreDealerIconPosition;
 
             ++i;

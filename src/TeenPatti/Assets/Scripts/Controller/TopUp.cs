@@ -138,10 +138,10 @@ public class TopUp : MonoBehaviour
         }
         else
         {
-            var MaxBuyIn1 = maxBuyIn - playerChips;
-            if (playerBalance > MaxBuyIn1)
+            var buyInLeft = maxBuyIn - playerChips;
+            if (playerBalance > buyInLeft)
             {
-                MaxBuyIn = MaxBuyIn1;
+                MaxBuyIn = buyInLeft;
             }
             else
             {
