@@ -5,7 +5,6 @@ using Pathfinding.Serialization.JsonFx;
 using UnityEngine;
 using UnityEngine.UI;
 using Colors = ColoredLogs.Colors;
-using ModelTeenPatti = ModelTeenPattiTable;
 
 public class ViewMainHandDetail : MonoBehaviour
 {
@@ -19,7 +18,7 @@ public class ViewMainHandDetail : MonoBehaviour
     {
     }
 
-    public void SetGameHandDetail(ModelTeenPatti.GameHandDetail gameHand)
+    public void SetGameHandDetail(ModelTeenPattiTable.GameHandDetail gameHand)
     {
         TextTotalHandsCount.text = gameHand.GameRound.ToString();
         if (gameHand.TableName != null)

@@ -1,12 +1,11 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ModelTeenPatti = ModelTeenPattiTable;
 public class ViewOtherHandDetails : MonoBehaviour
 {
     public Image[] ImgCards;
     public Text TextPlayerName;
     public Text TextPlayerPoints;
-    public void SetGameHandDetail(ModelTeenPatti.GameHandDetail gameHand)
+    public void SetGameHandDetail(ModelTeenPattiTable.GameHandDetail gameHand)
     {
         if (gameHand.IsVisible == true)
         {

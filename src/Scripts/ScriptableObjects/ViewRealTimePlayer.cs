@@ -1,4 +1,3 @@
-using ModelTeenPatti = ModelTeenPattiTable;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -7,7 +6,7 @@ public class ViewRealTimePlayer : MonoBehaviour
     public Text TextName;
     public Text TextBuyin;
     public Text TextWinning;
-    public void SetRealTimePlayer(ModelTeenPatti.RealTimePlayer player)
+    public void SetRealTimePlayer(ModelTeenPattiTable.RealTimePlayer player)
     {
         if (player.UserId == Preference.GetUserId().ToString())
         {
