@@ -1579,14 +1579,14 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
     {
         _actionData = actionData;
 
-        var player1 = GetPlayerController_GlobalPostion(actionData.FromPos);
-        player1.SetScore = _actionData.Score;
+        var fromPlayer = GetPlayerController_GlobalPostion(actionData.FromPos);
+        fromPlayer.SetScore = _actionData.Score;
         StatusEnabled(actionData.FromPos, actionData.ChalType, actionData.ChalType, _actionData.Amt.ToString());
-        StartCoroutine(AnimationGame.Instance.PlayCoinAnimation(player1, _actionData.Amt, _actionData.PotAmt, AnimSpeed));
+        StartCoroutine(AnimationGame.Instance.PlayCoinAnimation(fromPlayer, _actionData.Amt, _actionData.PotAmt, AnimSpeed));
 
         //player for action
-        var player2 = GetPlayerController_GlobalPostion(actionData.ToPos);
-        player2.HideTimer();
+        var toPlayer = GetPlayerController_GlobalPostion(actionData.ToPos);
+        toPlayer.HideTimer();
 
         //Hide Timer for My player
         GetPlayerController_GlobalPostion(actionData.FromPos).HideTimer();
@@ -1596,10 +1596,10 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
         float time = actionData.Time / 1000;
         IsTimerStart = true;
         SoundManager.instance.PlayBetSound();
-        if (player2.UserId == Preference.GetUserId())
+        if (toPlayer.UserId == Preference.GetUserId())
         {
             viewTable.TurnSideShow.SetActive(true);
-            viewTable.RequestText.text = player1.PlayerNickName + " ask for side show with " + player2.PlayerNickName;
+            viewTable.RequestText.text = fromPlayer.PlayerNickName + " ask for side show with " + toPlayer.PlayerNickName;
             viewTable.ImgSideShowWaiting.fillAmount = 0;
             StartCoroutine(AnimationGame.Instance.SideShowTimer(viewTable.ImgSideShowWaiting, time, OnSideShowReject));
             viewTable.OnSideShowAction(OnSideShowAccept, OnSideShowReject);
@@ -1607,7 +1607,7 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
         else
         {
             viewTable.TurnSideShowForOther.SetActive(true);
-            viewTable.RequestTextForOther.text = player1.PlayerNickName + " ask for side show with " + player2.PlayerNickName;
+            viewTable.RequestTextForOther.text = fromPlayer.PlayerNickName + " ask for side show with " + toPlayer.PlayerNickName;
             viewTable.ImgSideShowWaitingForOther.fillAmount = 0;
             StartCoroutine(AnimationGame.Instance.SideShowTimerForOther(viewTable.ImgSideShowWaitingForOther, time));
         }
@@ -2485,10 +2485,10 @@ public class ControllerTable : MonoBehaviour,IPhotonCallbacks, IServerResponceCa
                 break;
             case PhotonEventCodes.TABLE_DISBANDED_NOTIFICATION:
                 Debug.Log($"{this.GetType().Name}".Colored(Colors.green) + string.Format(" Responce ::PhotonEvent.TABLE_DISBANDED_NOTIFICATION:::[{0}]:::data\n", PhotonEventCodes.USE_TIME_BANK).Colored(Colors.green) + ((string.IsNullOrEmpty((string)content)) ? "Server Responce as Null Data!".Colored(Colors.red) : (string)content));
-                List<ModelGeneric.GameStatsModel> statelist = JsonReader.Deserialize<List<ModelGeneric.GameStatsModel>>((string)content);
-                if (statelist.Count > 0)
+                List<ModelGeneric.GameStatsModel> statsList = JsonReader.Deserialize<List<ModelGeneric.GameStatsModel>>((string)content);
+                if (statsList.Count > 0)
                 {
-                    GameStateDialog.SetData(statelist, () =>
+                    GameStateDialog.SetData(statsList, () =>
                     {
                         LeaveTable();
                     });
